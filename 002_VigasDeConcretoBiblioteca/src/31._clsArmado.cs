@@ -274,7 +274,7 @@ namespace VigasDeConcreto.Biblioteca
         private void CalculaEspesoresDeRecubrimientoDelAcero()
         {
             espesorDeRecubrimientoDelAceroLechoSuperior = m_objDimensionesdeSeccion.dPrima - m_objAcomodDeVarillasLechoSuperior.RadioDeVarillasEnNivel1 - m_objDimensionesdeSeccion.DiametroDeEstribos;
-            espesorDeRecubrimientoDelAceroLechoInferior = (m_objDimensionesdeSeccion.h - m_objDimensionesdeSeccion.d) - m_objAcomodDeVarillasLechoSuperior.RadioDeVarillasEnNivel1 - m_objDimensionesdeSeccion.DiametroDeEstribos;
+            espesorDeRecubrimientoDelAceroLechoInferior = (m_objDimensionesdeSeccion.h - m_objDimensionesdeSeccion.d) - m_objAcomodDeVarillasLechoInferior.RadioDeVarillasEnNivel1 - m_objDimensionesdeSeccion.DiametroDeEstribos;
         }
 
         private bool CalculaAreasRequeridasDeAceroLongitudinalYTransversal()                          
@@ -747,13 +747,13 @@ namespace VigasDeConcreto.Biblioteca
                     dblAsMax = objSeccionDeAceroLongitudinal.AsReal;
                 }
 
-                if (((objSeccionDeAceroLongitudinal.AsReal <= dblAreaDeAceroYaCubierta) && (bEntrar != false)) || ((lSeccionEjeDeDiseño >= objColSeccionesdeAceroLongitudinal.Count) && (bEntrar != false)))
+                if (((objSeccionDeAceroLongitudinal.AsReal <= dblAreaDeAceroYaCubierta) && (bEntrar != false)) || ((lSeccionEjeDeDiseño == lFin - 1) && (bEntrar != false)))
                 {
                     clsBaston objBastonDeAceroLongitudinal = new clsBaston();
                    
-                    // At the end of the list the last section belongs to the run. Otherwise the
-                    // run ends at the section before the current one.
-                    if (lSeccionEjeDeDiseño >= objColSeccionesdeAceroLongitudinal.Count)
+                    // At the last section of the range a section that still needs the bar belongs
+                    // to the run. Otherwise the run ends at the section before the current one.
+                    if (objSeccionDeAceroLongitudinal.AsReal > dblAreaDeAceroYaCubierta)
                     {
                         lFinal = lSeccionEjeDeDiseño;
                     }
@@ -777,7 +777,7 @@ namespace VigasDeConcreto.Biblioteca
                         }
                     }
      
-                    ObtieneBastonesDeAceroLongitudinal(objColSeccionesdeAceroLongitudinal, objColVarillasAceroLongitudinal, lIni, lFinal, objBastonDeAceroLongitudinal.Varillas.AreaDeAcero + dblAreaDeAceroYaCubierta, maximoNumeroDeBastonesDeAceroLongitudinal - 2, maximoNumeroDeBastonesDeAceroLongitudinal);
+                    ObtieneBastonesDeAceroLongitudinal(objColSeccionesdeAceroLongitudinal, objColVarillasAceroLongitudinal, lIni, lFinal + 1, objBastonDeAceroLongitudinal.Varillas.AreaDeAcero + dblAreaDeAceroYaCubierta, maximoNumeroDeBastonesDeAceroLongitudinal - 2, maximoNumeroDeBastonesDeAceroLongitudinal);
                 }
             }
 
@@ -931,7 +931,7 @@ namespace VigasDeConcreto.Biblioteca
 
             // Closes a bar that is still open at the end of the list, taking it to the next axis
             // with a zero end dimension.
-            if ((iSeccion >= objColSeccionesdeAceroLongitudinal.Count) && (objBndLocBastones.EncontroBaston))
+            if ((iSeccion == objColSeccionesdeAceroLongitudinal.Count - 1) && (objBndLocBastones.EncontroBaston))
             {
                 AsignaDimensionesABastones(objBndLocBastones, objColVarillasAceroLongitudinal, objBndLocBastones.DistanciaInicialDelBaston - dblLongitudAlEjeSiguiente, 0, iEje + 1, iEje + 1, objBndLocBastones.DistanciaInicialDelBaston, dblLongitudAlEjeSiguiente, iNivelDelBaston + 1);
                 objBndLocBastones.EncontroBaston = false;

@@ -111,11 +111,11 @@ namespace VigasDeConcreto.Biblioteca
             // columns are the maximum half-band width for a beam element with two degrees of
             // freedom per node.
             m_dblMatriz_k_bb = new double[(m_objTrabe.NumeroDeClaros + 1) * 2, 4]; //Se crea la matriz de rigidez de la estructura en bandas.
-            // Sized at three coefficients per span plus two, which is the room the sparse
-            // free-restrained coupling can take before merging.
-            m_dblVector_k_b2 = new double[m_objTrabe.NumeroDeClaros * 3 + 2]; //Se crea la matriz de rigidez de la estructura en columnas.
-            m_iVector_i_k2 = new int[m_objTrabe.NumeroDeClaros * 3 + 2]; //Se crea la matriz de rigidez de la estructura en columnas.
-            m_iVector_j_k2 = new int[m_objTrabe.NumeroDeClaros * 3 + 2]; //Se crea la matriz de rigidez de la estructura en columnas.
+            // Sized at four coefficients per span plus two: a span between an Empotrado and a
+            // Libre support couples all four of its free-restrained pairs, and nothing merges.
+            m_dblVector_k_b2 = new double[m_objTrabe.NumeroDeClaros * 4 + 2]; //Se crea la matriz de rigidez de la estructura en columnas.
+            m_iVector_i_k2 = new int[m_objTrabe.NumeroDeClaros * 4 + 2]; //Se crea la matriz de rigidez de la estructura en columnas.
+            m_iVector_j_k2 = new int[m_objTrabe.NumeroDeClaros * 4 + 2]; //Se crea la matriz de rigidez de la estructura en columnas.
             m_dblMatrizCortantesIzquierdos = new double[m_objTrabe.NumeroDeClaros, m_objTrabe.NumeroDeCondicionesDeCarga]; //Se crea la matriz de cortantes de la trabe por cada caso de todos los claros
             m_dblMatrizMomentosIzquierdos = new double[m_objTrabe.NumeroDeClaros, m_objTrabe.NumeroDeCondicionesDeCarga];  //Se crea la matriz de momentos de la trabe por cada caso de todos los claros
             m_dblMatrizGirosIzquierdos = new double[m_objTrabe.NumeroDeClaros, m_objTrabe.NumeroDeCondicionesDeCarga];

@@ -1,4 +1,3 @@
-using VigasDeConcreto.Common;
 
 namespace VigasDeConcreto.Biblioteca
 {

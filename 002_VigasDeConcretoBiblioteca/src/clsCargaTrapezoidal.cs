@@ -1,5 +1,4 @@
 using System;
-using VigasDeConcreto.Common;
 
 
 namespace VigasDeConcreto.Biblioteca

@@ -758,8 +758,21 @@ namespace VigasDeConcreto.Biblioteca
 					if (objCombinacionDeCarga.ObtieneFactorDeCarga(iCont2).CondicionDeCarga == iCarga)
 					{
 						m_objColCombinacionesDeCarga.EliminarCombinacionCarga(iCont1);
+						// The next combination has moved into this slot, so it is looked at next.
+						iCont1--;
 						break;
 					}
+				}
+			}
+			
+			// The conditions after the removed one move down by one, and the factors of the
+			// remaining combinations follow them.
+			for (iCont1 = 0; iCont1 < m_objColCombinacionesDeCarga.NumeroDeCombinacionesDeCarga; iCont1++)
+			{
+				foreach (clsFactorDeCarga objFactorDeCarga in m_objColCombinacionesDeCarga.ObtieneCombinacionDeCarga(iCont1).FactoresDeCarga)
+				{
+					if (objFactorDeCarga.CondicionDeCarga > iCarga)
+						objFactorDeCarga.CondicionDeCarga--;
 				}
 			}
 		}
@@ -906,11 +919,12 @@ namespace VigasDeConcreto.Biblioteca
 			m_dblLongitudDeLaTrabe = m_dblLongitudDeLaTrabe - objClaro.Longitud;
 			
 			// When the last span goes, the remaining support goes too, leaving zero spans and zero
-			// supports. The beam-wide conditions are dropped as well.
+			// supports. The beam-wide conditions are emptied as well, self-weight with them.
 			if (m_objColClaros.NumeroDeClaros == 0)
 			{
 				m_objColApoyos.EliminarApoyo(0);
-				m_objColCondicionesDeCarga = null;
+				m_objColCondicionesDeCarga = new clsColCondicionesDeCarga();
+				m_bSeAsignoPesoPropio = false;
 			}
 			
 			GenerarDistanciasDeDiseñoAPaños();
@@ -1029,6 +1043,10 @@ namespace VigasDeConcreto.Biblioteca
 			if (w1 == 0)
 				return;
 			
+			// A load on every span reaches to the beam's length, as AjustaLongitudesDeCargasUniformes
+			// keeps it.
+			if (claro < 0)
+				x2 = m_dblLongitudDeLaTrabe;
 			clsCargaUniforme objCarga = new clsCargaUniforme(condicionDeCarga, claro, w1, x1, x2);
 			AgregarCarga(objCarga);
 		}
@@ -2728,8 +2746,11 @@ namespace VigasDeConcreto.Biblioteca
 		{
 			List<SeccionDeReporteDeArmado> ColSeccionesDeReporteDeArmado = new List<SeccionDeReporteDeArmado>();
 			// The steel lists cover every section of every span in order, so one running counter
-			// indexes them across spans. Their length must equal the total section count.
+			// indexes them across spans. Their length must equal the total section count. A design
+			// that failed leaves them short, so without a design the report has no rows.
 			int contador = 0;
+			if (!CalculoRealizado)
+				return ColSeccionesDeReporteDeArmado;
 			for (int i = 0; i < m_objColClaros.NumeroDeClaros; i++)
             {
             	clsClaro objClaro = m_objColClaros.ObtieneClaro(i);
