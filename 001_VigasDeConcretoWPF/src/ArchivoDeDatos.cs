@@ -256,7 +256,7 @@ namespace VigasDeConcretoWPF
                     apoyo.Tipo = VigasDeConcreto.Biblioteca.clsApoyo.TipoDeApoyo.Empotrado;
                     break;
                 case APOYO_LIBRE:
-                    apoyo.Tipo = VigasDeConcreto.Biblioteca.clsApoyo.TipoDeApoyo.EnVoladizo;
+                    apoyo.Tipo = VigasDeConcreto.Biblioteca.clsApoyo.TipoDeApoyo.Libre;
                     break;
             }
             apoyo.Ancho = ancho;
@@ -627,7 +627,7 @@ namespace VigasDeConcretoWPF
                     case VigasDeConcreto.Biblioteca.clsApoyo.TipoDeApoyo.Empotrado:
                         strTipoDeApoyo = APOYO_EMPOTRADO;
                         break;
-                    case VigasDeConcreto.Biblioteca.clsApoyo.TipoDeApoyo.EnVoladizo:
+                    case VigasDeConcreto.Biblioteca.clsApoyo.TipoDeApoyo.Libre:
                         strTipoDeApoyo = APOYO_LIBRE;
                         break;
                 }

@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Windows;
 using VigasDeConcreto.Biblioteca;
-using VigasDeConcretoWPF.Datos;
-using VigasDeConcreto.Extensiones;
 
 namespace VigasDeConcretoWPF
 {

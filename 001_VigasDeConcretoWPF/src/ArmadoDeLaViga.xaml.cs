@@ -100,10 +100,10 @@ namespace VigasDeConcretoWPF
 
             switch (tipoDeDiagrama)
             {
-                case Enumeraciones.TipoDeDiagrama.ArmadoDeVigas:
+                case Enumeraciones.TipoDeDiagrama.Armado:
                     lienzo = LienzoDeArmado;
                     break;
-                case Enumeraciones.TipoDeDiagrama.SeccionesDeVigas:
+                case Enumeraciones.TipoDeDiagrama.Seccion:
                     lienzo = LienzoDeSeccion;
                     break;
             }

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Windows;
 using VigasDeConcreto.Biblioteca;
-using VigasDeConcretoWPF.Datos;
-using VigasDeConcreto.Extensiones;
 
 namespace VigasDeConcretoWPF
 {

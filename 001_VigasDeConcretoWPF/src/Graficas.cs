@@ -4,7 +4,7 @@ namespace VigasDeConcretoWPF
     using System.Windows.Media;
     using System.Windows.Controls;
     using System.Windows.Shapes;
-    using VigasDeConcreto.Biblioteca.Enumeraciones;
+    using static VigasDeConcreto.Biblioteca.Enumeraciones;
     using System.Globalization;
 
 
@@ -36,13 +36,13 @@ namespace VigasDeConcretoWPF
             double posicionX = x1;
             switch (alineacionDeTexto)
             {
-                case AlineacionDeTexto.centro:
+                case AlineacionDeTexto.Centro:
                     posicionX = x1 - formattedText.Width / 2;
                     break;
-                case AlineacionDeTexto.izquierda:
+                case AlineacionDeTexto.Izquierda:
                     posicionX = x1;
                     break;
-                case AlineacionDeTexto.derecha:
+                case AlineacionDeTexto.Derecha:
                     // Right alignment places the text's right edge at x1; with a width of 40, a
                     // string at x1 = 100 starts at 60.
                     posicionX = x1 - formattedText.Width;
@@ -125,37 +125,37 @@ namespace VigasDeConcretoWPF
                 case ColoresParaGraficar.Transparente:
                     colorBrush = Brushes.Transparent;
                     break;
-                case ColoresParaGraficar.Negro:
+                case ColoresParaGraficar.Primero:
                     colorBrush = Brushes.Black;
                     break;
-                case ColoresParaGraficar.Azul:
+                case ColoresParaGraficar.Segundo:
                     colorBrush = Brushes.Blue;
                     break;
-                case ColoresParaGraficar.Rojo:
+                case ColoresParaGraficar.Tercero:
                     colorBrush = Brushes.Red;
                     break;
-                case ColoresParaGraficar.Verde:
+                case ColoresParaGraficar.Cuarto:
                     colorBrush = Brushes.Green;
                     break;
-                case ColoresParaGraficar.Cafe:
+                case ColoresParaGraficar.Quinto:
                     colorBrush = Brushes.Brown;
                     break;
-                case ColoresParaGraficar.Rosa:
+                case ColoresParaGraficar.Sexto:
                     colorBrush = Brushes.Pink;
                     break;
-                case ColoresParaGraficar.Cyan:
+                case ColoresParaGraficar.Septimo:
                     colorBrush = Brushes.Cyan;
                     break;
-                case ColoresParaGraficar.Morado:
+                case ColoresParaGraficar.Octavo:
                     colorBrush = Brushes.Purple;
                     break;
-                case ColoresParaGraficar.Naranja:
+                case ColoresParaGraficar.Noveno:
                     colorBrush = Brushes.Orange;
                     break;
-                case ColoresParaGraficar.VerdeOscuro:
+                case ColoresParaGraficar.Decimo:
                     colorBrush = Brushes.DarkGreen;
                     break;
-                case ColoresParaGraficar.Gris:
+                case ColoresParaGraficar.Concreto:
                     colorBrush = Brushes.LightGray;
                     break;
                 default:

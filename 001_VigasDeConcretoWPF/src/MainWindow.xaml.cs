@@ -5,7 +5,7 @@ using VigasDeConcretoWPF.Controls;
 using System.Windows.Controls;
 using VigasDeConcreto.Biblioteca;
 using System.IO;
-using Registro;
+using static VigasDeConcretoWPF.Registro;
 using System.Diagnostics;
 
 namespace VigasDeConcretoWPF

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using VigasDeConcreto.Biblioteca;
-using VigasDeConcreto.Biblioteca.Enumeraciones;
+using static VigasDeConcreto.Biblioteca.Enumeraciones;
 
 namespace VigasDeConcretoWPF.Controls
 {
@@ -325,19 +325,19 @@ namespace VigasDeConcretoWPF.Controls
                 Canvas canvas = null;
                 switch (tipoDeDiagrama)
                 {
-                    case TipoDeDiagrama.Carga:
+                    case TipoDeDiagrama.Cargas:
                         canvas = LienzoDeCargas;
                         break;
-                    case TipoDeDiagrama.Cortante:
+                    case TipoDeDiagrama.Cortantes:
                         canvas = LienzoDeCortantes;
                         break;
-                    case TipoDeDiagrama.Momento:
+                    case TipoDeDiagrama.Momentos:
                         canvas = LienzoDeMomentos;
                         break;
-                    case TipoDeDiagrama.Deflexion:
+                    case TipoDeDiagrama.Deflexiones:
                         canvas = LienzoDeDeflexiones;
                         break;
-                    case TipoDeDiagrama.Torsion:
+                    case TipoDeDiagrama.Torsiones:
                         canvas = LienzoDeTorsiones;
                         break;
                 }
