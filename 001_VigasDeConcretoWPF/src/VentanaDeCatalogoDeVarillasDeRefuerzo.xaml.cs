@@ -65,7 +65,18 @@ namespace VigasDeConcretoWPF
 
         private void listViewCatalogoDeVarillasDeRefuerzo_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-
+            if (listViewCatalogoDeVarillasDeRefuerzo.SelectedItem != null)
+            {
+                VentanaDeVarillaDeRefuerzo ventanaDeVarillaDeRefuerzo = new VentanaDeVarillaDeRefuerzo((CalibreDeVarilla)listViewCatalogoDeVarillasDeRefuerzo.SelectedItem) { Owner = this };
+                if (ventanaDeVarillaDeRefuerzo.ShowDialog() == true)
+                {
+                    // CalibreDeVarilla is a struct: the dialog edits a copy, which is put back in
+                    // the bar's place in the catalogue.
+                    clsCalibresDeVarillas.CalibresDeVarillas[listViewCatalogoDeVarillasDeRefuerzo.SelectedIndex] = ventanaDeVarillaDeRefuerzo.CalibreDeVarilla;
+                    clsCalibresDeVarillas.FueModificada = true;
+                    listViewCatalogoDeVarillasDeRefuerzo.Items.Refresh();
+                }
+            }
         }
 
         private void Window_Unloaded(object sender, RoutedEventArgs e)

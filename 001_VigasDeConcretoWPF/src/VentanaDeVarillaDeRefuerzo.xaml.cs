@@ -16,6 +16,9 @@ namespace VigasDeConcretoWPF
         // indica si se esta dando de alta una nueva varilla o si se esta editando una existente
         private bool nuevo;
 
+        // La varilla capturada; al editar, el catálogo la pone en el lugar de la original.
+        public CalibreDeVarilla CalibreDeVarilla { get { return calibreDeVarilla; } }
+
         /// <summary>
         /// This constructor is for a new bar; the other one edits the given object in place and
         /// leaves nuevo false.
@@ -87,8 +90,8 @@ namespace VigasDeConcretoWPF
                 {
                     clsCalibresDeVarillas.CalibresDeVarillas.Add(calibreDeVarilla);
                 }
-                // Only a new bar is inserted; an edited bar is changed in place through the object
-                // passed to the constructor.
+                // Only a new bar is inserted; an edited bar is a copy of the struct, which the
+                // catalogue window puts back in its place.
                 clsCalibresDeVarillas.FueModificada = true; 
             }
 
