@@ -5,8 +5,9 @@ using Xunit;
 namespace VigasDeConcreto.Tests
 {
     /// <summary>
-    /// Each load kind on a fixed-ended 6 m span: the support moments of the analysis equal the
-    /// fixed-end moments, ∫w·x·(L-x)²/L² at the left and ∫w·x²·(L-x)/L² at the right.
+    /// Each load kind on a fixed-ended 6 m span: the support moments and the left shear of the
+    /// analysis equal the fixed-end ones, ∫w·x·(L-x)²/L² and -∫w·x²·(L-x)/L² for the moments
+    /// and ∫w·(L-x)²·(L+2x)/L³ for the shear.
     /// </summary>
     public class CargasTests
     {
@@ -19,10 +20,11 @@ namespace VigasDeConcreto.Tests
             return viga;
         }
 
-        private static void RevisaMomentosDeApoyo(clsTrabe viga, double izquierdo, double derecho)
+        private static void RevisaApoyos(clsTrabe viga, double izquierdo, double derecho, double cortante)
         {
             viga.Analiza();
             clsClaro claro = viga.ObtieneClaro(0);
+            Assert.Equal(cortante, claro.ObtieneSeccion(0).ObtieneCortante(0), 6);
             // The section moment is the negative of the left fixed-end moment and equals the right one.
             Assert.Equal(-izquierdo, claro.ObtieneSeccion(0).ObtieneMomento(0), 6);
             Assert.Equal(derecho, claro.ObtieneSeccion(claro.NumeroDeSecciones - 1).ObtieneMomento(0), 6);
@@ -72,8 +74,8 @@ namespace VigasDeConcreto.Tests
                     w = x => x < 1 || x > 5 ? 0 : x < 2 ? 1200 * (x - 1) : x <= 4 ? 1200 : 1200 * (5 - x);
                     break;
             }
-            RevisaMomentosDeApoyo(viga, Integra(x => w(x) * x * (L - x) * (L - x) / (L * L)),
-                -Integra(x => w(x) * x * x * (L - x) / (L * L)));
+            RevisaApoyos(viga, Integra(x => w(x) * x * (L - x) * (L - x) / (L * L)),
+                -Integra(x => w(x) * x * x * (L - x) / (L * L)), Integra(x => w(x) * (L - x) * (L - x) * (L + 2 * x) / (L * L * L)));
         }
 
         [Fact]
@@ -81,8 +83,8 @@ namespace VigasDeConcreto.Tests
         {
             var viga = VigaEmpotrada();
             viga.AgregaCargaConcentrada(0, 0, 1000, 2);
-            // Pab²/L² and -Pa²b/L² with a = 2, b = 4.
-            RevisaMomentosDeApoyo(viga, 1000 * 2 * 16 / 36.0, -1000 * 4 * 4 / 36.0);
+            // Pab²/L², -Pa²b/L² and Pb²(3a + b)/L³ with a = 2, b = 4.
+            RevisaApoyos(viga, 1000 * 2 * 16 / 36.0, -1000 * 4 * 4 / 36.0, 1000 * 16 * 10 / 216.0);
         }
 
         [Fact]
@@ -90,8 +92,8 @@ namespace VigasDeConcreto.Tests
         {
             var viga = VigaEmpotrada();
             viga.AgregaMomentoConcentrado(0, 0, 1000, 1.5);
-            // M·b·(2a - b)/L² and M·a·(2b - a)/L² with a = 1.5, b = 4.5.
-            RevisaMomentosDeApoyo(viga, 1000 * 4.5 * (3 - 4.5) / 36, 1000 * 1.5 * (9 - 1.5) / 36);
+            // M·b·(2a - b)/L², M·a·(2b - a)/L² and 6Mab/L³ with a = 1.5, b = 4.5.
+            RevisaApoyos(viga, 1000 * 4.5 * (3 - 4.5) / 36, 1000 * 1.5 * (9 - 1.5) / 36, 6 * 1000 * 1.5 * 4.5 / 216);
         }
 
         // Three-point Gauss-Legendre on each metre: exact for these loads, whose breaks all fall
