@@ -777,6 +777,7 @@ namespace VigasDeConcreto.Biblioteca
                         }
                     }
      
+                    // lFin is past the range, so the run's own last section is scanned too.
                     ObtieneBastonesDeAceroLongitudinal(objColSeccionesdeAceroLongitudinal, objColVarillasAceroLongitudinal, lIni, lFinal + 1, objBastonDeAceroLongitudinal.Varillas.AreaDeAcero + dblAreaDeAceroYaCubierta, maximoNumeroDeBastonesDeAceroLongitudinal - 2, maximoNumeroDeBastonesDeAceroLongitudinal);
                 }
             }

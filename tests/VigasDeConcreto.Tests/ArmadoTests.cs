@@ -118,12 +118,13 @@ namespace VigasDeConcreto.Tests
         {
             var viga = Diseña(4000, Empotrado, Empotrado);
             var textos = new List<(double x, string s)>();
-            viga.imprimeCadenaDeCaracteres = (x, y, s, c, a, t) => { if (y < 300 && s.Contains(" # ")) textos.Add((x, s)); };
+            viga.imprimeCadenaDeCaracteres = (x, y, s, c, a, t) => { if (y < 300) textos.Add((x, s)); };
             viga.DibujaArmado(600, 1000);
-            foreach (string bastones in new[] { "2 # 3", "2 # 2" })
+            // Each bar and its length in cm, measured from its own support: 110 and 90.
+            foreach (string texto in new[] { "2 # 3", "2 # 2", "110", "90" })
             {
-                Assert.Single(textos, t => t.s == bastones && t.x < 500);
-                Assert.Single(textos, t => t.s == bastones && t.x > 500);
+                Assert.Single(textos, t => t.s == texto && t.x < 500);
+                Assert.Single(textos, t => t.s == texto && t.x > 500);
             }
         }
 
