@@ -38,8 +38,8 @@ namespace VigasDeConcreto.Tests
             viga.AgregaMomentoConcentrado(1, 2, 1500, 3);
             viga.AgregaCargaTrapezoidal(1, 2, 500, 1000, 1, 5);
             viga.AgregaCargaGeneral(1, 3, 800, 0.5, 1.5, 1, 1.2);
-            viga.AgregarCombinacionDeCarga(Combinacion(0, 1.4, 1, 1.7));
-            viga.AgregarCombinacionDeCarga(Combinacion(0, 0.9));
+            viga.AgregarCombinacionDeCarga(Vigas.Combinacion(0, 1.4, 1, 1.7));
+            viga.AgregarCombinacionDeCarga(Vigas.Combinacion(0, 0.9));
             viga.AgregarCondicionDeDiseño(new clsCondicionDeDiseño { Condicion = 0 });
             viga.AgregarCondicionDeDiseño(new clsCondicionDeDiseño { Condicion = 2, EsCombinacion = true });
             viga.CancelarVarilla("4");
@@ -103,14 +103,6 @@ namespace VigasDeConcreto.Tests
             {
                 File.Delete(archivo);
             }
-        }
-
-        private static clsCombinacionDeCarga Combinacion(params double[] condicionYFactor)
-        {
-            var combinacion = new clsCombinacionDeCarga();
-            for (int i = 0; i < condicionYFactor.Length; i += 2)
-                combinacion.AgregarFactorDeCarga(new clsFactorDeCarga { CondicionDeCarga = (int)condicionYFactor[i], Factor = condicionYFactor[i + 1] });
-            return combinacion;
         }
 
         // The loads of a condition as the file writes them: the beam-wide ones, then each span's.

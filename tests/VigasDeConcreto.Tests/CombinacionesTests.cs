@@ -6,14 +6,6 @@ namespace VigasDeConcreto.Tests
     /// <summary>Load conditions and combinations as the data and combination windows handle them.</summary>
     public class CombinacionesTests
     {
-        private static clsCombinacionDeCarga Combinacion(params double[] condicionYFactor)
-        {
-            var combinacion = new clsCombinacionDeCarga();
-            for (int i = 0; i < condicionYFactor.Length; i += 2)
-                combinacion.AgregarFactorDeCarga(new clsFactorDeCarga { CondicionDeCarga = (int)condicionYFactor[i], Factor = condicionYFactor[i + 1] });
-            return combinacion;
-        }
-
         [Fact]
         public void CombinacionEsLaSumaFactorizadaDeSusCondiciones()
         {
@@ -22,7 +14,7 @@ namespace VigasDeConcreto.Tests
             viga.AgregarCondicionDeCarga();
             viga.AgregaCargaUniforme(0, -1, 1000, 0, 0);
             viga.AgregaCargaConcentrada(1, 1, 2000, 1.5);
-            viga.AgregarCombinacionDeCarga(Combinacion(0, 1.4, 1, 1.7));
+            viga.AgregarCombinacionDeCarga(Vigas.Combinacion(0, 1.4, 1, 1.7));
             viga.Analiza();
 
             for (int c = 0; c < 2; c++)
@@ -46,9 +38,9 @@ namespace VigasDeConcreto.Tests
             viga.AgregaCargaUniforme(0, 0, 1000, 0, 6);
             viga.AgregaCargaConcentrada(1, 0, 2000, 3);
             viga.AgregaCargaUniforme(2, 0, 500, 0, 6);
-            viga.AgregarCombinacionDeCarga(Combinacion(1, 1.4));
-            viga.AgregarCombinacionDeCarga(Combinacion(1, 1.2, 2, 1.6));
-            viga.AgregarCombinacionDeCarga(Combinacion(0, 1.2, 2, 1.5));
+            viga.AgregarCombinacionDeCarga(Vigas.Combinacion(1, 1.4));
+            viga.AgregarCombinacionDeCarga(Vigas.Combinacion(1, 1.2, 2, 1.6));
+            viga.AgregarCombinacionDeCarga(Vigas.Combinacion(0, 1.2, 2, 1.5));
 
             viga.EliminarCondicionDeCarga(1);
 
@@ -69,7 +61,7 @@ namespace VigasDeConcreto.Tests
             var viga = Vigas.Nueva(6);
             viga.AgregarCondicionDeCarga();
             viga.AgregarCondicionDeCarga();
-            viga.AgregarCombinacionDeCarga(Combinacion(0, 1.4, 1, 1.7));
+            viga.AgregarCombinacionDeCarga(Vigas.Combinacion(0, 1.4, 1, 1.7));
 
             // The combination window edits a copy; Cancelar drops it.
             var copia = new clsCombinacionDeCarga(viga.ObtieneCombinacionDeCarga(0));

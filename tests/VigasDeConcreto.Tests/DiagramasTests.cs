@@ -33,10 +33,7 @@ namespace VigasDeConcreto.Tests
             viga.AgregaCargaUniforme(0, -1, 1000, 0, 0);
             viga.AgregaCargaConcentrada(1, 1, 2000, 1.5);
             viga.AgregaMomentoConcentrado(1, 0, 500, 2);
-            var combinacion = new clsCombinacionDeCarga();
-            combinacion.AgregarFactorDeCarga(new clsFactorDeCarga { CondicionDeCarga = 0, Factor = 1.4 });
-            combinacion.AgregarFactorDeCarga(new clsFactorDeCarga { CondicionDeCarga = 1, Factor = 1.7 });
-            viga.AgregarCombinacionDeCarga(combinacion);
+            viga.AgregarCombinacionDeCarga(Vigas.Combinacion(0, 1.4, 1, 1.7));
             viga.Analiza();
             viga.ObtieneClaro(0).ObtieneElementosMecanicos(1).TorsionEnApoyoIzquierdo = 100;
             viga.GeneraDiagramasDeEsfuerzosSiHayCambios();

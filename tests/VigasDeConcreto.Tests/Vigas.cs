@@ -44,6 +44,15 @@ namespace VigasDeConcreto.Tests
             return viga;
         }
 
+        /// <summary>A combination from pairs of condition (from 0) and factor.</summary>
+        public static clsCombinacionDeCarga Combinacion(params double[] condicionYFactor)
+        {
+            var combinacion = new clsCombinacionDeCarga();
+            for (int i = 0; i < condicionYFactor.Length; i += 2)
+                combinacion.AgregarFactorDeCarga(new clsFactorDeCarga { CondicionDeCarga = (int)condicionYFactor[i], Factor = condicionYFactor[i + 1] });
+            return combinacion;
+        }
+
         public static clsSeccion SeccionEn(this clsTrabe viga, int claro, double x)
         {
             clsClaro objClaro = viga.ObtieneClaro(claro);
