@@ -72,7 +72,7 @@ namespace VigasDeConcretoWPF
                         }
                         else
                         {
-                            this.claro.Longitud = longitud;
+                            this.viga.ModificarLongitudDeClaro(this.viga.Claros.IndexOf(this.claro), longitud);
                             // Uniform loads are adjusted after the length changes so their extents
                             // follow the new span.
                             this.viga.AjustaLongitudesDeCargasUniformes();

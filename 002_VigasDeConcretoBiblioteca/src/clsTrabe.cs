@@ -258,6 +258,7 @@ namespace VigasDeConcreto.Biblioteca
 			{
 				m_objPropiedadesDeMateriales.Wc = value * clsFactoresDeConversion.PesoVolumetricoDelConcreto;
 				m_bHuboCambios = true;
+				m_bRealizaAnalisis = true;
 				// Changing Wc has to update the stored self-weight load, otherwise it keeps the
 				// old weight.
 				ModificaWEnPesoPropio();
@@ -371,6 +372,7 @@ namespace VigasDeConcreto.Biblioteca
 			{
 				m_objPropiedadesDeMateriales.fc = value;
 				m_bHuboCambios = true;
+				m_bRealizaAnalisis = true;
 			}
 		}
 		//fy

@@ -99,5 +99,22 @@ namespace VigasDeConcreto.Tests
             Assert.False(viga.ModificarLongitudDeClaro(0, 7));
             Assert.Equal(6, viga.LongitudDeClaro(0));
         }
+
+        [Fact]
+        public void LaFlechaSigueAFcYWcEditadosEnLaVentanaDeDatos()
+        {
+            foreach (Action<clsTrabe> edicion in new Action<clsTrabe>[] { v => v.fc = 350, v => v.WcKgM3 = 2000 })
+            {
+                var viga = Vigas.Nueva(6);
+                viga.AgregarCondicionDeCarga();
+                viga.AgregaCargaUniforme(0, 0, 1000, 0, 6);
+                double flechaPorEc = viga.Analiza().SeccionEn(0, 3).ObtieneDeflexion(0) * viga.ModulodeElasticidad;
+
+                // The data window switches the analysis off when it opens.
+                viga.RealizaAnalisis = false;
+                edicion(viga);
+                Assert.Equal(flechaPorEc / viga.ModulodeElasticidad, viga.Analiza().SeccionEn(0, 3).ObtieneDeflexion(0), 12);
+            }
+        }
     }
 }
