@@ -346,7 +346,7 @@ namespace VigasDeConcreto.Biblioteca
                             objElementosMecanicosdeDiseño.Torsion = objClaro.ObtieneMomentoDeTorsion(iCondicionDeCarga) * 100;
 
                             // A single load case that cannot be designed aborts the whole beam.
-                            if (CalculoDeAceroLongitudinalYTransversal(objSeccionDeAceroLongitudinalLechoSuperior, objSeccionDeAceroLongitudinalLechoInferior, objSeccionDeAceroTransversal, objElementosMecanicosdeDiseño, iCondicionDeCarga, dblAl_h) == false)
+                            if (CalculoDeAceroLongitudinalYTransversal(objSeccionDeAceroLongitudinalLechoSuperior, objSeccionDeAceroLongitudinalLechoInferior, objSeccionDeAceroTransversal, objElementosMecanicosdeDiseño, iCondicionDeCarga, ref dblAl_h) == false)
                             {
                                 m_bCalculoRealizado = false;
                                 m_bNoPudoDiseñar = true;
@@ -405,7 +405,7 @@ namespace VigasDeConcreto.Biblioteca
         /// spacing, the largest torsion Al and the largest skin steel, together with the case that
         /// governed each.
         /// </summary>
-        private bool CalculoDeAceroLongitudinalYTransversal(clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoSuperior, clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoInferior, clsSeccionDeAceroTransversal objSeccionDeAceroTransversal, clsElementosMecanicosdeDiseño objElementosMecanicosdeDiseño, int iCondicionDeCarga, double dblAl_h) 
+        private bool CalculoDeAceroLongitudinalYTransversal(clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoSuperior, clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoInferior, clsSeccionDeAceroTransversal objSeccionDeAceroTransversal, clsElementosMecanicosdeDiseño objElementosMecanicosdeDiseño, int iCondicionDeCarga, ref double dblAl_h) 
         {
             double dblAs1 = 0;
             double dblAs2 = 0;

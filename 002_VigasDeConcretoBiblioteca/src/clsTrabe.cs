@@ -2319,7 +2319,7 @@ namespace VigasDeConcreto.Biblioteca
 			
 			//De acuerdo al factor horizontal divide los claros de la viga
 			iCont1 = 0;
-			for (; iCont1 <= m_iNumeroDeCondicionesDeCarga + m_objColCombinacionesDeCarga.NumeroDeCombinacionesDeCarga; iCont1++)
+			for (; iCont1 <= m_iNumeroDeCondicionesDeCarga + m_objColCombinacionesDeCarga.NumeroDeCombinacionesDeCarga - 1; iCont1++)
 			{
 				dblDistanciaXInicial = dblFactorDeEscalaHorizontal;
 				//Cambia de color

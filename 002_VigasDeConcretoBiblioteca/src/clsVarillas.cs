@@ -33,8 +33,13 @@ namespace VigasDeConcreto.Biblioteca
             int iNumeroDeVarillas = 0;
             iNumeroDeVarillas = 1;
 
-            // The loop exits only through the return below. If every calibre is cancelled, or none
-            // has a positive pair area, the pair count keeps growing without end.
+            // With every calibre in the catalogue cancelled none could be chosen, so the
+            // cancellations are set aside.
+            if (clsCalibresDeVarillas.CalibresDeVarillas.TrueForAll(c => VarillaCancelada(c.Calibre, colVarillasCanceladas)))
+                colVarillasCanceladas = null;
+
+            // The loop exits only through the return below. If no calibre has a positive pair
+            // area, the pair count keeps growing without end.
             while (!bWhile)
             {
                 // For each pair count, calibres are tried in catalog order. The first one that

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using VigasDeConcreto.Biblioteca;
 using Xunit;
 using static VigasDeConcreto.Biblioteca.clsApoyo.TipoDeApoyo;
@@ -91,6 +92,22 @@ namespace VigasDeConcreto.Tests
 
             var canceladas = clsCalibresDeVarillas.CalibresDeVarillas.Select(c => viga.CancelarVarilla(c.Calibre)).ToList();
             Assert.Equal(Enumerable.Repeat(true, 12).Append(false), canceladas);
+
+            // The free gauge taken out of the catalogue leaves every gauge cancelled: the design
+            // sets the cancellations aside instead of searching without end.
+            var libre = clsCalibresDeVarillas.CalibresDeVarillas[12];
+            clsCalibresDeVarillas.CalibresDeVarillas.RemoveAt(12);
+            try
+            {
+                varillas.Clear();
+                Assert.True(Task.Run(() => viga.CalculaArmados()).Wait(10000));
+                viga.DibujaArmado(600, 1000);
+                Assert.Equal(new[] { "2 # 5", "2 # 5" }, varillas);
+            }
+            finally
+            {
+                clsCalibresDeVarillas.CalibresDeVarillas.Insert(12, libre);
+            }
         }
 
         // Spans 6 and 4 m, a section every d/1000 = 0.055 m plus one at the end: 110 + 1 and 73 + 1

@@ -47,6 +47,8 @@ namespace VigasDeConcreto.Tests
             foreach (TipoDeDiagrama tipo in new[] { TipoDeDiagrama.Cargas, TipoDeDiagrama.Cortantes, TipoDeDiagrama.Momentos, TipoDeDiagrama.Deflexiones, TipoDeDiagrama.Torsiones })
                 foreach (var color in new[] { ColoresParaGraficar.Segundo, ColoresParaGraficar.Tercero, ColoresParaGraficar.Cuarto })
                     Assert.Contains(lineas, l => l.tipo == tipo && l.color == color && (l.linea[2] != 0 || l.linea[3] != 0));
+            // No torsion curve past the last case.
+            Assert.Equal(3 * 2, lineas.Count(l => l.tipo == TipoDeDiagrama.Torsiones && l.color != ColoresParaGraficar.Primero));
             // The concentrated moment shows in its condition and in the combination.
             Assert.Equal(2, arcos);
             // Torsion: 100 in condition 2 and 1.7 · 100 in the combination.
