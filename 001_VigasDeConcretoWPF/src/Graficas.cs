@@ -28,10 +28,11 @@ namespace VigasDeConcretoWPF
             TextBlock texto = new TextBlock();
             texto.Height = 15;
             texto.FontWeight = FontWeights.Bold;
+            texto.Foreground = DeterminaColorAUsar(color);
             texto.Text = cadenaDeCaracteres;
             // The text is measured only to get its width for alignment; the brush and culture used
             // here do not affect what is shown.
-            FormattedText formattedText = new FormattedText(cadenaDeCaracteres, CultureInfo.GetCultureInfo("en-us"), FlowDirection.LeftToRight, new Typeface(texto.FontFamily.ToString()), texto.FontSize, Brushes.Black);
+            FormattedText formattedText = new FormattedText(cadenaDeCaracteres, CultureInfo.GetCultureInfo("en-us"), FlowDirection.LeftToRight, new Typeface(texto.FontFamily, texto.FontStyle, texto.FontWeight, texto.FontStretch), texto.FontSize, Brushes.Black);
 
             double posicionX = x1;
             switch (alineacionDeTexto)

@@ -51,15 +51,13 @@ namespace VigasDeConcretoWPF
                 return;
             }
 
-            apoyo.Tipo = (clsApoyo.TipoDeApoyo)ComboBoxTipoDeApoyo.SelectedValue;
-            
             // Dividing by the factor turns the typed value back into centimetres.
             ancho /= Unidades.ConversionDeCentimetros;
             if (ancho >= 0)
             {
-                // A change below 0.001 cm counts as rounding from the two-decimal display and is
-                // not written back.
-                if (Math.Abs(apoyo.Ancho - ancho) > 0.001)
+                // The typed value is compared in display units with the stored one as the
+                // two-decimal display shows it, so an unchanged box is not written back.
+                if (Math.Abs(Math.Round(apoyo.Ancho * Unidades.ConversionDeCentimetros, 2) - ancho * Unidades.ConversionDeCentimetros) > 0.001)
                 {
                     apoyo.Ancho = ancho;
                 }
@@ -71,9 +69,11 @@ namespace VigasDeConcretoWPF
                 return;
             }
 
+            apoyo.Tipo = (clsApoyo.TipoDeApoyo)ComboBoxTipoDeApoyo.SelectedValue;
+            
             // Settlement may be negative; only the width is checked for sign.
             hundimiento /= Unidades.ConversionDeCentimetros;
-            if (Math.Abs(apoyo.HundimientoCm - hundimiento) > 0.001)
+            if (Math.Abs(Math.Round(apoyo.HundimientoCm * Unidades.ConversionDeCentimetros, 2) - hundimiento * Unidades.ConversionDeCentimetros) > 0.001)
             {
                 apoyo.HundimientoCm = hundimiento;
             }

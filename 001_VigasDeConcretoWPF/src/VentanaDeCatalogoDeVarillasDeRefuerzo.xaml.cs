@@ -70,9 +70,11 @@ namespace VigasDeConcretoWPF
                 VentanaDeVarillaDeRefuerzo ventanaDeVarillaDeRefuerzo = new VentanaDeVarillaDeRefuerzo((CalibreDeVarilla)listViewCatalogoDeVarillasDeRefuerzo.SelectedItem) { Owner = this };
                 if (ventanaDeVarillaDeRefuerzo.ShowDialog() == true)
                 {
-                    // CalibreDeVarilla is a struct: the dialog edits a copy, which is put back in
-                    // the bar's place in the catalogue.
-                    clsCalibresDeVarillas.CalibresDeVarillas[listViewCatalogoDeVarillasDeRefuerzo.SelectedIndex] = ventanaDeVarillaDeRefuerzo.CalibreDeVarilla;
+                    // CalibreDeVarilla is a struct: the dialog edits a copy, which replaces the bar
+                    // at the place its area gives, so the catalogue stays ordered by area.
+                    clsCalibresDeVarillas.CalibresDeVarillas.RemoveAt(listViewCatalogoDeVarillasDeRefuerzo.SelectedIndex);
+                    int posicionParaInsertarEnLista = clsCalibresDeVarillas.EncuentraPosicionEnLista(ventanaDeVarillaDeRefuerzo.CalibreDeVarilla.AreaNominal);
+                    clsCalibresDeVarillas.CalibresDeVarillas.Insert(posicionParaInsertarEnLista >= 0 ? posicionParaInsertarEnLista : clsCalibresDeVarillas.CalibresDeVarillas.Count, ventanaDeVarillaDeRefuerzo.CalibreDeVarilla);
                     clsCalibresDeVarillas.FueModificada = true;
                     listViewCatalogoDeVarillasDeRefuerzo.Items.Refresh();
                 }

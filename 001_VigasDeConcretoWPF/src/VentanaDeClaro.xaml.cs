@@ -59,9 +59,9 @@ namespace VigasDeConcretoWPF
             {
                 if (this.claro.Longitud != 0)
                 {
-                    // Differences of 0.001 or less in internal units count as unchanged, so the
-                    // display round trip at two decimals does not register as an edit.
-                    if (Math.Abs(this.claro.Longitud - longitud) > 0.001)
+                    // The typed length is compared in display units with the stored one as the
+                    // two-decimal display shows it, so an unchanged box does not register as an edit.
+                    if (Math.Abs(Math.Round(this.claro.Longitud * VigasDeConcreto.Biblioteca.Unidades.ConversionDeMetros, 2) - longitud * VigasDeConcreto.Biblioteca.Unidades.ConversionDeMetros) > 0.001)
                     {
                         // A span carrying loads cannot change length, since load positions depend
                         // on it.

@@ -16,7 +16,7 @@ namespace VigasDeConcretoWPF
         // indica si se esta dando de alta una nueva varilla o si se esta editando una existente
         private bool nuevo;
 
-        // La varilla capturada; al editar, el catálogo la pone en el lugar de la original.
+        // La varilla capturada; al editar, el catálogo la pone en lugar de la original, en el orden de su área.
         public CalibreDeVarilla CalibreDeVarilla { get { return calibreDeVarilla; } }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace VigasDeConcretoWPF
                     clsCalibresDeVarillas.CalibresDeVarillas.Add(calibreDeVarilla);
                 }
                 // Only a new bar is inserted; an edited bar is a copy of the struct, which the
-                // catalogue window puts back in its place.
+                // catalogue window puts back in the place its area gives.
                 clsCalibresDeVarillas.FueModificada = true; 
             }
 

@@ -147,27 +147,24 @@ namespace VigasDeConcretoWPF.Controls
                 TextBoxYa.Text = string.Empty;
             }
 
-            // Flange boxes are refreshed only for T sections. For rectangular sections they keep
-            // their previous text while hidden.
-            if (viga.SeccionT)
+            // Flange boxes are refreshed for both section types, so a rectangular beam's hidden
+            // boxes hold its own values when T section is chosen.
+            if (viga.bf > 0)
             {
-                if (viga.bf > 0)
-                {
-                    TextBoxbf.Text = (viga.bf * VigasDeConcreto.Biblioteca.Unidades.ConversionDeCentimetros).ToString("0.##");
-                }
-                else
-                {
-                    TextBoxbf.Text = string.Empty;
-                }
+                TextBoxbf.Text = (viga.bf * VigasDeConcreto.Biblioteca.Unidades.ConversionDeCentimetros).ToString("0.##");
+            }
+            else
+            {
+                TextBoxbf.Text = string.Empty;
+            }
 
-                if (viga.tf > 0)
-                {
-                    TextBoxtf.Text = (viga.tf * VigasDeConcreto.Biblioteca.Unidades.ConversionDeCentimetros).ToString("0.##");
-                }
-                else
-                {
-                    TextBoxtf.Text = string.Empty;
-                }
+            if (viga.tf > 0)
+            {
+                TextBoxtf.Text = (viga.tf * VigasDeConcreto.Biblioteca.Unidades.ConversionDeCentimetros).ToString("0.##");
+            }
+            else
+            {
+                TextBoxtf.Text = string.Empty;
             }
         }
         #endregion
@@ -334,9 +331,9 @@ namespace VigasDeConcretoWPF.Controls
                 string mensajeDeValidacion = string.Format("{0} {1} {2}", this.FindResource("IntroduzcaValorNumerico").ToString(), this.FindResource("De").ToString(), nombreDeLaDimension);
                 if (Validaciones.RevisaYObtieneValorNumericoEnCajaDeTexto(textBox, mensajeDeValidacion, this.FindResource("WinVigas").ToString(), out valorDeLaDimensionEnCaja))
                 {
-                    // Differences that vanish when rounding to one decimal do not count as an
-                    // edit.
-                    if (System.Math.Round(valorOriginalDeLaDimension, 1) != System.Math.Round(valorDeLaDimensionEnCaja, 1))
+                    // Differences that vanish when rounding to one decimal in display units do not
+                    // count as an edit.
+                    if (System.Math.Round(valorOriginalDeLaDimension * VigasDeConcreto.Biblioteca.Unidades.ConversionDeCentimetros, 1) != System.Math.Round(valorDeLaDimensionEnCaja, 1))
                     {
                         valorDeSalida = valorDeLaDimensionEnCaja / VigasDeConcreto.Biblioteca.Unidades.ConversionDeCentimetros;
                     }
