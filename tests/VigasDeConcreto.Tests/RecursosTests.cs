@@ -15,7 +15,7 @@ namespace VigasDeConcreto.Tests
     {
         private static readonly XNamespace Xaml = "http://schemas.microsoft.com/winfx/2006/xaml";
 
-        private static readonly string Fuentes = Path.Combine(BuscaRaiz(), "001_VigasDeConcretoWPF", "src");
+        private static readonly string Fuentes = Path.Combine(BuscaRaiz(), "VigasDeConcretoWPF");
 
         [Fact]
         public void LosArchivosDeIdiomaTienenTodasLasClaves()

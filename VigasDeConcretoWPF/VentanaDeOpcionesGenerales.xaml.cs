@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace VigasDeConcretoWPF
 {
     /// <summary>
-    /// Interaction logic for VentanaDeSistemaDeUnidadesEIdioma.xaml
+    /// Interaction logic for VentanaDeOpcionesGenerales.xaml
     /// </summary>
     public partial class VentanaDeOpcionesGenerales : Window
     {
