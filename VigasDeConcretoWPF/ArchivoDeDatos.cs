@@ -56,9 +56,6 @@ namespace VigasDeConcretoWPF
             bool leyendoSeccion = false;
             bool leyendoElementosMecanicos = false;
             bool leyendoArmado = false;
-            // This full-text read is never used afterwards; the file is read again line by line
-            // below.
-            String contenidoDelArchivo = File.ReadAllText(strArchivoDeDatos);
             string[] lineasDelArchivo = File.ReadAllLines(strArchivoDeDatos).Where(x => !String.IsNullOrEmpty(x.Trim())).ToArray<string>();
             foreach (String strLinea in lineasDelArchivo)
             {
@@ -333,32 +330,32 @@ namespace VigasDeConcretoWPF
             return condicionDeCarga;
         }
         /// <summary>
-        /// Line layout: span number (1-based), command, distance, magnitude. Field 1 is the command
-        /// and is skipped.
+        /// Line layout: span number (1-based), command, P1, X1. Field 1 is the command and is
+        /// skipped.
         /// </summary>
         private static void LecturaDeCargaConcentrada(VigasDeConcreto.Biblioteca.clsTrabe viga, string linea, int condicionDeCarga)
         {
             int claro = 0;
-            double distancia = 0;
-            double magnitud = 0;
+            double p1 = 0;
+            double x1 = 0;
             String[] arregloValoresLinea = ConvierteCadenaDeCaracteresEnArregloDeValores(linea);
             claro = ObtieneValorEnteroEnArregloDeCaracteres(arregloValoresLinea, 0) - 1;
-            distancia = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
-            magnitud = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
-            viga.AgregaCargaConcentrada(condicionDeCarga, claro, distancia, magnitud);
+            p1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
+            x1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
+            viga.AgregaCargaConcentrada(condicionDeCarga, claro, p1, x1);
         }
         /// <summary>
         /// A line may start with the command itself, with no span number; the span then becomes -1,
-        /// and the fields shift left by one. Example: "5 U 0 3 2" gives span 4, start 0, end 3,
-        /// magnitude 2; "U 0 3 2" gives span -1 with the same values.
+        /// and the fields shift left by one. Example: "5 U 2 0 3" gives span 4, W1 2, X1 0, X2 3;
+        /// "U 2 0 3" gives span -1 with the same values.
         /// </summary>
         private static void LecturaDeCargaUniforme(VigasDeConcreto.Biblioteca.clsTrabe viga, string linea, int condicionDeCarga)
         {
             int claro = 0;
             int indice = 0;
-            double distanciaDelInicioDeCargaAlOrigen = 0;
-            double distanciaDelFinalDeCargaAlOrigen = 0;
-            double magnitud = 0;
+            double w1 = 0;
+            double x1 = 0;
+            double x2 = 0;
             String[] arregloValoresLinea = ConvierteCadenaDeCaracteresEnArregloDeValores(linea);
             // Index 0 is read without a bounds check; blank lines were filtered, so at least one
             // token exists.
@@ -371,81 +368,81 @@ namespace VigasDeConcretoWPF
                 claro = ObtieneValorEnteroEnArregloDeCaracteres(arregloValoresLinea, 0) - 1;
                 indice++;
             }
-            distanciaDelInicioDeCargaAlOrigen = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, ++indice);
-            distanciaDelFinalDeCargaAlOrigen = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, ++indice);
-            magnitud = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, ++indice);
-            viga.AgregaCargaUniforme(condicionDeCarga, claro, distanciaDelInicioDeCargaAlOrigen, distanciaDelFinalDeCargaAlOrigen, magnitud);
+            w1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, ++indice);
+            x1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, ++indice);
+            x2 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, ++indice);
+            viga.AgregaCargaUniforme(condicionDeCarga, claro, w1, x1, x2);
         }
         private static void LecturaDeMomentoConcentrado(VigasDeConcreto.Biblioteca.clsTrabe viga, string linea, int condicionDeCarga)
         {
             int claro = 0;
-            double distancia = 0;
-            double magnitud = 0;
+            double m1 = 0;
+            double x1 = 0;
             String[] arregloValoresLinea = ConvierteCadenaDeCaracteresEnArregloDeValores(linea);
             claro = ObtieneValorEnteroEnArregloDeCaracteres(arregloValoresLinea, 0) - 1;
-            distancia = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
-            magnitud = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
-            viga.AgregaMomentoConcentrado(condicionDeCarga, claro, distancia, magnitud);
+            m1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
+            x1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
+            viga.AgregaMomentoConcentrado(condicionDeCarga, claro, m1, x1);
         }
         private static void LecturaDeCargaLinealTrapezoidal(VigasDeConcreto.Biblioteca.clsTrabe viga, string linea, int condicionDeCarga)
         {
             int claro = 0;
-            double distancia = 0;
-            double magnitud = 0;
+            double w1 = 0;
+            double w2 = 0;
             String[] arregloValoresLinea = ConvierteCadenaDeCaracteresEnArregloDeValores(linea);
             claro = ObtieneValorEnteroEnArregloDeCaracteres(arregloValoresLinea, 0) - 1;
-            distancia = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
-            magnitud = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
-            viga.AgregaCargaLinealTrapezoidal(condicionDeCarga, claro, distancia, magnitud);
+            w1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
+            w2 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
+            viga.AgregaCargaLinealTrapezoidal(condicionDeCarga, claro, w1, w2);
         }
         private static void LecturaDeCargaLinealTriangular(VigasDeConcreto.Biblioteca.clsTrabe viga, string linea, int condicionDeCarga)
         {
             int claro = 0;
-            double distancia = 0;
-            double magnitud = 0;
+            double w1 = 0;
+            double x1 = 0;
             String[] arregloValoresLinea = ConvierteCadenaDeCaracteresEnArregloDeValores(linea);
             claro = ObtieneValorEnteroEnArregloDeCaracteres(arregloValoresLinea, 0) - 1;
-            distancia = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
-            magnitud = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
-            viga.AgregaCargaLinealTriangular(condicionDeCarga, claro, distancia, magnitud);
+            w1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
+            x1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
+            viga.AgregaCargaLinealTriangular(condicionDeCarga, claro, w1, x1);
         }
         /// <summary>
-        /// Layout: span, command, distance, initial magnitude, final magnitude, width.
+        /// Layout: span, command, W1, W2, X1, X2.
         /// </summary>
         private static void LecturaDeCargaTrapezoidal(VigasDeConcreto.Biblioteca.clsTrabe viga, string linea, int condicionDeCarga)
         {
             int claro = 0;
-            double distancia = 0;
-            double magnitudInicial = 0;
-            double magnitudFinal = 0;
-            double ancho = 0;
+            double w1 = 0;
+            double w2 = 0;
+            double x1 = 0;
+            double x2 = 0;
             String[] arregloValoresLinea = ConvierteCadenaDeCaracteresEnArregloDeValores(linea);
             claro = ObtieneValorEnteroEnArregloDeCaracteres(arregloValoresLinea, 0) - 1;
-            distancia = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
-            magnitudInicial = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
-            magnitudFinal = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 4);
-            ancho = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 5);
-            viga.AgregaCargaTrapezoidal(condicionDeCarga, claro, distancia, magnitudInicial, magnitudFinal, ancho);
+            w1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
+            w2 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
+            x1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 4);
+            x2 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 5);
+            viga.AgregaCargaTrapezoidal(condicionDeCarga, claro, w1, w2, x1, x2);
         }
         /// <summary>
-        /// Layout: span, command, then five values in fixed positions 2 to 6.
+        /// Layout: span, command, then W1, X1, X2, X3 and X4 in fixed positions 2 to 6.
         /// </summary>
         private static void LecturaDeCargaGeneral(VigasDeConcreto.Biblioteca.clsTrabe viga, string linea, int condicionDeCarga)
         {
             int claro = 0;
-            double distanciaMagnitudDerivativa0 = 0;
-            double magnitudDerivativa0 = 0;
-            double distanciaMagnitudDerivativa1 = 0;
-            double magnitudDerivativa1 = 0;
-            double distanciaMagnitudDerivativa2 = 0;
+            double w1 = 0;
+            double x1 = 0;
+            double x2 = 0;
+            double x3 = 0;
+            double x4 = 0;
             String[] arregloValoresLinea = ConvierteCadenaDeCaracteresEnArregloDeValores(linea);
             claro = ObtieneValorEnteroEnArregloDeCaracteres(arregloValoresLinea, 0) - 1;
-            distanciaMagnitudDerivativa0 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
-            magnitudDerivativa0 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
-            distanciaMagnitudDerivativa1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 4);
-            magnitudDerivativa1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 5);
-            distanciaMagnitudDerivativa2 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 6);
-            viga.AgregaCargaGeneral(condicionDeCarga, claro, distanciaMagnitudDerivativa0, magnitudDerivativa0, distanciaMagnitudDerivativa1, magnitudDerivativa1, distanciaMagnitudDerivativa2);
+            w1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 2);
+            x1 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 3);
+            x2 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 4);
+            x3 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 5);
+            x4 = ObtieneValorDoubleEnArregloDeCaracteres(arregloValoresLinea, 6);
+            viga.AgregaCargaGeneral(condicionDeCarga, claro, w1, x1, x2, x3, x4);
         }
         /// <summary>
         /// The line is read as pairs "condition factor" with 1-based conditions. A pair is skipped
@@ -650,8 +647,7 @@ namespace VigasDeConcretoWPF
                 EscrituraDeCargas(condicion, streamWriter);
                 foreach (VigasDeConcreto.Biblioteca.clsClaro claro in viga.Claros)
                 {
-                    VigasDeConcreto.Biblioteca.clsClaro clarito = claro;
-                    condicion = clarito.ObtieneCondicionDeCarga(condicionDeCarga);
+                    condicion = claro.ObtieneCondicionDeCarga(condicionDeCarga);
                     EscrituraDeCargas(condicion, streamWriter);
                 }
                 streamWriter.WriteLine();
@@ -715,8 +711,7 @@ namespace VigasDeConcretoWPF
                 streamWriter.WriteLine(String.Format("{0} {1}", ELEMENTOS_MECANICOS, condicionDeCarga + 1));
                 foreach (VigasDeConcreto.Biblioteca.clsClaro claro in viga.Claros)
                 {
-                    VigasDeConcreto.Biblioteca.clsClaro clarito = claro;
-                    VigasDeConcreto.Biblioteca.clsElementosMecanicos elemento = clarito.ObtieneElementosMecanicos(condicionDeCarga);
+                    VigasDeConcreto.Biblioteca.clsElementosMecanicos elemento = claro.ObtieneElementosMecanicos(condicionDeCarga);
                     streamWriter.WriteLine(String.Format("{0:E6} {1:E6} {2:E6} {3:E6} {4:E6}", elemento.DeflexionEnApoyoIzquierdo, elemento.GiroEnApoyoIzquierdo, elemento.MomentoEnApoyoIzquierdo, elemento.CortanteEnApoyoIzquierdo, elemento.TorsionEnApoyoIzquierdo));
                 }
                 streamWriter.WriteLine();

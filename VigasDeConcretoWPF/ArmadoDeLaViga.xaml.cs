@@ -72,7 +72,7 @@ namespace VigasDeConcretoWPF
         /// Runs on every resize of the grid: the canvases are cleared and both diagrams are redrawn
         /// from their current ActualHeight and ActualWidth, so the drawing always fits the window.
         /// </summary>
-        private void UniformGrid_SizeChanged(object sender, SizeChangedEventArgs e)
+        private void GridArmadoDeLaViga_SizeChanged(object sender, SizeChangedEventArgs e)
 		{
             // The delegates are hooked up here and not in the constructor, so they are in place
             // before each DibujaArmado call that uses them.

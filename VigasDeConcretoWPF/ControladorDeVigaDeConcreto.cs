@@ -210,14 +210,14 @@ namespace VigasDeConcretoWPF
                 traducciones.Add ("kg", resourceDictionaryUnidades ["kg"]);
                 // Unlike "WKg/m", this label ends in a colon, so the screens that use it must not
                 // add one themselves.
-                string kg_m = String.Format ("{0}/{1}:", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["m"]);
-                traducciones.Add ("kg/m", kg_m);
+                string kgSobreM = String.Format ("{0}/{1}:", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["m"]);
+                traducciones.Add ("kg/m", kgSobreM);
                 traducciones.Add ("Carga", resourceDictionaryIdioma ["Carga"]);
                 traducciones.Add ("Cortante", resourceDictionaryIdioma ["Cortante"]);
                 // The hyphen form with a trailing colon is used for moment-type values; the slash
                 // form in "kg/m" is for distributed load.
-                string kg_M = String.Format ("{0}-{1}:", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["m"]);
-                traducciones.Add ("kg-m", kg_M);
+                string kgM = String.Format ("{0}-{1}:", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["m"]);
+                traducciones.Add ("kg-m", kgM);
                 traducciones.Add ("Deflexion", resourceDictionaryIdioma ["Deflexion"]);
                 traducciones.Add ("Torsion", resourceDictionaryIdioma ["Torsion"]);
                 traducciones.Add ("ElementosMecanicos", resourceDictionaryIdioma ["ElementosMecanicos"]);
@@ -251,8 +251,8 @@ namespace VigasDeConcretoWPF
                 traducciones.Add ("ArmadoYUnidadesDeDistancias", armadoYUnidadesDeDistancias);
                 // The key is spelled "kg/Cm2" with a capital C. Resource keys are case-sensitive,
                 // so any XAML reference must use the same casing.
-                string kG_CM2 = String.Format ("{0}/{1}\u00B2", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["cm"]);
-                traducciones.Add ("kg/Cm2", kG_CM2);
+                string kgSobreCm2 = String.Format ("{0}/{1}\u00B2", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["cm"]);
+                traducciones.Add ("kg/Cm2", kgSobreCm2);
                 traducciones.Add ("AgregueCondicionDeCarga", resourceDictionaryIdioma ["AgregueCondicionDeCarga"]);
                 traducciones.Add ("NoExistenCondicionDeCargaParaCombinar", resourceDictionaryIdioma ["NoExistenCondicionDeCargaParaCombinar"]);
                 traducciones.Add ("ReporteDeDiagramas", resourceDictionaryIdioma ["ReporteDeDiagramas"]);
@@ -488,14 +488,13 @@ namespace VigasDeConcretoWPF
                 traducciones.Add ("m", resourceDictionaryUnidades ["m"]);
                 traducciones.Add ("cm", resourceDictionaryUnidades ["cm"]);
                 traducciones.Add ("kg", resourceDictionaryUnidades ["kg"]);
-                string kg_m = String.Format ("{0}/{1}:", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["m"]);
-                traducciones.Add ("kg/m", kg_m);
+                string kgSobreM = String.Format ("{0}/{1}:", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["m"]);
+                traducciones.Add ("kg/m", kgSobreM);
                 traducciones.Add ("Carga", resourceDictionaryIdioma ["Carga"]);
                 traducciones.Add ("Cortante", resourceDictionaryIdioma ["Cortante"]);
-                // The same hyphenated label with a trailing colon as in the imperial branch. Only
-                // the variable name differs.
-                string kg_m0 = String.Format ("{0}-{1}:", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["m"]);
-                traducciones.Add ("kg-m", kg_m0);
+                // The same hyphenated label with a trailing colon as in the imperial branch.
+                string kgM = String.Format ("{0}-{1}:", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["m"]);
+                traducciones.Add ("kg-m", kgM);
                 traducciones.Add ("Deflexion", resourceDictionaryIdioma ["Deflexion"]);
                 traducciones.Add ("Torsion", resourceDictionaryIdioma ["Torsion"]);
                 traducciones.Add ("ElementosMecanicos", resourceDictionaryIdioma ["ElementosMecanicos"]);
@@ -524,8 +523,8 @@ namespace VigasDeConcretoWPF
                 // language file's "centimetros" entry.
                 string armadoYUnidadesDeDistancias = String.Format ("{0} - ({1} {2})", resourceDictionaryIdioma ["Armado"], resourceDictionaryIdioma ["UnidadesDeDistancias"], unidadDeDistancia);
                 traducciones.Add ("ArmadoYUnidadesDeDistancias", armadoYUnidadesDeDistancias);
-                string kG_CM2 = String.Format ("{0}/{1}\u00B2", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["cm"]);
-                traducciones.Add ("kg/Cm2", kG_CM2);
+                string kgSobreCm2 = String.Format ("{0}/{1}\u00B2", resourceDictionaryUnidades ["kg"], resourceDictionaryUnidades ["cm"]);
+                traducciones.Add ("kg/Cm2", kgSobreCm2);
                 traducciones.Add ("AgregueCondicionDeCarga", resourceDictionaryIdioma ["AgregueCondicionDeCarga"]);
                 traducciones.Add ("NoExistenCondicionDeCargaParaCombinar", resourceDictionaryIdioma ["NoExistenCondicionDeCargaParaCombinar"]);
                 traducciones.Add ("ReporteDeDiagramas", resourceDictionaryIdioma ["ReporteDeDiagramas"]);

@@ -172,7 +172,7 @@ namespace VigasDeConcretoWPF
                 MessageBox.Show(this.FindResource("AgregueCondicionDeCarga").ToString(), this.FindResource("WinVigas").ToString(), MessageBoxButton.OK, MessageBoxImage.Asterisk);
         }
         
-        private void button1_Click(object sender, RoutedEventArgs e)
+        private void BotonCerrar_Click(object sender, RoutedEventArgs e)
         {
             this.Close();
         }
@@ -689,8 +689,8 @@ namespace VigasDeConcretoWPF
             toolTip.IsOpen = false;
             double cargaEnElPunto;
             // Mouse.GetPosition is read twice, once per coordinate, both relative to the canvas.
-            double cargaEnElPuntoX = viga.ObtieneDistanciaXyValorDeCarga(CanvasVistaDeLaViga.ActualWidth, CanvasVistaDeLaViga.ActualHeight, Mouse.GetPosition(CanvasVistaDeLaViga).X, Mouse.GetPosition(CanvasVistaDeLaViga).Y, out cargaEnElPunto);
-            toolTip.Content = String.Format("X = {0:N2} {1}, {2} = {3:N2} {4}", cargaEnElPuntoX, this.FindResource("m"), this.FindResource("Carga"), cargaEnElPunto, this.FindResource("kg/m"));
+            double distanciaX = viga.ObtieneDistanciaXyValorDeCarga(CanvasVistaDeLaViga.ActualWidth, CanvasVistaDeLaViga.ActualHeight, Mouse.GetPosition(CanvasVistaDeLaViga).X, Mouse.GetPosition(CanvasVistaDeLaViga).Y, out cargaEnElPunto);
+            toolTip.Content = String.Format("X = {0:N2} {1}, {2} = {3:N2} {4}", distanciaX, this.FindResource("m"), this.FindResource("Carga"), cargaEnElPunto, this.FindResource("kg/m"));
             toolTip.IsOpen = true;
         }
 

@@ -14,8 +14,7 @@ namespace VigasDeConcretoWPF
         {
             Line line = new Line();
             line.StrokeThickness = grosorDeLaLinea;
-            Brush colorABrush = DeterminaColorAUsar(color);
-            line.Stroke = colorABrush;
+            line.Stroke = DeterminaColorAUsar(color);
             line.X1 = x1;
             line.Y1 = y1;
             line.X2 = x1 + longitudX;
@@ -104,14 +103,14 @@ namespace VigasDeConcretoWPF
             PathFigure pathFigure = new PathFigure();
             pathFigure.StartPoint = new Point(x1 - dif, y1 - dif);
             pathFigure.IsClosed = false;
-            ArcSegment general = new ArcSegment();
+            ArcSegment arco = new ArcSegment();
             // Only three quarters of the circle is drawn; the quarter between the two endpoints
             // stays open.
-            general.IsLargeArc = true;
-            general.Point = new Point(x1 - dif, y1 + dif);
-            general.Size = new Size(radio, radio);
-            general.SweepDirection = SweepDirection.Clockwise;
-            pathFigure.Segments.Add(general);
+            arco.IsLargeArc = true;
+            arco.Point = new Point(x1 - dif, y1 + dif);
+            arco.Size = new Size(radio, radio);
+            arco.SweepDirection = SweepDirection.Clockwise;
+            pathFigure.Segments.Add(arco);
             pathGeometry.Figures.Add(pathFigure);
             path.Data = pathGeometry;
             canvas.Children.Add(path);

@@ -91,12 +91,11 @@ namespace VigasDeConcretoWPF
 
         private void SalvarArchivo(clsTrabe viga)
         {
-            System.Windows.Forms.SaveFileDialog saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
-            saveFileDialog1.Filter = filtroDeArchivoDeDatos;
-            System.Windows.Forms.DialogResult resultado = saveFileDialog1.ShowDialog();
-            if (resultado == System.Windows.Forms.DialogResult.OK)
+            System.Windows.Forms.SaveFileDialog dialogoDeSalvar = new System.Windows.Forms.SaveFileDialog();
+            dialogoDeSalvar.Filter = filtroDeArchivoDeDatos;
+            if (dialogoDeSalvar.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                viga.NombreDeArchivo = saveFileDialog1.FileName;
+                viga.NombreDeArchivo = dialogoDeSalvar.FileName;
                 ArchivoDeDatos.Salvar(viga, viga.NombreDeArchivo);
                 viga.HuboCambios = false;
             }
@@ -124,21 +123,21 @@ namespace VigasDeConcretoWPF
 
         private void MenuItemAbrir_Click(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.OpenFileDialog openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
-            openFileDialog1.Filter = filtroDeArchivoDeDatos;
-            openFileDialog1.FilterIndex = 1;
-            openFileDialog1.CheckFileExists = true;
-            openFileDialog1.Multiselect = true;
+            System.Windows.Forms.OpenFileDialog dialogoDeAbrir = new System.Windows.Forms.OpenFileDialog();
+            dialogoDeAbrir.Filter = filtroDeArchivoDeDatos;
+            dialogoDeAbrir.FilterIndex = 1;
+            dialogoDeAbrir.CheckFileExists = true;
+            dialogoDeAbrir.Multiselect = true;
 
-            if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (dialogoDeAbrir.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 int i = 0;
-                foreach (string nombre in openFileDialog1.FileNames)
+                foreach (string nombre in dialogoDeAbrir.FileNames)
                 {
                     clsTrabe viga = ArchivoDeDatos.Abrir(nombre);
                     // SafeFileNames and FileNames are walked in step by index, so both must keep
                     // the same order.
-                    viga.NombreDeArchivoSeguro = openFileDialog1.SafeFileNames[i++];
+                    viga.NombreDeArchivoSeguro = dialogoDeAbrir.SafeFileNames[i++];
                     viga.NombreDeArchivo = nombre;
                     viga.HuboCambios = false;
                     // A file already open in another window is still read but not shown again;
@@ -185,7 +184,7 @@ namespace VigasDeConcretoWPF
                 MessageBox.Show(FindResource("SistemaHaSidoRegistrado").ToString(), FindResource("WinVigas").ToString(), MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
-        private void MenuOpciones_Click(object sender, RoutedEventArgs e)
+        private void MenuIdiomaYSistemaDeUnidades_Click(object sender, RoutedEventArgs e)
         {
             VentanaDeOpcionesGenerales ventana = new VentanaDeOpcionesGenerales();
             ventana.ShowDialog();

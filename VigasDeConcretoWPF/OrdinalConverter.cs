@@ -8,7 +8,7 @@ namespace VigasDeConcretoWPF
 {
     /// <summary>
     /// Es un convertidor que, a partir de decirle que lo ocupa, 
-    /// se ajusta a un ListVie y les asigna un número ordinal a 
+    /// se ajusta a un ListView y les asigna un número ordinal a 
     /// cada elemento de la lista
     /// </summary>
     public class OrdinalConverter : IValueConverter

@@ -46,7 +46,7 @@ namespace VigasDeConcretoWPF
             }
             longitud /= VigasDeConcreto.Biblioteca.Unidades.ConversionDeMetros;
 
-            if (!Validaciones.RevisaYObtieneValorNumericoEnCajaDeTexto(this.TextBoxMomentoDInercia, this.FindResource("IntroduzcaValorNumerico").ToString(), this.FindResource("WinVigas").ToString(), out momentoDeInercia))
+            if (!Validaciones.RevisaYObtieneValorNumericoEnCajaDeTexto(this.TextBoxMomentoDeInercia, this.FindResource("IntroduzcaValorNumerico").ToString(), this.FindResource("WinVigas").ToString(), out momentoDeInercia))
             {
                 return;
             }
@@ -102,11 +102,11 @@ namespace VigasDeConcretoWPF
             if (this.claro.Longitud > 0)
             {
                 this.TextBoxLongitud.Text = (this.claro.Longitud * VigasDeConcreto.Biblioteca.Unidades.ConversionDeMetros).ToString("0.##");
-                this.TextBoxMomentoDInercia.Text = (this.claro.MomentoDeInerciaCm4 * VigasDeConcreto.Biblioteca.Unidades.ConversionDeCentimetrosCuartos).ToString("0.##");
+                this.TextBoxMomentoDeInercia.Text = (this.claro.MomentoDeInerciaCm4 * VigasDeConcreto.Biblioteca.Unidades.ConversionDeCentimetrosCuartos).ToString("0.##");
             }
             else
             {
-                this.TextBoxMomentoDInercia.Text = (this.viga.MomentoDeInerciaPorDefecto * VigasDeConcreto.Biblioteca.Unidades.ConversionDeCentimetrosCuartos).ToString("0.##");
+                this.TextBoxMomentoDeInercia.Text = (this.viga.MomentoDeInerciaPorDefecto * VigasDeConcreto.Biblioteca.Unidades.ConversionDeCentimetrosCuartos).ToString("0.##");
             }
         }
         #endregion

@@ -45,10 +45,9 @@ namespace VigasDeConcretoWPF
             this.ComboBoxCondicionDeCarga.Items.Clear();
             // One entry per load condition, shown counting from 1. The combo index stays the
             // 0-based condition number stored in each factor.
-            for (int C = 0; C < this.viga.NumeroDeCondicionesDeCarga; C++)
+            for (int i = 0; i < this.viga.NumeroDeCondicionesDeCarga; i++)
             {
-                string txt = string.Format("{0} {1}", this.FindResource("Condicion"), C + 1);
-                this.ComboBoxCondicionDeCarga.Items.Add(txt);
+                this.ComboBoxCondicionDeCarga.Items.Add(string.Format("{0} {1}", this.FindResource("Condicion"), i + 1));
             }
             this.ComboBoxCondicionDeCarga.SelectedIndex = 0;
 

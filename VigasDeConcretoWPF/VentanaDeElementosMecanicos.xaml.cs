@@ -21,7 +21,7 @@ namespace VigasDeConcretoWPF
             MostrarCondicionesDeCarga();
         }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void ButtonCerrar_Click(object sender, RoutedEventArgs e)
         {
             Close();
         }

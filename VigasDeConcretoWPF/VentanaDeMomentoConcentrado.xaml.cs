@@ -43,8 +43,8 @@ namespace VigasDeConcretoWPF
         {
             // Spans are listed counting from 1. SelectedIndex is the 0-based span number passed to
             // the beam.
-            for (int C = 0; C < this.viga.NumeroDeClaros; C++)
-                this.ComboBoxClaros.Items.Add(C + 1);
+            for (int i = 0; i < this.viga.NumeroDeClaros; i++)
+                this.ComboBoxClaros.Items.Add(i + 1);
 
             if (this.momentoConcentrado != null)
             {

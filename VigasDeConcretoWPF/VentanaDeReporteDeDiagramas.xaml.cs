@@ -47,7 +47,6 @@ namespace VigasDeConcretoWPF
             // obtenemos la lista de las condiciones
             List<int> listaDeCondiciones = 
                 lista.Where(x => x.Condicion >= 0)
-                    .ToList()
                     .Select(x => x.Condicion)
                     .ToList();
             
@@ -63,11 +62,11 @@ namespace VigasDeConcretoWPF
             this.ListaDeCondicionesYCombinacionesDeCarga.Items.Clear();
             for (int i = 0; i < viga.NumeroDeCondicionesDeCarga; i++)
             {
-                clsCondicionDeDiseño x = new clsCondicionDeDiseño();
-                x.Condicion = i;
-                x.Nombre = string.Format("{0} {1}", this.FindResource("Condicion"), (x.Condicion + 1));
+                clsCondicionDeDiseño condicion = new clsCondicionDeDiseño();
+                condicion.Condicion = i;
+                condicion.Nombre = string.Format("{0} {1}", this.FindResource("Condicion"), (condicion.Condicion + 1));
 
-                this.ListaDeCondicionesYCombinacionesDeCarga.Items.Add(x);
+                this.ListaDeCondicionesYCombinacionesDeCarga.Items.Add(condicion);
             }
         }
 
@@ -75,16 +74,16 @@ namespace VigasDeConcretoWPF
         {
             for (int i = 0; i < viga.NumeroDeCombinacionesDeCarga; i++)
             {
-                clsCondicionDeDiseño x = new clsCondicionDeDiseño();
-                x.EsCombinacion = true;
+                clsCondicionDeDiseño condicion = new clsCondicionDeDiseño();
+                condicion.EsCombinacion = true;
                 // Combinations continue the condition numbering: with 3 conditions, combination 1
                 // gets Condicion 3 and is shown as "Combinacion 1 (4)".
-                x.Condicion = i + viga.NumeroDeCondicionesDeCarga;
+                condicion.Condicion = i + viga.NumeroDeCondicionesDeCarga;
 
                 // introducimos el numero de combinacion y su numero de condicion entre parentesis
-                x.Nombre = string.Format("{0} {1} ({2})", this.FindResource("Combinacion"), i + 1, x.Condicion + 1);
+                condicion.Nombre = string.Format("{0} {1} ({2})", this.FindResource("Combinacion"), i + 1, condicion.Condicion + 1);
 
-                this.ListaDeCondicionesYCombinacionesDeCarga.Items.Add(x);
+                this.ListaDeCondicionesYCombinacionesDeCarga.Items.Add(condicion);
             }
             // Preselecting the first item lets the include button act without a click; with no
             // items SelectedValue stays null and the button does nothing.
@@ -99,9 +98,9 @@ namespace VigasDeConcretoWPF
             // Agregar Todas se agrega a la lista de arriba cuando dicha lista queda vacia
             if (ListaDeCondicionesYCombinacionesDeCargaEnUso.Items.Count == 0)
             {
-                clsCondicionDeDiseño x = new clsCondicionDeDiseño();
-                x.Nombre = this.FindResource("Todas").ToString();
-                this.ListaDeCondicionesYCombinacionesDeCargaEnUso.Items.Add(x);
+                clsCondicionDeDiseño condicion = new clsCondicionDeDiseño();
+                condicion.Nombre = this.FindResource("Todas").ToString();
+                this.ListaDeCondicionesYCombinacionesDeCargaEnUso.Items.Add(condicion);
             }
         }
 
@@ -114,10 +113,10 @@ namespace VigasDeConcretoWPF
             // Agregar Todas se remueve de la lista de arriba cuando representa el unico o primer elemento en dicha lista
             if (ListaDeCondicionesYCombinacionesDeCargaEnUso.Items.Count == 1)
             {
-                clsCondicionDeDiseño x = (clsCondicionDeDiseño)ListaDeCondicionesYCombinacionesDeCargaEnUso.Items[0];
-                if (x.Nombre == this.FindResource("Todas").ToString())
+                clsCondicionDeDiseño condicion = (clsCondicionDeDiseño)ListaDeCondicionesYCombinacionesDeCargaEnUso.Items[0];
+                if (condicion.Nombre == this.FindResource("Todas").ToString())
                 {
-                    ListaDeCondicionesYCombinacionesDeCargaEnUso.Items.Remove(x);
+                    ListaDeCondicionesYCombinacionesDeCargaEnUso.Items.Remove(condicion);
                 }
             }
         }
@@ -130,11 +129,11 @@ namespace VigasDeConcretoWPF
                 this.RemoverTodas();
 
                 // pasamos la condicion de la lista de abajo a la lista de arriba, seleccionamos Todas la condicio o combinaciones incluidas
-                clsCondicionDeDiseño x = (clsCondicionDeDiseño)ListaDeCondicionesYCombinacionesDeCarga.SelectedValue;
+                clsCondicionDeDiseño condicion = (clsCondicionDeDiseño)ListaDeCondicionesYCombinacionesDeCarga.SelectedValue;
                 // Items are moved rather than copied, so each condition sits in exactly one list;
                 // the report is rebuilt after every move.
-                this.ListaDeCondicionesYCombinacionesDeCarga.Items.Remove(x);
-                this.ListaDeCondicionesYCombinacionesDeCargaEnUso.Items.Add(x);
+                this.ListaDeCondicionesYCombinacionesDeCarga.Items.Remove(condicion);
+                this.ListaDeCondicionesYCombinacionesDeCargaEnUso.Items.Add(condicion);
                 this.ListaDeCondicionesYCombinacionesDeCarga.SelectedIndex = 0;
                 this.ListaDeCondicionesYCombinacionesDeCargaEnUso.SelectedIndex = 0;
                 this.PoblarReporteDeDiagramas();
@@ -145,14 +144,14 @@ namespace VigasDeConcretoWPF
         {
             if (this.ListaDeCondicionesYCombinacionesDeCargaEnUso.SelectedValue != null)
             {
-                clsCondicionDeDiseño x = (clsCondicionDeDiseño)ListaDeCondicionesYCombinacionesDeCargaEnUso.SelectedValue;
+                clsCondicionDeDiseño condicion = (clsCondicionDeDiseño)ListaDeCondicionesYCombinacionesDeCargaEnUso.SelectedValue;
                 // The Todas placeholder cannot be moved down; AgregarTodas afterwards puts it back
                 // once the upper list is empty.
-                if (x.Nombre != this.FindResource("Todas").ToString())
+                if (condicion.Nombre != this.FindResource("Todas").ToString())
                 {
                     // pasamos la condicion de la lista de arriba a la lista de abajo
-                    this.ListaDeCondicionesYCombinacionesDeCargaEnUso.Items.Remove(x);
-                    this.ListaDeCondicionesYCombinacionesDeCarga.Items.Add(x);
+                    this.ListaDeCondicionesYCombinacionesDeCargaEnUso.Items.Remove(condicion);
+                    this.ListaDeCondicionesYCombinacionesDeCarga.Items.Add(condicion);
                     this.ListaDeCondicionesYCombinacionesDeCarga.SelectedIndex = 0;
                     this.ListaDeCondicionesYCombinacionesDeCargaEnUso.SelectedIndex = 0;
                     this.PoblarReporteDeDiagramas();

@@ -92,7 +92,7 @@ namespace VigasDeConcretoWPF.Controls
                 ventana.ShowDialog();
             }
 
-            private void MenuItemImprimirDiagrams_Click(object sender, RoutedEventArgs e)
+            private void MenuItemImprimirDiagramas_Click(object sender, RoutedEventArgs e)
             {
                 // The beam name is written into the header just before printing so the printed
                 // grid carries it.
@@ -132,7 +132,7 @@ namespace VigasDeConcretoWPF.Controls
                     PreguntaSiSeQuiereSalvarAntesDeCerrar();
                 }
 
-                private void UniformGrid_SizeChanged(object sender, SizeChangedEventArgs e)
+                private void GridDiagramas_SizeChanged(object sender, SizeChangedEventArgs e)
                 {
                     DibujaDiagramas();
                 }

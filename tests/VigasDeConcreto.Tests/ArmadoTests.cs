@@ -126,7 +126,7 @@ namespace VigasDeConcreto.Tests
                 new[] { 0, 1, 111, 112, 113, 186 }.Select(i => reporte[i].DistanciaX));
         }
 
-        // Issue 6. Fixed ends, 4000 kg/m: -wL²/12 = -12000 kg·m at each support needs 5.99 on top
+        // Fixed ends, 4000 kg/m: -wL²/12 = -12000 kg·m at each support needs 5.99 on top
         // (d = h - d' = 55). Running bars: max(5.99/3, 3.24) → 2#5 (4.00); first cut-off bars
         // (5.99 - 4.00)/2 = 1.00 → 2#3 (1.42); second 5.99 - 5.42 = 0.57 → 2#2 (0.64). Top labels lie
         // above the canvas middle (y < 300); one of each over the left half and one over the right.
@@ -145,7 +145,7 @@ namespace VigasDeConcreto.Tests
             }
         }
 
-        // Issue 6. 6000 kg/m: Mu = 2.7e6, As = 14.19 at the bottom; running bars max(14.19/3, 3.24) =
+        // 6000 kg/m: Mu = 2.7e6, As = 14.19 at the bottom; running bars max(14.19/3, 3.24) =
         // 4.73 → 2#6 (r 0.9525); top 3.24 → 2#5 (r 0.79375). Scale 0.8·600/h = 8 per cm, section from
         // y 60 to 540. Bottom cover = (h - d) - 0.9525 - 0.635 (#2 stirrup) = 3.4125 (3.571 with the top
         // bars' radius): cover line at 540 - 8·3.4125, bar centres at 540 - 8·5 = 500, radius 8·0.9525.
@@ -171,7 +171,7 @@ namespace VigasDeConcreto.Tests
             });
         }
 
-        // Issue 6. 30000 kg/m: Vu at d from the support = 30000·2.45 = 73500; Vu/0.85 = 86471 >
+        // 30000 kg/m: Vu at d from the support = 30000·2.45 = 73500; Vu/0.85 = 86471 >
         // 2.63·√f'c·b·d = 68612, so the section is too small and the report has no rows.
         [Fact]
         public void ReporteDeArmadoDeUnDiseñoFallidoEstaVacio()
