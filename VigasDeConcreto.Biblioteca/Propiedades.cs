@@ -80,9 +80,9 @@ namespace VigasDeConcreto.Biblioteca
         private const double METROS_A_PIES = 3.2808339;
         private const double KILOGRAMOS_A_LIBRAS = 2.20462262185;
         private const double KILOGRAMOS_SOBRE_CENTIMETRO_CUADRADO_A_PSI = 14.223595;
-        private const double KILOGRAMOS_SOBRE_CENTIMETRO_CUBICO_A_LIBRA_SOBRE_PIE_CUBICO = 0.06242691048;
+        private const double KILOGRAMOS_SOBRE_METRO_CUBICO_A_LIBRAS_SOBRE_PIE_CUBICO = 0.06242691048;
         private const double KILOGRAMOS_SOBRE_METRO_A_LIBRAS_SOBRE_PIE = 0.671968975;
-        private const double KILOGRAMO_METRO__A_LIBRA_PIE = 7.23301385;
+        private const double KILOGRAMOS_METRO_A_LIBRAS_PIE = 7.23301385;
 
         /// <summary>
         /// Accede a establecer el o leer el módulo de unidades inglesas o métricas habilitado.
@@ -162,12 +162,12 @@ namespace VigasDeConcreto.Biblioteca
         /// <summary>
         /// Proporciona la conversión necesaria para trabajar con los datos kg / cúbico en unidades Inglesas.
         /// </summary>
-        public static double ConversionDeKilogramosSobreCentimetroCubico
+        public static double ConversionDeKilogramosSobreMetroCubico
         {
             get
             {
                 if (UnidadesInglesasEnUso)
-                    return KILOGRAMOS_SOBRE_CENTIMETRO_CUBICO_A_LIBRA_SOBRE_PIE_CUBICO;
+                    return KILOGRAMOS_SOBRE_METRO_CUBICO_A_LIBRAS_SOBRE_PIE_CUBICO;
                 else
                     return 1;
             }
@@ -209,7 +209,7 @@ namespace VigasDeConcreto.Biblioteca
             get
             {
                 if (UnidadesInglesasEnUso)
-                    return KILOGRAMO_METRO__A_LIBRA_PIE;
+                    return KILOGRAMOS_METRO_A_LIBRAS_PIE;
                 else
                     return 1;
             }

@@ -725,7 +725,7 @@ namespace VigasDeConcreto.Biblioteca
 	{
 		private const double cModuloDeElasticidad = 10000;
 		private const double cMomentoDeInercia = 1E-08;
-		private const double cPesoVolumentricoDelConcreto = 0.0001;
+		private const double cPesoVolumetricoDelConcreto = 0.0001;
 		private const double cMetrosACentimetros = 100;
 		public static double ModulodeElasticidad
 		{
@@ -745,7 +745,7 @@ namespace VigasDeConcreto.Biblioteca
 		{
 			get
 			{
-				return cPesoVolumentricoDelConcreto;
+				return cPesoVolumetricoDelConcreto;
 			}
 		}
 		public static double MetrosACentimetros
@@ -878,7 +878,7 @@ namespace VigasDeConcreto.Biblioteca
 		private double m_dblb1;
 		private double m_dblWc;
 		private const double cValorDefcPorDefecto = 203.88657;
-		private const double cvalordefyPorDefecto = 4218.342831;
+		private const double cValorDefyPorDefecto = 4218.342831;
 		private const double cValorDeWcPorDefecto = 2400;
 		public double ModulodeElasticidad
 		{
@@ -909,7 +909,7 @@ namespace VigasDeConcreto.Biblioteca
 				if (value > 0)
 				{
 					m_dblfc = value;
-					ModificaModuloDeElasticidadPorCambionDeFc();
+					ModificaModuloDeElasticidadPorCambioDeFc();
 					Calculab1();
 				}
 			}
@@ -949,7 +949,7 @@ namespace VigasDeConcreto.Biblioteca
 					value = cValorDeWcPorDefecto * clsFactoresDeConversion.PesoVolumetricoDelConcreto;
 				}
 				m_dblWc = value;
-				ModificaModuloDeElasticidadPorCambionDeFc();
+				ModificaModuloDeElasticidadPorCambioDeFc();
 			}
 		}
 		private void Calculab1()
@@ -969,24 +969,24 @@ namespace VigasDeConcreto.Biblioteca
 				m_dblb1 = 0.85 - 0.05 * (m_dblfc - 280.0) / 70.0;
 			}
 		}
-		private void ModificaModuloDeElasticidadPorCambionDeFc()
+		private void ModificaModuloDeElasticidadPorCambioDeFc()
 		{
 			// The modulus is computed from the unit weight taken back to its base units, raised to
 			// 1.5, times √f'c times the constant factors.
 			m_dblModuloDeElasticidad = Math.Pow(m_dblWc / clsFactoresDeConversion.PesoVolumetricoDelConcreto, 1.5) * 0.1364793717 * Math.Sqrt(m_dblfc) * clsFactoresDeConversion.ModulodeElasticidad;
 		}
-		private void Class_Initialize_Renamed()
+		private void InicializaValoresPorDefecto()
 		{
 			m_dblfc = cValorDefcPorDefecto;
-			m_dblfy = cvalordefyPorDefecto;
+			m_dblfy = cValorDefyPorDefecto;
 			m_dblWc = cValorDeWcPorDefecto * clsFactoresDeConversion.PesoVolumetricoDelConcreto;
 			// The modulus must be computed after f'c and Wc are set, because it reads both.
-			ModificaModuloDeElasticidadPorCambionDeFc();
+			ModificaModuloDeElasticidadPorCambioDeFc();
 			Calculab1();
 		}
 		public clsPropiedadesDeMateriales()
 		{
-			Class_Initialize_Renamed();
+			InicializaValoresPorDefecto();
 		}
 	}
 }

@@ -132,7 +132,7 @@ namespace VigasDeConcreto.Biblioteca
             }
             // Si m_dblMu es Mayor a m_dblMu1 hay que calcular el área de acero de compresión y tensión
             m_dblC1 = 4587.75 * m_dbld1 / (6117 + m_objPropiedadesDeMateriales.fy);
-            CalculaDobleuerzo();
+            CalculaDobleRefuerzo();
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace VigasDeConcreto.Biblioteca
         /// en caso de que el momento actuante en la viga sea menor al momento resistente máximo eligido este procedimiento
         /// no aplica y no calcula acero a compresión y al refuerzo a tensión es suficiente.
         /// </summary>
-        private void CalculaDobleuerzo()
+        private void CalculaDobleRefuerzo()
         {
             double dblASPrima = 0;
             double dblSigmaS2 = 0;
@@ -232,7 +232,7 @@ namespace VigasDeConcreto.Biblioteca
                 // Neutral-axis depth scaled by how far the reduced ratio falls below the capped
                 // one.
                 m_dblC1 = (0.75 * dblainf2 / dblMr) * 6117 * m_dbld1 / (6117 + m_objPropiedadesDeMateriales.fy);
-                CalculaDobleuerzo();
+                CalculaDobleRefuerzo();
                 return;
             }
 

@@ -47,7 +47,7 @@ namespace VigasDeConcreto.Biblioteca
         /// <summary>
         /// Indica si se realizó o no el análisis mátriz.
         /// </summary>
-        public bool RealizoAnalis
+        public bool RealizoAnalisis
         {
             get { return m_bRealizoAnalisis; }
         }
@@ -66,7 +66,7 @@ namespace VigasDeConcreto.Biblioteca
                     {
                         // Set to true before the steps run because the triangulation clears it
                         // when it meets a near-zero pivot. Callers must therefore read
-                        // RealizoAnalis after this method returns, not before.
+                        // RealizoAnalisis after this method returns, not before.
                         m_bRealizoAnalisis = true;              //Indicamos que se realizó.
                         DimensionaVectoresYMatrices();          //Dimensiona cada uno de los vectores y matrices (Los deja con valores de cero)
                         InicializaVectoresDeDesplazamientosGirosYHundimientos();   //Determina qué nudos están apoyados, empotrados o libres para formar los vectores de desplazamientos. Además crea el vector de hundimientos
@@ -309,7 +309,7 @@ namespace VigasDeConcreto.Biblioteca
 
                         iAuxiliar2 += EnsamblaMatrizDeReacciones(i, j, iArreglo_n_code, m_dblMatrizDeRigidez[i, j]); //Llena la matriz K_yy o la de reacciones
                      
-                        iBandera = EnsablaMatrizDeGradosDeLibertadConReacciones(i, j, iArreglo_n_code, iBandera, m_dblMatrizDeRigidez[i, j]); //Ensambla la matriz k_by o k_b2
+                        iBandera = EnsamblaMatrizDeGradosDeLibertadConReacciones(i, j, iArreglo_n_code, iBandera, m_dblMatrizDeRigidez[i, j]); //Ensambla la matriz k_by o k_b2
                   
                     }
 
@@ -331,7 +331,7 @@ namespace VigasDeConcreto.Biblioteca
                 // flag makes the next span's first free-restrained coefficient add into the last
                 // stored k_b2 entry instead of opening a new one, because that entry couples the
                 // same pair of degrees of freedom. The flag is carried through
-                // EnsablaMatrizDeGradosDeLibertadConReacciones and is cleared after one merge.
+                // EnsamblaMatrizDeGradosDeLibertadConReacciones and is cleared after one merge.
                 if(iArreglo_n_code[2]<0 && iArreglo_n_code[3] > 0)
                 {
                     iBandera = 1;
@@ -402,7 +402,7 @@ namespace VigasDeConcreto.Biblioteca
         /// <param name="iBandera"></param>
         /// <param name="dblCoeficiente"></param>
         /// <returns></returns>
-        private int EnsablaMatrizDeGradosDeLibertadConReacciones(int iRenglon, int iColumna, int[] iArreglo_n_code, int iBandera, double dblCoeficiente)
+        private int EnsamblaMatrizDeGradosDeLibertadConReacciones(int iRenglon, int iColumna, int[] iArreglo_n_code, int iBandera, double dblCoeficiente)
         {
             // Only free-row and restrained-column pairs go to k_b2, kept as parallel triplets of
             // value, 1-based free index i and 1-based reaction index j. The count
@@ -719,11 +719,11 @@ namespace VigasDeConcreto.Biblioteca
         /// </summary>
         private void TriangularizaMatrizDeEnsamble()
         {
-            int iAchoMedio = 0;     //ancho de media banda
+            int iAnchoMedio = 0;     //ancho de media banda
             int iContador = 0;
             int iContador2 = 0; //contador auxiliar
 
-            iAchoMedio = m_iAnchoDeMediaBandaDeMatriz_k_bb - 1;      //Es la influencia de la columna a la columna.
+            iAnchoMedio = m_iAnchoDeMediaBandaDeMatriz_k_bb - 1;      //Es la influencia de la columna a la columna.
             iContador = m_iNumeroDeGradosDeLibertad - 1;        //Es el total de columnas que contiene toda la matriz de rigidez en gdl.
 
             // With exactly one free degree of freedom there is no elimination, and only the single
@@ -732,7 +732,7 @@ namespace VigasDeConcreto.Biblioteca
             {
                 for (iContador2 = 0; iContador2 < iContador; iContador2++)
                 {
-                    FuncionTriang1(iAchoMedio, iContador2);
+                    FuncionTriang1(iAnchoMedio, iContador2);
                 }
             }
 
@@ -815,20 +815,20 @@ namespace VigasDeConcreto.Biblioteca
         /// </summary>
         private void PnBack(int iJCond)
         {
-            int iAchoMedio = 0;      //Estos dos metodos se usan para poder sustituir los valores y obtener el paso final
+            int iAnchoMedio = 0;      //Estos dos metodos se usan para poder sustituir los valores y obtener el paso final
             int iContador = 0;
             int iContador2 = 0;
             int iContador3 = 0;
             int iIndice = 0;
 
-            iAchoMedio = m_iAnchoDeMediaBandaDeMatriz_k_bb - 1;      //Estos dos metodos se usan para poder sustituir los valores y obtener el paso final
+            iAnchoMedio = m_iAnchoDeMediaBandaDeMatriz_k_bb - 1;      //Estos dos metodos se usan para poder sustituir los valores y obtener el paso final
             iContador = m_iNumeroDeGradosDeLibertad - 1;
 
             if (iContador != 0)
             {
                 for (iContador2 = 0; iContador2 < iContador; iContador2++)//Aqui ya no se triangula y se multiplica la matriz por todas las cargas.
                 {
-                    for (iContador3 = 1; iContador3 <= iAchoMedio; iContador3++)
+                    for (iContador3 = 1; iContador3 <= iAnchoMedio; iContador3++)
                     {
                         if (m_dblMatriz_k_bb[iContador2, iContador3] != 0)
                         {
@@ -850,7 +850,7 @@ namespace VigasDeConcreto.Biblioteca
 
         private void AuxiliarPNBack(int iJCond)
         {
-            int iAchoMedio = 0;      //Estos dos metodos se usan para poder sustituir los valores y obtener el paso final
+            int iAnchoMedio = 0;      //Estos dos metodos se usan para poder sustituir los valores y obtener el paso final
             int iContador = 0;
             int iContador2 = 0;
             int iRenglon = 0;
@@ -858,7 +858,7 @@ namespace VigasDeConcreto.Biblioteca
             int iContador3 = 0;
             int iIndice = 0;
 
-            iAchoMedio = m_iAnchoDeMediaBandaDeMatriz_k_bb - 1;      //Estos dos metodos se usan para poder sustituir los valores y obtener el paso final
+            iAnchoMedio = m_iAnchoDeMediaBandaDeMatriz_k_bb - 1;      //Estos dos metodos se usan para poder sustituir los valores y obtener el paso final
             iContador = m_iNumeroDeGradosDeLibertad - 1;
 
             // The last free row only needs dividing by its diagonal. Back substitution then runs
@@ -876,7 +876,7 @@ namespace VigasDeConcreto.Biblioteca
                     // two indices must change in step.
                     iIndice = iRenglon + m_iAnchoDeMediaBandaDeMatriz_k_bb;
 
-                    for (iContador3 = 1; iContador3 <= iAchoMedio; iContador3++)     //Estos dos metodos se usan para poder sustituir los valores y obtener el paso final
+                    for (iContador3 = 1; iContador3 <= iAnchoMedio; iContador3++)     //Estos dos metodos se usan para poder sustituir los valores y obtener el paso final
                     {
                         if (m_dblMatriz_k_bb[iRenglon, iKKYY] != 0)
                         {
@@ -1013,7 +1013,7 @@ namespace VigasDeConcreto.Biblioteca
 
                     // Adds K_yy times the settlements. Because only the upper band is stored, an
                     // entry below the diagonal is read from its mirrored position.
-                    dblValor = MulltiplicaReaccionesPorHundimientos(iNumeroDeReacciones, dblValor); //Si hay hundimientos lo multiplica por este factor hasta tenerlo arriba de la diagonal
+                    dblValor = MultiplicaReaccionesPorHundimientos(iNumeroDeReacciones, dblValor); //Si hay hundimientos lo multiplica por este factor hasta tenerlo arriba de la diagonal
 
                     // The reaction rows of vm already hold the fixed-end terms added during load
                     // placement. This line adds the stiffness part, K_by^T times the displacements
@@ -1023,7 +1023,7 @@ namespace VigasDeConcreto.Biblioteca
             }
         }
 
-        private double MulltiplicaReaccionesPorHundimientos(int iIndice2, double dblValor)
+        private double MultiplicaReaccionesPorHundimientos(int iIndice2, double dblValor)
         {
             int iKKYY = 0;
             

@@ -99,7 +99,7 @@ namespace VigasDeConcreto.Biblioteca
 		/// </summary>
 		/// <param name="dblPeralteEfectivo">Peralte efectivo de la sección.</param>
 		/// <returns>Las distancias para cortante y para momento.</returns>
-		public clsDistanciasDeDiseñoAPaños DistanciasDediseñoAPaños(double dblPeralteEfectivo)
+		public clsDistanciasDeDiseñoAPaños DistanciasDeDiseñoAPaños(double dblPeralteEfectivo)
 		{
 			clsDistanciasDeDiseñoAPaños oDistancias = new clsDistanciasDeDiseñoAPaños();
 

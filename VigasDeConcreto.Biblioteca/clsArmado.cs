@@ -42,8 +42,8 @@ namespace VigasDeConcreto.Biblioteca
         private clsVarsDeAceroLongitudinal m_objColVarillasAceroLongitudinalLechoSuperior = new clsVarsDeAceroLongitudinal();
         private clsVarsDeAceroLongitudinal m_objColVarillasAceroLongitudinalLechoInferior = new clsVarsDeAceroLongitudinal();
         private List<clsSegmentoDeEstribos> m_objColSegmentosDeEstribos = new List<clsSegmentoDeEstribos>();
-        private clsAcomodoDeVarillas m_objAcomodDeVarillasLechoSuperior = new clsAcomodoDeVarillas();
-        private clsAcomodoDeVarillas m_objAcomodDeVarillasLechoInferior = new clsAcomodoDeVarillas();
+        private clsAcomodoDeVarillas m_objAcomodoDeVarillasLechoSuperior = new clsAcomodoDeVarillas();
+        private clsAcomodoDeVarillas m_objAcomodoDeVarillasLechoInferior = new clsAcomodoDeVarillas();
         private int m_iMaximoNumeroDeBastonesDeAceroLongitudinalEnLechoSuperior;
         private int m_iMaximoNumeroDeBastonesDeAceroLongitudinalEnLechoInferior;
         private double m_dblLongitudDeLaTrabe;
@@ -273,8 +273,8 @@ namespace VigasDeConcreto.Biblioteca
 
         private void CalculaEspesoresDeRecubrimientoDelAcero()
         {
-            espesorDeRecubrimientoDelAceroLechoSuperior = m_objDimensionesdeSeccion.dPrima - m_objAcomodDeVarillasLechoSuperior.RadioDeVarillasEnNivel1 - m_objDimensionesdeSeccion.DiametroDeEstribos;
-            espesorDeRecubrimientoDelAceroLechoInferior = (m_objDimensionesdeSeccion.h - m_objDimensionesdeSeccion.d) - m_objAcomodDeVarillasLechoInferior.RadioDeVarillasEnNivel1 - m_objDimensionesdeSeccion.DiametroDeEstribos;
+            espesorDeRecubrimientoDelAceroLechoSuperior = m_objDimensionesdeSeccion.dPrima - m_objAcomodoDeVarillasLechoSuperior.RadioDeVarillasEnNivel1 - m_objDimensionesdeSeccion.DiametroDeEstribos;
+            espesorDeRecubrimientoDelAceroLechoInferior = (m_objDimensionesdeSeccion.h - m_objDimensionesdeSeccion.d) - m_objAcomodoDeVarillasLechoInferior.RadioDeVarillasEnNivel1 - m_objDimensionesdeSeccion.DiametroDeEstribos;
         }
 
         private bool CalculaAreasRequeridasDeAceroLongitudinalYTransversal()                          
@@ -546,9 +546,9 @@ namespace VigasDeConcreto.Biblioteca
         private void UniformizaArmados(int iSeccion)
         {
             clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoSuperiorAnterior = null;
-            clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoSuperioActual = null;
-            clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoInferioAnterior = null;
-            clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoInferioActual = null;
+            clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoSuperiorActual = null;
+            clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoInferiorAnterior = null;
+            clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoInferiorActual = null;
 
             clsSeccionDeAceroTransversal objSeccionDeAceroTransversalAnterior = null;
             clsSeccionDeAceroTransversal objSeccionDeAceroTransversalActual = null;
@@ -556,22 +556,22 @@ namespace VigasDeConcreto.Biblioteca
             if (iSeccion > 1)
             {
                 objSeccionDeAceroLongitudinalLechoSuperiorAnterior = m_objColSeccionesDeAceroLongitudinalLechoSuperior[iSeccion - 1];
-                objSeccionDeAceroLongitudinalLechoSuperioActual = m_objColSeccionesDeAceroLongitudinalLechoSuperior[iSeccion];
+                objSeccionDeAceroLongitudinalLechoSuperiorActual = m_objColSeccionesDeAceroLongitudinalLechoSuperior[iSeccion];
 
-                objSeccionDeAceroLongitudinalLechoInferioAnterior = m_objColSeccionesDeAceroLongitudinalLechoInferior[iSeccion - 1];
-                objSeccionDeAceroLongitudinalLechoInferioActual = m_objColSeccionesDeAceroLongitudinalLechoInferior[iSeccion];
+                objSeccionDeAceroLongitudinalLechoInferiorAnterior = m_objColSeccionesDeAceroLongitudinalLechoInferior[iSeccion - 1];
+                objSeccionDeAceroLongitudinalLechoInferiorActual = m_objColSeccionesDeAceroLongitudinalLechoInferior[iSeccion];
 
                 objSeccionDeAceroTransversalAnterior = m_objColSeccionesDeAceroTransversal[iSeccion - 1];
                 objSeccionDeAceroTransversalActual = m_objColSeccionesDeAceroTransversal[iSeccion];
 
-                if (objSeccionDeAceroLongitudinalLechoSuperiorAnterior.AreaDeAcero < objSeccionDeAceroLongitudinalLechoSuperioActual.AreaDeAcero)
+                if (objSeccionDeAceroLongitudinalLechoSuperiorAnterior.AreaDeAcero < objSeccionDeAceroLongitudinalLechoSuperiorActual.AreaDeAcero)
                 {
-                    objSeccionDeAceroLongitudinalLechoSuperiorAnterior.AreaDeAcero = objSeccionDeAceroLongitudinalLechoSuperioActual.AreaDeAcero;
+                    objSeccionDeAceroLongitudinalLechoSuperiorAnterior.AreaDeAcero = objSeccionDeAceroLongitudinalLechoSuperiorActual.AreaDeAcero;
                 }
 
-                if (objSeccionDeAceroLongitudinalLechoInferioAnterior.AreaDeAcero < objSeccionDeAceroLongitudinalLechoInferioActual.AreaDeAcero)
+                if (objSeccionDeAceroLongitudinalLechoInferiorAnterior.AreaDeAcero < objSeccionDeAceroLongitudinalLechoInferiorActual.AreaDeAcero)
                 {
-                    objSeccionDeAceroLongitudinalLechoInferioAnterior.AreaDeAcero = objSeccionDeAceroLongitudinalLechoInferioActual.AreaDeAcero;
+                    objSeccionDeAceroLongitudinalLechoInferiorAnterior.AreaDeAcero = objSeccionDeAceroLongitudinalLechoInferiorActual.AreaDeAcero;
                 }
 
                 if (objSeccionDeAceroTransversalAnterior.SeparacionEstribos > objSeccionDeAceroTransversalActual.SeparacionEstribos)
@@ -844,16 +844,16 @@ namespace VigasDeConcreto.Biblioteca
             clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalPrevia = new clsSeccionDeAceroLongitudinal();
             double dblDistanciaFinalTemp = 0;
             double dblDistanciaFinal = 0;
-            int iEjeDeDeFinal = 0;
+            int iEjeDeFinal = 0;
             double dblDistanciaInicial = 0;
             double dblDistanciaFinalCalculado = 0;
-            int iEjeDeDeInicial = 0;
-            int iEjeDeDeFinalCalculado = 0;
+            int iEjeDeInicial = 0;
+            int iEjeDeFinalCalculado = 0;
 
             dblDistanciaInicial = dblLongitudAlEjePrevio;
             dblDistanciaFinalCalculado = dblLongitudAlEjePrevio;
-            iEjeDeDeInicial = iEje;
-            iEjeDeDeFinalCalculado = iEje;
+            iEjeDeInicial = iEje;
+            iEjeDeFinalCalculado = iEje;
 
             objSeccionDeAceroLongitudinal = objColSeccionesdeAceroLongitudinal[iSeccion];
 
@@ -879,13 +879,13 @@ namespace VigasDeConcreto.Biblioteca
 
                     if (objBndLocBastones.DistanciaInicialDelBaston < dblLongitudAlEjePrevio)
                     {
-                        objBndLocBastones.DistEjeDeDeInicio = dblLongitudAlEjePrevio;
-                        objBndLocBastones.EjeDeDeInicio = iEje;
+                        objBndLocBastones.DistEjeDeInicio = dblLongitudAlEjePrevio;
+                        objBndLocBastones.EjeDeInicio = iEje;
                     }
                     else 
                     {
-                        objBndLocBastones.DistEjeDeDeInicio = dblLongitudAlEjeSiguiente;
-                        objBndLocBastones.EjeDeDeInicio = iEje + 1;
+                        objBndLocBastones.DistEjeDeInicio = dblLongitudAlEjeSiguiente;
+                        objBndLocBastones.EjeDeInicio = iEje + 1;
                     }
                 }
             }
@@ -898,12 +898,12 @@ namespace VigasDeConcreto.Biblioteca
                 if (dblDistanciaFinalTemp > dblLongitudAlEjeSiguiente)
                 {
                     dblDistanciaFinal = dblLongitudAlEjeSiguiente;
-                    iEjeDeDeFinal = iEje + 1;
+                    iEjeDeFinal = iEje + 1;
                 }
                 else
                 {
                     dblDistanciaFinal = dblLongitudAlEjePrevio;
-                    iEjeDeDeFinal = iEje;
+                    iEjeDeFinal = iEje;
                 }
 
                 // If the bar extends past either axis of the current span, both dimensions are
@@ -912,15 +912,15 @@ namespace VigasDeConcreto.Biblioteca
                 if (((objBndLocBastones.DistanciaInicialDelBaston < dblLongitudAlEjePrevio) && (dblLongitudAlEjePrevio > 0)) || ((dblDistanciaFinalTemp > dblLongitudAlEjeSiguiente) && (dblLongitudAlEjeSiguiente < m_dblLongitudDeLaTrabe)))
                 {
                     objBndLocBastones.CruzoEje = true;
-                    dblDistanciaInicial = objBndLocBastones.DistEjeDeDeInicio;
+                    dblDistanciaInicial = objBndLocBastones.DistEjeDeInicio;
                     dblDistanciaFinalCalculado = dblDistanciaFinal;
-                    iEjeDeDeInicial = objBndLocBastones.EjeDeDeInicio;
-                    iEjeDeDeFinalCalculado = iEjeDeDeFinal;
+                    iEjeDeInicial = objBndLocBastones.EjeDeInicio;
+                    iEjeDeFinalCalculado = iEjeDeFinal;
                 }
 
                 if (objBndLocBastones.CruzoEje == true)
                 {
-                    AsignaDimensionesABastones(objBndLocBastones, objColVarillasAceroLongitudinal, objBndLocBastones.DistanciaInicialDelBaston - dblDistanciaInicial, dblDistanciaFinalTemp - dblDistanciaFinalCalculado, iEjeDeDeInicial, iEjeDeDeFinalCalculado, objBndLocBastones.DistanciaInicialDelBaston, dblDistanciaFinalTemp, iNivelDelBaston + 1);
+                    AsignaDimensionesABastones(objBndLocBastones, objColVarillasAceroLongitudinal, objBndLocBastones.DistanciaInicialDelBaston - dblDistanciaInicial, dblDistanciaFinalTemp - dblDistanciaFinalCalculado, iEjeDeInicial, iEjeDeFinalCalculado, objBndLocBastones.DistanciaInicialDelBaston, dblDistanciaFinalTemp, iNivelDelBaston + 1);
                 }
                 else 
                 {
@@ -962,8 +962,8 @@ namespace VigasDeConcreto.Biblioteca
 
             objBaston.CotaInicial = dblCotaInicial;
             objBaston.CotaFinal = dblCotaFinal;
-            objBaston.EjeDeerenciaInicial = iEjeDeInicial;
-            objBaston.EjeDeerenciaFinal = iEjeDeFinal;
+            objBaston.EjeDeReferenciaInicial = iEjeDeInicial;
+            objBaston.EjeDeReferenciaFinal = iEjeDeFinal;
             objBaston.DistanciaInicial = dblDistInicial;
             objBaston.DistanciaFinal = dblDistFinal;
             objBaston.Nivel = iNivel;
@@ -1038,7 +1038,7 @@ namespace VigasDeConcreto.Biblioteca
         /// </summary>
         private void RedondeoDeCotaFinal(clsBaston objBaston) 
         {
-            int iCotaRondeada = 0;
+            int iCotaRedondeada = 0;
             double dblCotaCalculada = 0;
 
             dblCotaCalculada = objBaston.CotaFinal;
@@ -1047,8 +1047,8 @@ namespace VigasDeConcreto.Biblioteca
             {
                 if ((int)(objBaston.CotaFinal * 100) / 5 * 5 != (int)(objBaston.CotaFinal * 100))
                 {
-                    iCotaRondeada = (int)(objBaston.CotaFinal * 100) / 5 * 5 + 5;
-                    objBaston.CotaFinal = iCotaRondeada / 100.0;
+                    iCotaRedondeada = (int)(objBaston.CotaFinal * 100) / 5 * 5 + 5;
+                    objBaston.CotaFinal = iCotaRedondeada / 100.0;
                 }
             }
             else if ((-objBaston.CotaFinal) * 100 < m_objDimensionesdeSeccion.h)
@@ -1057,8 +1057,8 @@ namespace VigasDeConcreto.Biblioteca
             }
             else
             {
-                iCotaRondeada = (int)(objBaston.CotaFinal * 100) / 5 * 5;
-                objBaston.CotaFinal = iCotaRondeada / 100.0;
+                iCotaRedondeada = (int)(objBaston.CotaFinal * 100) / 5 * 5;
+                objBaston.CotaFinal = iCotaRedondeada / 100.0;
             }
 
             // The absolute end moves by the same amount as the dimension, and is kept at or below
@@ -1080,18 +1080,18 @@ namespace VigasDeConcreto.Biblioteca
         private void UniformizaSeparacionDeEstribos()
         {
             clsSeccionDeAceroTransversal objSeccionDeAceroTransversal = new clsSeccionDeAceroTransversal();
-            int[] iSeparcionMinimaPorClaro = null;
+            int[] iSeparacionMinimaPorClaro = null;
             int lCara = 0;
             int lClaro = 0;
             int iSeccion = 0;
             clsClaro objClaro = null;
 
-            iSeparcionMinimaPorClaro = new int[m_objColClaros.NumeroDeClaros];
+            iSeparacionMinimaPorClaro = new int[m_objColClaros.NumeroDeClaros];
 
             for (lClaro = 0; lClaro < m_objColClaros.NumeroDeClaros; lClaro++)
             {
                 objClaro = m_objColClaros.ObtieneClaro(lClaro);
-                iSeparcionMinimaPorClaro[lClaro] = cSeparacionMaximaDeEstribos;
+                iSeparacionMinimaPorClaro[lClaro] = cSeparacionMaximaDeEstribos;
 
                 for (iSeccion = 0; iSeccion < objClaro.NumeroDeSecciones; iSeccion++)
                 {
@@ -1099,9 +1099,9 @@ namespace VigasDeConcreto.Biblioteca
                     // sections one after another.
                     objSeccionDeAceroTransversal = m_objColSeccionesDeAceroTransversal[lCara++];
 
-                    if (objSeccionDeAceroTransversal.SeparacionEstribos < iSeparcionMinimaPorClaro[lClaro])
+                    if (objSeccionDeAceroTransversal.SeparacionEstribos < iSeparacionMinimaPorClaro[lClaro])
                     {
-                        iSeparcionMinimaPorClaro[lClaro] = objSeccionDeAceroTransversal.SeparacionEstribos;
+                        iSeparacionMinimaPorClaro[lClaro] = objSeccionDeAceroTransversal.SeparacionEstribos;
                     }
                 }
             }
@@ -1116,9 +1116,9 @@ namespace VigasDeConcreto.Biblioteca
                 {
                     objSeccionDeAceroTransversal = m_objColSeccionesDeAceroTransversal[lCara++];
 
-                    if ((objSeccionDeAceroTransversal.SeparacionEstribos / 5 * 5) < iSeparcionMinimaPorClaro[lClaro])
+                    if ((objSeccionDeAceroTransversal.SeparacionEstribos / 5 * 5) < iSeparacionMinimaPorClaro[lClaro])
                     {
-                        objSeccionDeAceroTransversal.SeparacionEstribos = iSeparcionMinimaPorClaro[lClaro];
+                        objSeccionDeAceroTransversal.SeparacionEstribos = iSeparacionMinimaPorClaro[lClaro];
                     }
                     else
                     {
@@ -1256,11 +1256,11 @@ namespace VigasDeConcreto.Biblioteca
         /// </summary>
         private void AcomodoDeVarillas()
         {
-            m_objAcomodDeVarillasLechoSuperior.Clear();
-            m_objAcomodDeVarillasLechoInferior.Clear();
+            m_objAcomodoDeVarillasLechoSuperior.Clear();
+            m_objAcomodoDeVarillasLechoInferior.Clear();
 
-            RecorreAceroCorridoYBastonesEnAcomodoDeVarillas(m_objColVarillasAceroLongitudinalLechoSuperior, m_objAcomodDeVarillasLechoSuperior);
-            RecorreAceroCorridoYBastonesEnAcomodoDeVarillas(m_objColVarillasAceroLongitudinalLechoInferior, m_objAcomodDeVarillasLechoInferior);
+            RecorreAceroCorridoYBastonesEnAcomodoDeVarillas(m_objColVarillasAceroLongitudinalLechoSuperior, m_objAcomodoDeVarillasLechoSuperior);
+            RecorreAceroCorridoYBastonesEnAcomodoDeVarillas(m_objColVarillasAceroLongitudinalLechoInferior, m_objAcomodoDeVarillasLechoInferior);
         }
 
         /// <summary>
@@ -1581,8 +1581,8 @@ namespace VigasDeConcreto.Biblioteca
                     }
                 }
 
-                DibujaCotaBaston(objBastonDeAceroLongitudinal.EjeDeerenciaInicial, objBastonDeAceroLongitudinal.CotaInicial, objBastonDeAceroLongitudinal.Nivel, iLecho, bAumentoEnY, canvasHeight, canvasWidth);
-                DibujaCotaBaston(objBastonDeAceroLongitudinal.EjeDeerenciaFinal, objBastonDeAceroLongitudinal.CotaFinal, objBastonDeAceroLongitudinal.Nivel, iLecho, bAumentoEnY, canvasHeight, canvasWidth);
+                DibujaCotaBaston(objBastonDeAceroLongitudinal.EjeDeReferenciaInicial, objBastonDeAceroLongitudinal.CotaInicial, objBastonDeAceroLongitudinal.Nivel, iLecho, bAumentoEnY, canvasHeight, canvasWidth);
+                DibujaCotaBaston(objBastonDeAceroLongitudinal.EjeDeReferenciaFinal, objBastonDeAceroLongitudinal.CotaFinal, objBastonDeAceroLongitudinal.Nivel, iLecho, bAumentoEnY, canvasHeight, canvasWidth);
 
                
                 if (objBastonDeAceroLongitudinal.Nivel == 2)
@@ -1749,7 +1749,7 @@ namespace VigasDeConcreto.Biblioteca
             double dblSeparacionLibre = 0;
             double dblAjusteX = 0;
             double dblYLongitudDelDibujo = 0;
-            double dblPrePoporcionYDelDibujo = 0;
+            double dblProporcionYDelDibujo = 0;
 
             // Free supports are not drawn. The support rectangle is Ancho·0.01 metres wide,
             // centred on the axis.
@@ -1766,24 +1766,24 @@ namespace VigasDeConcreto.Biblioteca
                 if ((objApoyo.Tipo == clsApoyo.TipoDeApoyo.Simple) || (objApoyo.Tipo == clsApoyo.TipoDeApoyo.SimpleCompresion))
                 {
                     dblYInicialDibujo = dblYInicialDelDibujo;
-                    dblPrePoporcionYDelDibujo = 1.125;
+                    dblProporcionYDelDibujo = 1.125;
                 }
 
                 else if (objApoyo.Tipo == clsApoyo.TipoDeApoyo.SimpleTension)
                 {
                     dblYInicialDibujo = dblYInicialDelDibujo - (dblYLongitudDelDibujo / 8);
-                    dblPrePoporcionYDelDibujo = 1.125;
+                    dblProporcionYDelDibujo = 1.125;
                 }
 
                 else if (objApoyo.Tipo == clsApoyo.TipoDeApoyo.Empotrado)
                 {
                     dblYInicialDibujo = dblYInicialDelDibujo - (dblYLongitudDelDibujo / 8);
-                    dblPrePoporcionYDelDibujo = 1.25;
+                    dblProporcionYDelDibujo = 1.25;
                 }
 
 
 
-                GraficaRectangulo(dblXInicialDibujo, dblYInicialDibujo, dblXInicialDibujo + dblAjusteX, dblYInicialDibujo + dblYLongitudDelDibujo * dblPrePoporcionYDelDibujo, Enumeraciones.ColoresParaGraficar.Concreto, Enumeraciones.TipoDeDiagrama.Armado);
+                GraficaRectangulo(dblXInicialDibujo, dblYInicialDibujo, dblXInicialDibujo + dblAjusteX, dblYInicialDibujo + dblYLongitudDelDibujo * dblProporcionYDelDibujo, Enumeraciones.ColoresParaGraficar.Concreto, Enumeraciones.TipoDeDiagrama.Armado);
             }
         }
 
@@ -1971,11 +1971,11 @@ namespace VigasDeConcreto.Biblioteca
 
                 // Here +1 places the top bed above the centre and -1 places the bottom bed below
                 // it, because the Y formulas subtract the offset times Lecho.
-                m_objAcomodDeVarillasLechoSuperior.Lecho = 1;
-                m_objAcomodDeVarillasLechoInferior.Lecho = -1;
+                m_objAcomodoDeVarillasLechoSuperior.Lecho = 1;
+                m_objAcomodoDeVarillasLechoInferior.Lecho = -1;
 
-                DibujaVarillasDeLechos(m_objAcomodDeVarillasLechoSuperior, canvasHeight, canvasWidth);
-                DibujaVarillasDeLechos(m_objAcomodDeVarillasLechoInferior, canvasHeight, canvasWidth);
+                DibujaVarillasDeLechos(m_objAcomodoDeVarillasLechoSuperior, canvasHeight, canvasWidth);
+                DibujaVarillasDeLechos(m_objAcomodoDeVarillasLechoInferior, canvasHeight, canvasWidth);
             }
         }
 

@@ -44,27 +44,24 @@ namespace VigasDeConcreto.Biblioteca
             set { m_dblCotaFinal = value; }
         }
 
-        /// <summary>
-        /// The property name is kept as spelled, since other code and saved data may bind to it.
-        /// </summary>
-        private int m_iEjeDeerenciaInicial;
+        private int m_iEjeDeReferenciaInicial;
         //'''<summary>
         //''' El eje de la viga en donde se efectua la medida de la distancia para localizar el inicio del baston
         //'''</summary>
-        public int EjeDeerenciaInicial
+        public int EjeDeReferenciaInicial
         {
-            get { return m_iEjeDeerenciaInicial; }
-            set { m_iEjeDeerenciaInicial = value; }
+            get { return m_iEjeDeReferenciaInicial; }
+            set { m_iEjeDeReferenciaInicial = value; }
         }
 
-        private int m_iEjeDeerenciaFinal;
+        private int m_iEjeDeReferenciaFinal;
         //'''<summary>
         //''' El eje de la viga en donde se efectua la medida de la distancia para localizar el final del baston
         //'''</summary>
-        public int EjeDeerenciaFinal
+        public int EjeDeReferenciaFinal
         {
-            get { return m_iEjeDeerenciaFinal; }
-            set { m_iEjeDeerenciaFinal = value; }
+            get { return m_iEjeDeReferenciaFinal; }
+            set { m_iEjeDeReferenciaFinal = value; }
         }
 
         /// <summary>

@@ -41,20 +41,20 @@ namespace VigasDeConcreto.Biblioteca
         }
 
         /// <summary>
-        /// Distance to the starting reference axis, paired with EjeDeDeInicio below.
+        /// Distance to the starting reference axis, paired with EjeDeInicio below.
         /// </summary>
-        private double m_dblDistEjeDeDeInicio;
-        public double DistEjeDeDeInicio
+        private double m_dblDistEjeDeInicio;
+        public double DistEjeDeInicio
         {
-            get { return m_dblDistEjeDeDeInicio; }
-            set { m_dblDistEjeDeDeInicio = value; }
+            get { return m_dblDistEjeDeInicio; }
+            set { m_dblDistEjeDeInicio = value; }
         }
 
-        private int m_iEjedeDeInicio;
-        public int EjeDeDeInicio
+        private int m_iEjeDeInicio;
+        public int EjeDeInicio
         {
-            get { return m_iEjedeDeInicio; }
-            set { m_iEjedeDeInicio = value; }
+            get { return m_iEjeDeInicio; }
+            set { m_iEjeDeInicio = value; }
         }
 
         /// <summary>

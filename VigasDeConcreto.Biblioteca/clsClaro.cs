@@ -142,22 +142,22 @@ namespace VigasDeConcreto.Biblioteca
 
 		public int IndiceParaCortantePañoIzquierdo
 		{
-			get { return IndiceDeSeccionMasCercana(m_objApoyoIzquierdo.DistanciasDediseñoAPaños(m_dblPeralteEfectivo).DistanciaParaCortante); }
+			get { return IndiceDeSeccionMasCercana(m_objApoyoIzquierdo.DistanciasDeDiseñoAPaños(m_dblPeralteEfectivo).DistanciaParaCortante); }
 		}
 
 		public int IndiceParaCortantePañoDerecho
 		{
-			get { return IndiceDeSeccionMasCercana(m_dblLongitud - m_objApoyoDerecho.DistanciasDediseñoAPaños(m_dblPeralteEfectivo).DistanciaParaCortante); }
+			get { return IndiceDeSeccionMasCercana(m_dblLongitud - m_objApoyoDerecho.DistanciasDeDiseñoAPaños(m_dblPeralteEfectivo).DistanciaParaCortante); }
 		}
 
 		public int IndiceParaMomentoPañoIzquierdo
 		{
-			get { return IndiceDeSeccionMasCercana(m_objApoyoIzquierdo.DistanciasDediseñoAPaños(m_dblPeralteEfectivo).DistanciaParaMomento); }
+			get { return IndiceDeSeccionMasCercana(m_objApoyoIzquierdo.DistanciasDeDiseñoAPaños(m_dblPeralteEfectivo).DistanciaParaMomento); }
 		}
 
 		public int IndiceParaMomentoPañoDerecho
 		{
-			get { return IndiceDeSeccionMasCercana(m_dblLongitud - m_objApoyoDerecho.DistanciasDediseñoAPaños(m_dblPeralteEfectivo).DistanciaParaMomento); }
+			get { return IndiceDeSeccionMasCercana(m_dblLongitud - m_objApoyoDerecho.DistanciasDeDiseñoAPaños(m_dblPeralteEfectivo).DistanciaParaMomento); }
 		}
 
 		private int IndiceDeSeccionMasCercana(double dblDistanciaX)

@@ -26,7 +26,7 @@ namespace VigasDeConcreto.Biblioteca
         /// Deflection is stored in metres and returned in centimetres; the sign of the governing
         /// value is kept.
         /// </summary>
-        public double OtieneDeflexionMaximaYSuCondicionDeCarga(List<int> indicesDeCondicionesDeCarga, out int indice)
+        public double ObtieneDeflexionMaximaYSuCondicionDeCarga(List<int> indicesDeCondicionesDeCarga, out int indice)
         {
             return ObtieneValorMaximoAbsolutoYSuCondicionDeCarga(indicesDeCondicionesDeCarga, m_dblDeflexion, out indice)
                 * clsFactoresDeConversion.MetrosACentimetros;

@@ -195,7 +195,7 @@ namespace VigasDeConcreto.Biblioteca
 		}
 		
 		//Para ver si se puede realizar el armado
-		public bool SePudeCalcularArmado
+		public bool SePuedeCalcularArmado
 		{
 			get
 			{
@@ -231,7 +231,7 @@ namespace VigasDeConcreto.Biblioteca
 		public double ObtieneAnchoApoyo(int iIndice)
 		{return m_objColApoyos.ObtieneApoyo(iIndice).Ancho;}
 		//Obtiene el hundimiento del apoyo en el índice especificado
-		public double ObtieneHundimentoApoyo(int iIndice)
+		public double ObtieneHundimientoApoyo(int iIndice)
 		{return m_objColApoyos.ObtieneApoyo(iIndice).Hundimiento;}
 		//Número de combinaciones de carga
 		public int NumeroDeCombinacionesDeCarga
@@ -292,7 +292,7 @@ namespace VigasDeConcreto.Biblioteca
 			{
 				// True when the analysis ran, or when none is pending, so callers can treat
 				// "nothing to do" as done.
-				if (m_objAnalisis.RealizoAnalis || !m_bRealizaAnalisis)
+				if (m_objAnalisis.RealizoAnalisis || !m_bRealizaAnalisis)
 					return true;
 				else
 					return false;
@@ -703,7 +703,7 @@ namespace VigasDeConcreto.Biblioteca
 			// combinations present are the combinations that used it deleted.
 			if (m_objColCombinacionesDeCarga.NumeroDeCombinacionesDeCarga > 0)
 			{
-				RemoverConcicionDeCarga(iCarga);
+				RemoverCondicionDeCarga(iCarga);
 				EliminarCombinacionesDeCargaEliminada(iCarga);
 				m_bHuboCambios = true;
 				m_bRealizaAnalisis = true;
@@ -711,14 +711,14 @@ namespace VigasDeConcreto.Biblioteca
 			}
 			else
 			{
-				RemoverConcicionDeCarga(iCarga);
+				RemoverCondicionDeCarga(iCarga);
 				m_bHuboCambios = true;
 				m_bRealizaAnalisis = true;
 				GenerarDistanciasDeDiseñoAPaños();
 			}
 		}
 		
-		private void RemoverConcicionDeCarga(int iCarga)
+		private void RemoverCondicionDeCarga(int iCarga)
 		{
 			clsCondicionDeCarga objCondicionDeCarga = m_objColCondicionesDeCarga.ObtieneCondicionDeCarga(iCarga);
 			if (objCondicionDeCarga != null)
@@ -1499,7 +1499,7 @@ namespace VigasDeConcreto.Biblioteca
 			m_dblMomentoMaximo = 0;
 			m_dblDeflexionMinima = 0;
 			m_dblDeflexionMaxima = 0;
-			BuscaCortantesMomentosYDeflexionesEnMaximasEnCondicionesDeCarga();
+			BuscaCortantesMomentosYDeflexionesMaximasEnCondicionesDeCarga();
 			BuscaCortantesMomentosYDeflexionesMaximasEnCombinacionesDeCarga();
 		}
 		
@@ -1536,7 +1536,7 @@ namespace VigasDeConcreto.Biblioteca
 		
 		//Regresa el valor de los cortantes, momentos y deflexiones de todas las condiciones de carga
 		//indicando los valores máximos y mínimos encontrados
-		private void BuscaCortantesMomentosYDeflexionesEnMaximasEnCondicionesDeCarga()
+		private void BuscaCortantesMomentosYDeflexionesMaximasEnCondicionesDeCarga()
 		{
 			int iCont1 = 0;
 			clsClaro objClaro = null;
@@ -1643,7 +1643,7 @@ namespace VigasDeConcreto.Biblioteca
 							objFactorDeCarga = objCombinacionDeCarga.ObtieneFactorDeCarga(iCont4);
 							// The combination value is the factored sum of the load-condition
 							// values already stored in this section.
-							// BuscaCortantesMomentosYDeflexionesEnMaximasEnCondicionesDeCarga and
+							// BuscaCortantesMomentosYDeflexionesMaximasEnCondicionesDeCarga and
 							// CalculaDiagramasDeEsfuerzos must run first.
 							dblCortante += objSeccion.ObtieneCortante(objFactorDeCarga.CondicionDeCarga) * objFactorDeCarga.Factor;
 							dblMomento += objSeccion.ObtieneMomento(objFactorDeCarga.CondicionDeCarga) * objFactorDeCarga.Factor;
@@ -2083,7 +2083,7 @@ namespace VigasDeConcreto.Biblioteca
 			double dblLongitudY = 0;
 			double dblFactorDeEscalaHorizontal = 0;
 			double dblDistanciaXDeApoyo = 0;
-			double dblProporsionDeCargas = 0;
+			double dblProporcionDeCargas = 0;
 			double dblDistanciaYCargas = 0;
 			Enumeraciones.ColoresParaGraficar lngColor = Enumeraciones.ColoresParaGraficar.Primero;
 			double dblCargaConcentrada = 0;
@@ -2106,7 +2106,7 @@ namespace VigasDeConcreto.Biblioteca
 			dblDistanciaYCargas = canvasHeight / 100 * 20;
 			// Pixels per load unit: the usable height divided by the load range. With 300 px and a
 			// range of 15 that is 20 px per unit.
-			dblProporsionDeCargas = (canvasHeight - dblDistanciaYCargas * 2) / (m_dblCargaMaxima - m_dblCargaMinima);
+			dblProporcionDeCargas = (canvasHeight - dblDistanciaYCargas * 2) / (m_dblCargaMaxima - m_dblCargaMinima);
 			dblDistanciaYInicial = dblDistanciaYCargas + m_dblCargaMaxima / (m_dblCargaMaxima - m_dblCargaMinima) * (canvasHeight - dblDistanciaYCargas * 2);
 			
 			//Imprime todas las condiciones y combinaciones de carga
@@ -2145,7 +2145,7 @@ namespace VigasDeConcreto.Biblioteca
 						objCondicionDeCarga = objClaro.ObtieneCondicionDeCarga(iCont1);
 						//Escala la carga de acuerdo al tamaño
 						
-						dblCargaConcentrada = dblCarga * dblProporsionDeCargas;
+						dblCargaConcentrada = dblCarga * dblProporcionDeCargas;
 						//Calcula la distancia X donde terminará la carga
 						dblDistanciaXFinal = dblDistanciaXDeApoyo + (dblLongitudPorClaro + dblDistanciaX) * dblFactorDeEscalaHorizontal;
 						//Calcula la distancia en Y donde terminará la carga
@@ -2251,11 +2251,11 @@ namespace VigasDeConcreto.Biblioteca
 		{
 			double dblRadioDelArco = 0;
 			double lngDistanciaYCargas = 0;
-			double lngProporsionDeCargas = 0;
+			double lngProporcionDeCargas = 0;
 			
 			lngDistanciaYCargas = canvasHeight / 100 * 20;
-			lngProporsionDeCargas = (canvasHeight - lngDistanciaYCargas * 2) / (m_dblCargaMaxima - m_dblCargaMinima);
-			dblRadioDelArco = dblValorDelMomentoConcentrado * lngProporsionDeCargas;
+			lngProporcionDeCargas = (canvasHeight - lngDistanciaYCargas * 2) / (m_dblCargaMaxima - m_dblCargaMinima);
+			dblRadioDelArco = dblValorDelMomentoConcentrado * lngProporcionDeCargas;
 			
 			// The sign of the moment picks the arc direction and the side on which the arrowhead
 			// is drawn.
@@ -2295,7 +2295,7 @@ namespace VigasDeConcreto.Biblioteca
 			double dblLongitudY = 0;
 			double dblFactorDeEscalaHorizontal = default(Int32);
 			double dblDistanciaYCargas = 0;
-			double dblProporsionDeMomentosDeTorsion = 0;
+			double dblProporcionDeMomentosDeTorsion = 0;
 			Enumeraciones.ColoresParaGraficar lngColor = Enumeraciones.ColoresParaGraficar.Primero;
 			double dblMomentoDeTorsion = 0;
 			int iCont2 = 0;
@@ -2313,7 +2313,7 @@ namespace VigasDeConcreto.Biblioteca
 			// bottom, not the 20 % of the load drawing. The inverse mappings below use matching
 			// margins.
 			dblDistanciaYCargas = canvasHeight / 100 * 5;
-			dblProporsionDeMomentosDeTorsion = (canvasWidth - dblFactorDeEscalaHorizontal * 2) / m_dblLongitudDeLaTrabe;
+			dblProporcionDeMomentosDeTorsion = (canvasWidth - dblFactorDeEscalaHorizontal * 2) / m_dblLongitudDeLaTrabe;
 			dblDistanciaYInicial = (canvasHeight - dblDistanciaYCargas * 2) / (m_dblTorsionMaxima - m_dblTorsionMinima);
 			dblTemporal = dblDistanciaYCargas + m_dblTorsionMaxima / (m_dblTorsionMaxima - m_dblTorsionMinima) * (canvasHeight - dblDistanciaYCargas * 2);
 			
@@ -2335,7 +2335,7 @@ namespace VigasDeConcreto.Biblioteca
 					
 					//Escala el momento de acuerdo al tamaño
 					dblLongitudY = dblMomentoDeTorsion * dblDistanciaYInicial;
-					dblLongitudX = dblLongitudClaro * dblProporsionDeMomentosDeTorsion;
+					dblLongitudX = dblLongitudClaro * dblProporcionDeMomentosDeTorsion;
 					
 					//Calcula la distancia Y donde se dibujará el momento actual
 					dblDistanciaYFinal = dblTemporal - dblLongitudY;
@@ -2366,7 +2366,7 @@ namespace VigasDeConcreto.Biblioteca
 			double dblLongitudPorClaro = 0;
 			double dblFactorDeEscalaHorizontal = 0;
 			double dblDistanciaXDeApoyo = 0;
-			double dblProporsionDeValores = 0;
+			double dblProporcionDeValores = 0;
 			double dblDistanciaYValores = 0;
 			Enumeraciones.ColoresParaGraficar lngColor = Enumeraciones.ColoresParaGraficar.Primero;
 			double dblTemporal = 0;
@@ -2383,7 +2383,7 @@ namespace VigasDeConcreto.Biblioteca
 			
 			//Determina la escala vertical y multiplica lo del modelo por la escala vertical
 			dblDistanciaYValores = canvasHeight / 100 * 5;
-			dblProporsionDeValores = (canvasHeight - dblDistanciaYValores * 2) / (dblValorMaximo - dblValorMinimo);
+			dblProporcionDeValores = (canvasHeight - dblDistanciaYValores * 2) / (dblValorMaximo - dblValorMinimo);
 			// This is the pixel row of the zero level, used as both the start and the end of every
 			// curve.
 			dblTemporal = dblDistanciaYValores + dblValorMaximo / (dblValorMaximo - dblValorMinimo) * (canvasHeight - dblDistanciaYValores * 2);
@@ -2435,7 +2435,7 @@ namespace VigasDeConcreto.Biblioteca
 						objClaro.ObtieneCondicionDeCarga(iCont1);
 						
 						//Escala el valor de acuerdo al tamaño
-						dblLongitudY = dblValor * dblProporsionDeValores;
+						dblLongitudY = dblValor * dblProporcionDeValores;
 						//Calcula la distancia X donde terminará el cortante
 						dblDistanciaXFinal = dblDistanciaXDeApoyo + (dblLongitudPorClaro + dblDistanciaX) * dblFactorDeEscalaHorizontal;
 						//Calcula la distancia en Y donde terminará la carga
@@ -2703,7 +2703,7 @@ namespace VigasDeConcreto.Biblioteca
             		int iIndice;
             		// Each extreme is searched only over the requested condition and combination
             		// indices, and iIndice gets the one that produced it.
-            		double deflexionMaxima = objSeccion.OtieneDeflexionMaximaYSuCondicionDeCarga(indicesDeCondicionesDeCarga, out iIndice);
+            		double deflexionMaxima = objSeccion.ObtieneDeflexionMaximaYSuCondicionDeCarga(indicesDeCondicionesDeCarga, out iIndice);
             		dato.DeflexionMaxima = (deflexionMaxima * Unidades.ConversionDeCentimetros).ToString("E6");
             		dato.CondicionDeCargaDeDeflexionMaxima = iIndice.ToString();
             		

@@ -151,7 +151,7 @@ namespace VigasDeConcretoWPF
             TextBoxE.Text = (viga.ModuloDeElasticidadKgCm2 * VigasDeConcreto.Biblioteca.Unidades.ConversionDeKilogramosSobreCentimetroCuadrado).ToString("0");
             TextBoxFc.Text = (viga.fc * VigasDeConcreto.Biblioteca.Unidades.ConversionDeKilogramosSobreCentimetroCuadrado).ToString("0");
             TextBoxFy.Text = (viga.fy * VigasDeConcreto.Biblioteca.Unidades.ConversionDeKilogramosSobreCentimetroCuadrado).ToString("0");
-            TextBoxWc.Text = (viga.WcKgM3 * VigasDeConcreto.Biblioteca.Unidades.ConversionDeKilogramosSobreCentimetroCubico).ToString("0");
+            TextBoxWc.Text = (viga.WcKgM3 * VigasDeConcreto.Biblioteca.Unidades.ConversionDeKilogramosSobreMetroCubico).ToString("0");
         }
 
         private void BotonAgregarCargaConcentrada_Click(object sender, RoutedEventArgs e)
@@ -423,7 +423,7 @@ namespace VigasDeConcretoWPF
             double valor;
             if (Validaciones.RevisaYObtieneValorNumericoEnCajaDeTexto(TextBoxWc, this.FindResource("IntroduzcaValorNumerico").ToString(), this.FindResource("WinVigas").ToString(), out valor))
             {
-                valor /= VigasDeConcreto.Biblioteca.Unidades.ConversionDeKilogramosSobreCentimetroCubico;
+                valor /= VigasDeConcreto.Biblioteca.Unidades.ConversionDeKilogramosSobreMetroCubico;
                 if (Math.Abs(viga.WcKgM3 - valor) > 0.001)
                 {
                     viga.WcKgM3 = valor;
@@ -435,7 +435,7 @@ namespace VigasDeConcretoWPF
                         MessageBox.Show(this.FindResource("WcEsInvalido").ToString(), this.FindResource("WinVigas").ToString(), MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
             }
-            TextBoxWc.Text = (viga.WcKgM3 * VigasDeConcreto.Biblioteca.Unidades.ConversionDeKilogramosSobreCentimetroCubico).ToString("0.##");     // Muestra Wc en kg/cm3
+            TextBoxWc.Text = (viga.WcKgM3 * VigasDeConcreto.Biblioteca.Unidades.ConversionDeKilogramosSobreMetroCubico).ToString("0.##");     // Muestra Wc en kg/m3
         }
 
         /// <summary>

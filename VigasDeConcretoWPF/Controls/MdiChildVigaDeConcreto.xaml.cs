@@ -57,7 +57,7 @@ namespace VigasDeConcretoWPF.Controls
             {
                 // Reinforcement is shown only when it could be calculated and the design
                 // succeeded; a failed design asks for a larger section instead.
-                if (viga.SePudeCalcularArmado == true)
+                if (viga.SePuedeCalcularArmado == true)
                 {
                     if (viga.NoPudoDiseñar == false)
                         ControladorDeVigaDeConcreto.DesplegarDialogoArmados(viga);
@@ -112,7 +112,7 @@ namespace VigasDeConcretoWPF.Controls
 
             private void MenuItemReporteDeArmado_Click(object sender, RoutedEventArgs e)
             {
-                if (viga.SePudeCalcularArmado == true)
+                if (viga.SePuedeCalcularArmado == true)
                 {
                     var ventana = new VentanaDeReporteDeArmado(viga);
                     ventana.Show();
