@@ -152,7 +152,7 @@ namespace VigasDeConcreto.Biblioteca
 			// section, as a closed form in X, X1 and X2 divided by 24. The shear and moment below
 			// treat that part as a resultant 0.5*(W2-W1)*(X2-X1) acting at (2*X2+X1)/3, two thirds
 			// of the way toward X2.
-			dblEcuacion = ((m_dblCargaW2 - m_dblCargaW1) * (m_dblDistanciaX2 - m_dblDistanciaX1) * (Convert.ToDouble(2) * Math.Pow(m_objSeccion.DistanciaX, 3) - Convert.ToDouble(2) * Math.Pow(m_objSeccion.DistanciaX, 2) * (Convert.ToDouble(2) * m_dblDistanciaX2 + m_dblDistanciaX1) + m_objSeccion.DistanciaX * (Convert.ToDouble(2) * Math.Pow(m_dblDistanciaX2, 2) + Math.Pow(m_dblDistanciaX2 + m_dblDistanciaX1, 2)) - 0.2 * (Math.Pow(m_dblDistanciaX2 + m_dblDistanciaX1, 3) + Convert.ToDouble(3) * Math.Pow(m_dblDistanciaX2, 3) - m_dblDistanciaX2 * Math.Pow(m_dblDistanciaX1, 2)))) / 24;
+			dblEcuacion = ((m_dblCargaW2 - m_dblCargaW1) * (m_dblDistanciaX2 - m_dblDistanciaX1) * (2.0 * Math.Pow(m_objSeccion.DistanciaX, 3) - 2.0 * Math.Pow(m_objSeccion.DistanciaX, 2) * (2.0 * m_dblDistanciaX2 + m_dblDistanciaX1) + m_objSeccion.DistanciaX * (2.0 * Math.Pow(m_dblDistanciaX2, 2) + Math.Pow(m_dblDistanciaX2 + m_dblDistanciaX1, 2)) - 0.2 * (Math.Pow(m_dblDistanciaX2 + m_dblDistanciaX1, 3) + 3.0 * Math.Pow(m_dblDistanciaX2, 3) - m_dblDistanciaX2 * Math.Pow(m_dblDistanciaX1, 2)))) / 24;
 			dblDeflexion = dblValorAnalisisActual + dblEcuacion;
 			m_objSeccion.AsignaDeflexion(dblDeflexion, m_iCondiciondeCarga);
 			dblMomento = m_objSeccion.ObtieneMomento(m_iCondiciondeCarga) - 0.5 * (m_dblCargaW2 - m_dblCargaW1) * (m_dblDistanciaX2 - m_dblDistanciaX1) * (m_objSeccion.DistanciaX - (2 * m_dblDistanciaX2 + m_dblDistanciaX1) / 3);

@@ -406,10 +406,10 @@ namespace VigasDeConcreto.Biblioteca
 
         private void CalculaSeparacionDeEstribosPorTorsionYCortante()
         {
-            double dblAt_s = 0;
-            double dblAt_s1 = 0;
+            double dblAlPorFlujoCortanteConstante = 0;
+            double dblAlPorAngulosPlanos = 0;
             double dblAt_s2 = 0;
-            double dblh = 0;
+            double dblSeparacionMaxima = 0;
             double dblhyAst = 0;
             double dblfy = 0;
 
@@ -418,16 +418,16 @@ namespace VigasDeConcreto.Biblioteca
             // Torsion spacing limit is (Xa + Ya)/4, capped at 30.
             if ((m_objDimensionesdeSeccion.Xa + m_objDimensionesdeSeccion.Ya) / 4 >= 30)
             {
-                dblh = 30;
+                dblSeparacionMaxima = 30;
             }
             else
             {
-                dblh = (m_objDimensionesdeSeccion.Xa + m_objDimensionesdeSeccion.Ya) / 4;
+                dblSeparacionMaxima = (m_objDimensionesdeSeccion.Xa + m_objDimensionesdeSeccion.Ya) / 4;
             }
 
-            // revisa que la separación sea menor a dblh de acuerdo con el valor máximo permitido
-            if (m_dblSeparacion > dblh)
-                m_dblSeparacion = dblh;
+            // revisa que la separación sea menor a dblSeparacionMaxima de acuerdo con el valor máximo permitido
+            if (m_dblSeparacion > dblSeparacionMaxima)
+                m_dblSeparacion = dblSeparacionMaxima;
 
             // si el cortante es mayor a 0.85FiVc/2 la sección requiere estribos
             if (m_dblVu > m_dblFivc_2)
@@ -438,7 +438,7 @@ namespace VigasDeConcreto.Biblioteca
 
             // Calculo de At/s
             // Criterio de angulos planos
-            dblAt_s1 = (m_objDimensionesdeSeccion.Xa + m_objDimensionesdeSeccion.Ya) * 2 * m_dblAt_s;
+            dblAlPorAngulosPlanos = (m_objDimensionesdeSeccion.Xa + m_objDimensionesdeSeccion.Ya) * 2 * m_dblAt_s;
 
             // ecuación de dblAt_s
             if (2 * m_dblAt_s * m_dblSeparacion <= 3.5 * m_objDimensionesdeSeccion.b * m_dblSeparacion / dblfy)
@@ -462,24 +462,24 @@ namespace VigasDeConcreto.Biblioteca
 
             // Longitudinal steel from the constant shear flow criterion; Al is the larger of this
             // and the plane angle criterion.
-            dblAt_s = (28 * dblhyAst * m_dblSeparacion * m_dblTu / dblfy / (m_dblTu + m_dblVu / 3 / m_dblCt) - dblAt_s2) *
+            dblAlPorFlujoCortanteConstante = (28 * dblhyAst * m_dblSeparacion * m_dblTu / dblfy / (m_dblTu + m_dblVu / 3 / m_dblCt) - dblAt_s2) *
                        (m_objDimensionesdeSeccion.Xa + m_objDimensionesdeSeccion.Ya) / m_dblSeparacion;
-            if (dblAt_s1 < dblAt_s)
+            if (dblAlPorAngulosPlanos < dblAlPorFlujoCortanteConstante)
             {
                 // El área de acero se define por el criterio de flujo cortante constante
-                m_dblAl = dblAt_s;
+                m_dblAl = dblAlPorFlujoCortanteConstante;
             }
             else
             {
                 // El área de acero se define por el criterio de angulos planos
-                m_dblAl = dblAt_s1;
+                m_dblAl = dblAlPorAngulosPlanos;
             }
 
         }
 
         private void ObtieneSeparacionDeEstribosSoloPorCortante()
         {
-            double dblh = 0;
+            double dblSeparacionMaxima = 0;
             double dblfc = 0;
 
             dblfc = m_objPropiedadesDeMateriales.fc;
@@ -489,20 +489,20 @@ namespace VigasDeConcreto.Biblioteca
             {
 
                 if (m_objDimensionesdeSeccion.d / 2 < 60)
-                    dblh = m_objDimensionesdeSeccion.d / 2;
+                    dblSeparacionMaxima = m_objDimensionesdeSeccion.d / 2;
                 else
-                    dblh = 60;
+                    dblSeparacionMaxima = 60;
             }
             else
             {
                 if (m_objDimensionesdeSeccion.d / 4 < 30)
-                    dblh = m_objDimensionesdeSeccion.d / 4;
+                    dblSeparacionMaxima = m_objDimensionesdeSeccion.d / 4;
                 else
-                    dblh = 30;
+                    dblSeparacionMaxima = 30;
             }
 
-            if (m_dblSeparacion > dblh)
-                m_dblSeparacion = dblh;
+            if (m_dblSeparacion > dblSeparacionMaxima)
+                m_dblSeparacion = dblSeparacionMaxima;
         }
 
         public double Al

@@ -96,7 +96,7 @@ namespace VigasDeConcreto.Biblioteca
             double dblFlexionP1 = 0;
             double dblFlexionP2 = 0;
             double dblIV = 0;
-            double dblh = 0;
+            double dblDiscriminante = 0;
             // Calcula la resultante de la compresión en el concreto que trabaja en la sección desarrollando su máxima
             // capacidad con el porcentaje máximo de acero balanceado
             dblFlexionP1 = 0.6375 * m_objPropiedadesDeMateriales.fc * m_objPropiedadesDeMateriales.b1 *
@@ -118,12 +118,12 @@ namespace VigasDeConcreto.Biblioteca
                 // Discriminant of the quadratic As = b d / k - sqrt((b d / k)^2 - 2 Mu b / (0.9 fy
                 // k)), with k = fy / (0.85 fc); a negative value means the section cannot carry Mu
                 // with tension steel alone.
-                dblh = System.Math.Pow(dblIV, 2) - 2 * System.Math.Abs(m_dblMu) * dblb / 0.9 / m_objPropiedadesDeMateriales.fy /
+                dblDiscriminante = System.Math.Pow(dblIV, 2) - 2 * System.Math.Abs(m_dblMu) * dblb / 0.9 / m_objPropiedadesDeMateriales.fy /
                      dblFlexionP1;
 
-                if (dblh >= 0)
+                if (dblDiscriminante >= 0)
                 {
-                    m_dblAsFlexion = dblb * m_dbld1 / dblFlexionP1 - System.Math.Sqrt(dblh);
+                    m_dblAsFlexion = dblb * m_dbld1 / dblFlexionP1 - System.Math.Sqrt(dblDiscriminante);
                     m_dblAsPrima = 0;
                     return;
                 }
@@ -193,7 +193,7 @@ namespace VigasDeConcreto.Biblioteca
 
             double dblainf2 = 0;
             double dblpor = 0;
-            double dblMr = 0;
+            double dblPorcentajeMaximo = 0;
 
             dblbf = m_objDimensionesdeSeccion.bf;
             dblhf = m_objDimensionesdeSeccion.tf;
@@ -217,11 +217,11 @@ namespace VigasDeConcreto.Biblioteca
             dblpor = dblIAs2 / dblb / m_dbld1;
 
             // Apartir de este punto la viga trabaja con una sección rectangular y un sobresalino en el peralte de la viga
-            dblMr = 0.6375 * m_objPropiedadesDeMateriales.fc * m_objPropiedadesDeMateriales.b1 *
+            dblPorcentajeMaximo = 0.6375 * m_objPropiedadesDeMateriales.fc * m_objPropiedadesDeMateriales.b1 *
                     6117 / m_objPropiedadesDeMateriales.fy / (6117 + m_objPropiedadesDeMateriales.fy);
             // Reduces the capped web steel ratio by a quarter of the flange steel ratio so total
             // steel stays within the limit.
-            dblainf2 = dblMr - 0.25 * dblpor;
+            dblainf2 = dblPorcentajeMaximo - 0.25 * dblpor;
             dblFlexionP2 = dblainf2 * m_objPropiedadesDeMateriales.fy / m_objPropiedadesDeMateriales.fc;
             m_dblMu1 = dblMu2 + 0.9 * dblFlexionP2 * (1 - 0.59 * dblFlexionP2) * m_objPropiedadesDeMateriales.fc * dblb *
                      System.Math.Pow(m_dbld1, 2);
@@ -231,7 +231,7 @@ namespace VigasDeConcreto.Biblioteca
                 m_dblAs1 = dblIAs2 + dblainf2 * dblb * m_dbld1;
                 // Neutral-axis depth scaled by how far the reduced ratio falls below the capped
                 // one.
-                m_dblC1 = (0.75 * dblainf2 / dblMr) * 6117 * m_dbld1 / (6117 + m_objPropiedadesDeMateriales.fy);
+                m_dblC1 = (0.75 * dblainf2 / dblPorcentajeMaximo) * 6117 * m_dbld1 / (6117 + m_objPropiedadesDeMateriales.fy);
                 CalculaDobleRefuerzo();
                 return;
             }

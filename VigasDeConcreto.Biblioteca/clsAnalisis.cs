@@ -110,7 +110,7 @@ namespace VigasDeConcreto.Biblioteca
             // Two rows per support cover the free rows followed by the reaction rows. The four
             // columns are the maximum half-band width for a beam element with two degrees of
             // freedom per node.
-            m_dblMatriz_k_bb = new double[(m_objTrabe.NumeroDeClaros + 1) * 2, 4]; //Se crea la matriz de rigidez de la estructura en bandas.
+            m_dblMatriz_k_bb = new double[(m_objTrabe.NumeroDeClaros + 1) * 2, cMaximoAnchoDeBanda]; //Se crea la matriz de rigidez de la estructura en bandas.
             // Sized at four coefficients per span plus two: a span between an Empotrado and a
             // Libre support couples all four of its free-restrained pairs, and nothing merges.
             m_dblVector_k_b2 = new double[m_objTrabe.NumeroDeClaros * 4 + 2]; //Se crea la matriz de rigidez de la estructura en columnas.

@@ -286,11 +286,11 @@ namespace VigasDeConcreto.Biblioteca
             int lCaraEjeDeDiseño = 0;
             clsSeccion objSeccionDeDisenoCortante = null;
             clsSeccion objSeccionDeDisenoMomento = null;
-            int iIndiceDeSeccionDeDisenoCortantePañoDerecho = 0;
-            int iIndiceDeSeccionDeDisenoMomentoPañoDerecho = 0;
+            int iIndiceDeSeccionDeDisenoCortante = 0;
+            int iIndiceDeSeccionDeDisenoMomento = 0;
             clsElementosMecanicosdeDiseño objElementosMecanicosdeDiseño = new clsElementosMecanicosdeDiseño();
             double dblAl_h = 0;
-            double dblAsMasReal = 0;
+            double dblAlCarasMaximo = 0;
 
             // Every list is rebuilt from scratch on each run, so section indices always start at
             // zero and match the concatenated sections of all spans.
@@ -310,7 +310,7 @@ namespace VigasDeConcreto.Biblioteca
                 m_dblLongitudDeLaTrabe += objClaro.Longitud;
                 // Reset for each span, because AlCaras receives the largest value found within
                 // that span only.
-                dblAsMasReal = 0; 
+                dblAlCarasMaximo = 0; 
                 for (lSeccionEjeDeDiseño = 0; lSeccionEjeDeDiseño < objClaro.NumeroDeSecciones; lSeccionEjeDeDiseño++)
                 {
                     clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoSuperior = new clsSeccionDeAceroLongitudinal();
@@ -319,11 +319,11 @@ namespace VigasDeConcreto.Biblioteca
 
                     // Sections outside the face indices are designed with the forces at the face,
                     // not at the axis.
-                    iIndiceDeSeccionDeDisenoCortantePañoDerecho = ObtieneIndiceDeSeccionParaDiseño(objClaro.IndiceParaCortantePañoIzquierdo, objClaro.IndiceParaCortantePañoDerecho, lSeccionEjeDeDiseño);
-                    iIndiceDeSeccionDeDisenoMomentoPañoDerecho = ObtieneIndiceDeSeccionParaDiseño(objClaro.IndiceParaMomentoPañoIzquierdo, objClaro.IndiceParaMomentoPañoDerecho, lSeccionEjeDeDiseño);
+                    iIndiceDeSeccionDeDisenoCortante = ObtieneIndiceDeSeccionParaDiseño(objClaro.IndiceParaCortantePañoIzquierdo, objClaro.IndiceParaCortantePañoDerecho, lSeccionEjeDeDiseño);
+                    iIndiceDeSeccionDeDisenoMomento = ObtieneIndiceDeSeccionParaDiseño(objClaro.IndiceParaMomentoPañoIzquierdo, objClaro.IndiceParaMomentoPañoDerecho, lSeccionEjeDeDiseño);
 
-                    objSeccionDeDisenoCortante = objClaro.ObtieneSeccion(iIndiceDeSeccionDeDisenoCortantePañoDerecho);
-                    objSeccionDeDisenoMomento = objClaro.ObtieneSeccion(iIndiceDeSeccionDeDisenoMomentoPañoDerecho);
+                    objSeccionDeDisenoCortante = objClaro.ObtieneSeccion(iIndiceDeSeccionDeDisenoCortante);
+                    objSeccionDeDisenoMomento = objClaro.ObtieneSeccion(iIndiceDeSeccionDeDisenoMomento);
 
                     // Load cases are numbered in one sequence: the first m_iNumeroDeCondiciones
                     // are simple conditions and the rest are combinations. For example, with 3
@@ -331,7 +331,7 @@ namespace VigasDeConcreto.Biblioteca
                     for (iCondicionDeCarga = 0; iCondicionDeCarga < m_iNumeroDeCondiciones + m_iNumeroDeCombinaciones; iCondicionDeCarga++)
                     {
                         
-                        bool esCombinacion = iCondicionDeCarga >= m_iNumeroDeCondiciones ? true : false;
+                        bool esCombinacion = iCondicionDeCarga >= m_iNumeroDeCondiciones;
 
                         // When no design conditions have been chosen, every condition and
                         // combination is used.
@@ -341,9 +341,9 @@ namespace VigasDeConcreto.Biblioteca
                             objElementosMecanicosdeDiseño.Cortante = objSeccionDeDisenoCortante.ObtieneCortante(iCondicionDeCarga);
                             // Moments and torsion are multiplied by 100 before design, while shear
                             // is passed unscaled.
-                            objElementosMecanicosdeDiseño.MomentoParaCortante = objSeccionDeDisenoCortante.ObtieneMomento(iCondicionDeCarga) * 100;
-                            objElementosMecanicosdeDiseño.MomentoParaFlexion = objSeccionDeDisenoMomento.ObtieneMomento(iCondicionDeCarga) * 100;
-                            objElementosMecanicosdeDiseño.Torsion = objClaro.ObtieneMomentoDeTorsion(iCondicionDeCarga) * 100;
+                            objElementosMecanicosdeDiseño.MomentoParaCortante = objSeccionDeDisenoCortante.ObtieneMomento(iCondicionDeCarga) * clsFactoresDeConversion.MetrosACentimetros;
+                            objElementosMecanicosdeDiseño.MomentoParaFlexion = objSeccionDeDisenoMomento.ObtieneMomento(iCondicionDeCarga) * clsFactoresDeConversion.MetrosACentimetros;
+                            objElementosMecanicosdeDiseño.Torsion = objClaro.ObtieneMomentoDeTorsion(iCondicionDeCarga) * clsFactoresDeConversion.MetrosACentimetros;
 
                             // A single load case that cannot be designed aborts the whole beam.
                             if (CalculoDeAceroLongitudinalYTransversal(objSeccionDeAceroLongitudinalLechoSuperior, objSeccionDeAceroLongitudinalLechoInferior, objSeccionDeAceroTransversal, objElementosMecanicosdeDiseño, iCondicionDeCarga, ref dblAl_h) == false)
@@ -353,9 +353,9 @@ namespace VigasDeConcreto.Biblioteca
                                 return false;
                             }
                           
-                            if (dblAl_h > dblAsMasReal)
+                            if (dblAl_h > dblAlCarasMaximo)
                             {
-                                dblAsMasReal = dblAl_h;
+                                dblAlCarasMaximo = dblAl_h;
                             }
 
                         }
@@ -370,7 +370,7 @@ namespace VigasDeConcreto.Biblioteca
                     UniformizaArmados(lCaraEjeDeDiseño++);
 
                 }
-                objClaro.AlCaras(dblAsMasReal, m_colVarillasCanceladas);
+                objClaro.AlCaras(dblAlCarasMaximo, m_colVarillasCanceladas);
             }
 
             return true;
@@ -592,10 +592,10 @@ namespace VigasDeConcreto.Biblioteca
         {
             double dblAs1 = 0;
             double dblAs2 = 0;
-            double dblAreaMinima = 0;
-            double dblAreaMaxima = 0;
-            double dblAsMinimoMasReal = 0;
-            double dblAsMaximoMasReal = 0;
+            double dblAreaMinimaLechoSuperior = 0;
+            double dblAreaMinimaLechoInferior = 0;
+            double dblAreaMaximaLechoSuperior = 0;
+            double dblAreaMaximaLechoInferior = 0;
             int iSeccion;
             clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoSuperior = null;
             clsSeccionDeAceroLongitudinal objSeccionDeAceroLongitudinalLechoInferior = null;
@@ -603,34 +603,32 @@ namespace VigasDeConcreto.Biblioteca
             clsVarillas objVarillasAceroCorridoLechoSuperior = new clsVarillas();
 
             // A start value of 1000000 is large enough that the first section always replaces it.
-            // Despite its name, dblAreaMaxima tracks the minimum bottom-bed area, just as
-            // dblAreaMinima does for the top bed.
-            dblAreaMinima = 1000000;
-            dblAreaMaxima = 1000000;
+            dblAreaMinimaLechoSuperior = 1000000;
+            dblAreaMinimaLechoInferior = 1000000;
 
             for (iSeccion = 0; iSeccion < m_objColSeccionesDeAceroLongitudinalLechoSuperior.Count; iSeccion++)
             {
                 objSeccionDeAceroLongitudinalLechoSuperior = m_objColSeccionesDeAceroLongitudinalLechoSuperior[iSeccion];
                 objSeccionDeAceroLongitudinalLechoInferior = m_objColSeccionesDeAceroLongitudinalLechoInferior[iSeccion];
 
-                if (objSeccionDeAceroLongitudinalLechoSuperior.AreaDeAcero < dblAreaMinima)
+                if (objSeccionDeAceroLongitudinalLechoSuperior.AreaDeAcero < dblAreaMinimaLechoSuperior)
                 {
-                    dblAreaMinima = objSeccionDeAceroLongitudinalLechoSuperior.AreaDeAcero;
+                    dblAreaMinimaLechoSuperior = objSeccionDeAceroLongitudinalLechoSuperior.AreaDeAcero;
                 }
 
-                if (objSeccionDeAceroLongitudinalLechoInferior.AreaDeAcero < dblAreaMaxima)
+                if (objSeccionDeAceroLongitudinalLechoInferior.AreaDeAcero < dblAreaMinimaLechoInferior)
                 {
-                    dblAreaMaxima = objSeccionDeAceroLongitudinalLechoInferior.AreaDeAcero;
+                    dblAreaMinimaLechoInferior = objSeccionDeAceroLongitudinalLechoInferior.AreaDeAcero;
                 }
 
-                if (objSeccionDeAceroLongitudinalLechoSuperior.AreaDeAcero > dblAsMinimoMasReal)
+                if (objSeccionDeAceroLongitudinalLechoSuperior.AreaDeAcero > dblAreaMaximaLechoSuperior)
                 {
-                    dblAsMinimoMasReal = objSeccionDeAceroLongitudinalLechoSuperior.AreaDeAcero;
+                    dblAreaMaximaLechoSuperior = objSeccionDeAceroLongitudinalLechoSuperior.AreaDeAcero;
                 }
 
-                if (objSeccionDeAceroLongitudinalLechoInferior.AreaDeAcero > dblAsMaximoMasReal)
+                if (objSeccionDeAceroLongitudinalLechoInferior.AreaDeAcero > dblAreaMaximaLechoInferior)
                 {
-                    dblAsMaximoMasReal = objSeccionDeAceroLongitudinalLechoInferior.AreaDeAcero;
+                    dblAreaMaximaLechoInferior = objSeccionDeAceroLongitudinalLechoInferior.AreaDeAcero;
                 }
             }
 
@@ -639,31 +637,31 @@ namespace VigasDeConcreto.Biblioteca
             // a stored value of 3 gives 10 in running bars.
             if (m_iMaximoNumeroDeBastonesDeAceroLongitudinalEnLechoSuperior == 2)
             {
-                dblAs1 = dblAsMinimoMasReal / 3;
+                dblAs1 = dblAreaMaximaLechoSuperior / 3;
             }
             else 
             {
-                dblAs1 = dblAsMinimoMasReal / m_iMaximoNumeroDeBastonesDeAceroLongitudinalEnLechoSuperior;
+                dblAs1 = dblAreaMaximaLechoSuperior / m_iMaximoNumeroDeBastonesDeAceroLongitudinalEnLechoSuperior;
             }
 
              if (m_iMaximoNumeroDeBastonesDeAceroLongitudinalEnLechoInferior == 2)
             {
-                dblAs2 = dblAsMaximoMasReal / 3;
+                dblAs2 = dblAreaMaximaLechoInferior / 3;
             }
             else 
             {
-                dblAs2 = dblAsMaximoMasReal / m_iMaximoNumeroDeBastonesDeAceroLongitudinalEnLechoInferior;
+                dblAs2 = dblAreaMaximaLechoInferior / m_iMaximoNumeroDeBastonesDeAceroLongitudinalEnLechoInferior;
             }
                         
             // The running steel is never less than the smallest area required along the beam.
-            if (dblAs1 < dblAreaMinima)
+            if (dblAs1 < dblAreaMinimaLechoSuperior)
             {
-                dblAs1 = dblAreaMinima;
+                dblAs1 = dblAreaMinimaLechoSuperior;
             }
 
-            if (dblAs2 < dblAreaMaxima)
+            if (dblAs2 < dblAreaMinimaLechoInferior)
             {
-                dblAs2 = dblAreaMaxima;
+                dblAs2 = dblAreaMinimaLechoInferior;
             }
             
             objVarillasAceroCorridoLechoSuperior.CalculaParDeVarillas(dblAs1, m_colVarillasCanceladas);
@@ -874,7 +872,7 @@ namespace VigasDeConcreto.Biblioteca
                     objBndLocBastones.IndiceBastonActual = objColVarillasAceroLongitudinal.IndiceBastonActual;
                     objColVarillasAceroLongitudinal.IndiceBastonActual++;
                     objBndLocBastones.CruzoEje = false;
-                    objBndLocBastones.DistanciaInicialDelBaston = dblDistanciaX - (m_objDimensionesdeSeccion.d / 100);
+                    objBndLocBastones.DistanciaInicialDelBaston = dblDistanciaX - (m_objDimensionesdeSeccion.d / clsFactoresDeConversion.MetrosACentimetros);
                     objBndLocBastones.EncontroBaston = true;
 
                     if (objBndLocBastones.DistanciaInicialDelBaston < dblLongitudAlEjePrevio)
@@ -893,7 +891,7 @@ namespace VigasDeConcreto.Biblioteca
             // Ends are only detected from section index 2 onwards.
             if ((iSeccion > 1) && (objSeccionDeAceroLongitudinal.NivelDelBaston <= iNivelDelBaston) && (objSeccionDeAceroLongitudinalPrevia.NivelDelBaston > iNivelDelBaston))
             {
-                dblDistanciaFinalTemp = dblDistanciaX + (m_objDimensionesdeSeccion.d / 100);
+                dblDistanciaFinalTemp = dblDistanciaX + (m_objDimensionesdeSeccion.d / clsFactoresDeConversion.MetrosACentimetros);
 
                 if (dblDistanciaFinalTemp > dblLongitudAlEjeSiguiente)
                 {
@@ -1490,7 +1488,7 @@ namespace VigasDeConcreto.Biblioteca
             dblDistanciaTotal = sngPosicion - dblAjusteX * 35;
 
             dblDistanciaTotalRecubrimiento = dblY;
-            dblDeltaY = dblDistanciaTotalRecubrimiento - ((int)iLecho) * dblAjustey * 55;
+            dblDeltaY = dblDistanciaTotalRecubrimiento - ((int)iLecho) * dblAjustey * DISTANCIA_VERTICAL_ENTRE_ACERO_LONGITUDINAL_Y_LINEAS_DE_CALIBRES_DE_ACERO;
 
             ImprimeLineasDeCalibresDeAceroLongitudinal(dblPosicionTemp, dblDistanciaTotalRecubrimiento, dblSeparacionDeTrabeLibre, dblDeltaY, dblDistanciaTotal, m_objAceroCorrido.NumeroDeVarillasYCalibre);  
         }
@@ -1665,7 +1663,7 @@ namespace VigasDeConcreto.Biblioteca
                 GraficaLinea(dblX2, dblY - dblAjusteY * 7, 0, dblAjusteY * 7 * 2, 1.5, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.TipoDeDiagrama.Armado);
 
                 // The label shows the absolute value in centimetres, converted to display units.
-                strTamano = Convert.ToString(System.Math.Abs(System.Math.Round(dblCota * 100 * Unidades.ConversionDeCentimetros)));
+                strTamano = Convert.ToString(System.Math.Abs(System.Math.Round(dblCota * clsFactoresDeConversion.MetrosACentimetros * Unidades.ConversionDeCentimetros)));
 
                 imprimeCadenaDeCaracteres((dblX1 + dblX2) / 2, dblY, strTamano, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Centro, Enumeraciones.TipoDeDiagrama.Armado);
             }
@@ -1704,7 +1702,7 @@ namespace VigasDeConcreto.Biblioteca
 
             for (iEje = 0; iEje < m_objColClaros.NumeroDeClaros; iEje++)
             {
-                dblDesplazamientoEnX = (System.Convert.ToDouble(m_objColClaros.ObtieneClaro(iEje).Longitud) * dblFactorDeEscalaHorizontal);
+                dblDesplazamientoEnX = (m_objColClaros.ObtieneClaro(iEje).Longitud * dblFactorDeEscalaHorizontal);
                 DibujaEjesDeClaros(dblX, dblFactorDeEscalaHorizontal, iEje, canvasHeight, canvasWidth);
                 dblX = dblX + dblDesplazamientoEnX;
             }
@@ -1789,12 +1787,10 @@ namespace VigasDeConcreto.Biblioteca
 
         private void DibujaEjesDeClaros(double sngCoordX, double dblFactorDeEscalaHorizontal, int iEje, double canvasHeight, double canvasWidth) 
         {
-            double dblAncho = 0;
             double dblYInferiorDeEjeDeClaros = 0;
             double dblLongitud = 0;
             double dblAlturaDelCirculo = 0;
 
-            dblAncho = canvasWidth / 100;
             var dblAlto = canvasHeight / 100;
 
             dblYInferiorDeEjeDeClaros = dblAlto * 12;
@@ -1832,7 +1828,7 @@ namespace VigasDeConcreto.Biblioteca
             foreach (clsSegmentoDeEstribos objSegmento in m_objColSegmentosDeEstribos)
             {
                 objSegmentoDeEstribos = objSegmento;
-                strLongitudDeSeparacion = System.Convert.ToString(System.Math.Round(objSegmentoDeEstribos.Longitud * 100 * Unidades.ConversionDeCentimetros, 1));
+                strLongitudDeSeparacion = System.Convert.ToString(System.Math.Round(objSegmentoDeEstribos.Longitud * clsFactoresDeConversion.MetrosACentimetros * Unidades.ConversionDeCentimetros, 1));
 
                 // Segments whose rounded displayed length is 0 are skipped.
                 if (System.Convert.ToDouble(strLongitudDeSeparacion) > 0)

@@ -107,42 +107,42 @@ namespace VigasDeConcreto.Biblioteca
         //'''<param name="dblDistanciaX">La distancia donde se quiere saber el valor de la carga</param>
         public override double Carga(double dblDistanciaX)
         {
-            double dblTemp;
-            double dblTemp1 = 0;
+            double dblLongitudDelTramo;
+            double dblValorDeCarga = 0;
 
             //'Si está en la primera parte por el extremo izquierdo revisa que el x1 no sea igual al x3,
             //'si es así la carga es uniforme, se calcula y se regresa
             //'Igual para la otra parte del trapecio, si es igual no la calcula
             if (dblDistanciaX >= m_dblX1 && dblDistanciaX <= m_dblX3)
             {
-                dblTemp = m_dblX3 - m_dblX1;
-                if (dblTemp != 0)
+                dblLongitudDelTramo = m_dblX3 - m_dblX1;
+                if (dblLongitudDelTramo != 0)
                 {
                     // When X1 equals X3 the rising edge is vertical and the intensity is W1.
-                    dblTemp1 = W1 / dblTemp * (dblDistanciaX - m_dblX1);
+                    dblValorDeCarga = W1 / dblLongitudDelTramo * (dblDistanciaX - m_dblX1);
                 }
                 else
                 {
-                    dblTemp1 = W1;
+                    dblValorDeCarga = W1;
                 }
             }
             else if (dblDistanciaX > m_dblX3 && dblDistanciaX < m_dblX4)
             {
-                dblTemp1 = W1;
+                dblValorDeCarga = W1;
             }
             else if (dblDistanciaX > m_dblX3 && dblDistanciaX < m_dblX2)
             {
-                dblTemp = m_dblX2 - m_dblX4;
-                if (dblTemp != 0)
+                dblLongitudDelTramo = m_dblX2 - m_dblX4;
+                if (dblLongitudDelTramo != 0)
                 {
-                    dblTemp1 = W1 / dblTemp * (m_dblX2 - dblDistanciaX);
+                    dblValorDeCarga = W1 / dblLongitudDelTramo * (m_dblX2 - dblDistanciaX);
                 }
                 else
                 {
-                    dblTemp1 = W1;
+                    dblValorDeCarga = W1;
                 }
             }
-            return dblTemp1;
+            return dblValorDeCarga;
         }
 
         /// <summary>
@@ -154,44 +154,44 @@ namespace VigasDeConcreto.Biblioteca
             var objCargaUniforme = new clsCargaUniforme();
             var objCargaTriangularIzquierda = new clsCargaTriangular();
             var objCargaTriangularDerecha = new clsCargaTriangular();
-            clsElementosMecanicos objTemporal1;
-            clsElementosMecanicos objTemporal2;
+            clsElementosMecanicos objUniforme;
+            clsElementosMecanicos objTrianguloIzquierdo;
             var objElementosMecanicos = new clsElementosMecanicos();
-            clsElementosMecanicos objTemporal3;
+            clsElementosMecanicos objTrianguloDerecho;
 
             objCargaUniforme.W1 = m_dblW1;
             objCargaUniforme.X1 = m_dblX3;
             objCargaUniforme.X2 = m_dblX4;
-            objTemporal1 = objCargaUniforme.ElementosMecanicosDeEmpotramiento(dblLongitudDelClaro);
+            objUniforme = objCargaUniforme.ElementosMecanicosDeEmpotramiento(dblLongitudDelClaro);
 
             objCargaTriangularIzquierda.W1 = m_dblW1;
             objCargaTriangularIzquierda.X1 = m_dblX1;
             objCargaTriangularIzquierda.X2 = m_dblX3;
-            objTemporal2 = objCargaTriangularIzquierda.ElementosMecanicosDeEmpotramiento(dblLongitudDelClaro);
+            objTrianguloIzquierdo = objCargaTriangularIzquierda.ElementosMecanicosDeEmpotramiento(dblLongitudDelClaro);
 
             objCargaTriangularDerecha.W1 = m_dblW1;
             // The right triangle is built mirrored from the right end, then its ends are swapped
             // and its moments negated to return it to the real orientation.
             objCargaTriangularDerecha.X1 = dblLongitudDelClaro - m_dblX2;
             objCargaTriangularDerecha.X2 = dblLongitudDelClaro - m_dblX4;
-            objTemporal3 = objCargaTriangularDerecha.ElementosMecanicosDeEmpotramiento(dblLongitudDelClaro);
+            objTrianguloDerecho = objCargaTriangularDerecha.ElementosMecanicosDeEmpotramiento(dblLongitudDelClaro);
 
             // These assignments start the totals; the uniform and left-triangle parts are added
             // below with +=.
-            objElementosMecanicos.MomentoEnApoyoIzquierdo = -objTemporal3.MomentoEnApoyoDerecho;
-            objElementosMecanicos.MomentoEnApoyoDerecho = -objTemporal3.MomentoEnApoyoIzquierdo;
-            objElementosMecanicos.CortanteEnApoyoIzquierdo = objTemporal3.CortanteEnApoyoDerecho;
-            objElementosMecanicos.CortanteEnApoyoDerecho = objTemporal3.CortanteEnApoyoIzquierdo;
+            objElementosMecanicos.MomentoEnApoyoIzquierdo = -objTrianguloDerecho.MomentoEnApoyoDerecho;
+            objElementosMecanicos.MomentoEnApoyoDerecho = -objTrianguloDerecho.MomentoEnApoyoIzquierdo;
+            objElementosMecanicos.CortanteEnApoyoIzquierdo = objTrianguloDerecho.CortanteEnApoyoDerecho;
+            objElementosMecanicos.CortanteEnApoyoDerecho = objTrianguloDerecho.CortanteEnApoyoIzquierdo;
 
-            objElementosMecanicos.MomentoEnApoyoIzquierdo += objTemporal1.MomentoEnApoyoIzquierdo
-                                                             + objTemporal2.MomentoEnApoyoIzquierdo;
-            objElementosMecanicos.MomentoEnApoyoDerecho += objTemporal1.MomentoEnApoyoDerecho
-                                                           + objTemporal2.MomentoEnApoyoDerecho;
+            objElementosMecanicos.MomentoEnApoyoIzquierdo += objUniforme.MomentoEnApoyoIzquierdo
+                                                             + objTrianguloIzquierdo.MomentoEnApoyoIzquierdo;
+            objElementosMecanicos.MomentoEnApoyoDerecho += objUniforme.MomentoEnApoyoDerecho
+                                                           + objTrianguloIzquierdo.MomentoEnApoyoDerecho;
 
-            objElementosMecanicos.CortanteEnApoyoIzquierdo += objTemporal1.CortanteEnApoyoIzquierdo
-                                                              + objTemporal2.CortanteEnApoyoIzquierdo;
-            objElementosMecanicos.CortanteEnApoyoDerecho += objTemporal1.CortanteEnApoyoDerecho
-                                                            + objTemporal2.CortanteEnApoyoDerecho;
+            objElementosMecanicos.CortanteEnApoyoIzquierdo += objUniforme.CortanteEnApoyoIzquierdo
+                                                              + objTrianguloIzquierdo.CortanteEnApoyoIzquierdo;
+            objElementosMecanicos.CortanteEnApoyoDerecho += objUniforme.CortanteEnApoyoDerecho
+                                                            + objTrianguloIzquierdo.CortanteEnApoyoDerecho;
 
             return objElementosMecanicos;
         }

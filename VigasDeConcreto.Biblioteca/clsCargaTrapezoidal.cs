@@ -91,28 +91,28 @@ public static string Comando = "TRAP";
         //'''<param name="dblDistanciaX">La distancia donde se quiere saber el valor de la carga</param>
         public override double Carga(double dblDistanciaX)
         {
-            double dblTemp, dblTemp1;
+            double dblLongitud, dblValorDeCarga;
 
-            dblTemp1 = 0;
+            dblValorDeCarga = 0;
             // Intensity runs linearly from W1 at X1 to W2 at X2, and is zero outside [X1, X2). X2
             // itself counts as outside.
-            dblTemp = m_dblX2 - m_dblX1;
+            dblLongitud = m_dblX2 - m_dblX1;
 
             //'en que momneto de regresa la carga
             if (dblDistanciaX >= m_dblX1 && dblDistanciaX < m_dblX2)
             {
                 //'si la recta es vertical, la carga se calcula, sino regresa cero, que es la parte inferior de la recta
-                if (dblTemp != 0)
+                if (dblLongitud != 0)
                 {
-                    dblTemp1 = (W2 - W1) / dblTemp * (dblDistanciaX - m_dblX1) + W1;
+                    dblValorDeCarga = (W2 - W1) / dblLongitud * (dblDistanciaX - m_dblX1) + W1;
                 }
             }
             else
             {
                 //'regresa cero en todos los demás extremos
-                dblTemp1 = 0;
+                dblValorDeCarga = 0;
             }
-            return dblTemp1;
+            return dblValorDeCarga;
         }
 
         public override clsElementosMecanicos ElementosMecanicosDeEmpotramiento(double dblLongitudDelClaro)

@@ -171,18 +171,14 @@ namespace VigasDeConcreto.Biblioteca
 
         public void AsignaCarga(double dblCarga, int iCondicionDeCarga)
         {
-            int superIndice = 0;
-
-            superIndice = iCondicionDeCarga;
-
             // Any index at or past Count appends one element at the end, not at that index.
-            if (superIndice >= m_dblCarga.Count)
+            if (iCondicionDeCarga >= m_dblCarga.Count)
             {
                 m_dblCarga.Add(dblCarga);
             }
             else
             {
-                m_dblCarga[superIndice] = dblCarga;
+                m_dblCarga[iCondicionDeCarga] = dblCarga;
             }
 
         }
@@ -205,17 +201,13 @@ namespace VigasDeConcreto.Biblioteca
 
         public void AsignaCortante(double dblCortante, int iCondicionDeCarga)
         {
-            int superIndice = 0;
-
-            superIndice = iCondicionDeCarga;
-
-            if (superIndice >= m_dblCortante.Count)
+            if (iCondicionDeCarga >= m_dblCortante.Count)
             {
                 m_dblCortante.Add(dblCortante);
             }
             else
             {
-                m_dblCortante[superIndice] = dblCortante;
+                m_dblCortante[iCondicionDeCarga] = dblCortante;
             }
 
         }
@@ -238,17 +230,13 @@ namespace VigasDeConcreto.Biblioteca
 
         public void AsignaMomento(double dblMomento, int iCondicionDeCarga)
         {
-            int superIndice = 0;
-
-            superIndice = iCondicionDeCarga;
-
-            if (superIndice >= m_dblMomento.Count)
+            if (iCondicionDeCarga >= m_dblMomento.Count)
             {
                 m_dblMomento.Add(dblMomento);
             }
             else
             {
-                m_dblMomento[superIndice] = dblMomento;
+                m_dblMomento[iCondicionDeCarga] = dblMomento;
             }
         }
 
@@ -271,17 +259,13 @@ namespace VigasDeConcreto.Biblioteca
         public void AsignaDeflexion(double dblDeflexion, int iCondicionDeCarga)
         {
 
-            int superIndice = 0;
-
-            superIndice = iCondicionDeCarga;
-
-            if (superIndice >= m_dblDeflexion.Count)
+            if (iCondicionDeCarga >= m_dblDeflexion.Count)
             {
                 m_dblDeflexion.Add(dblDeflexion);
             }
             else
             {
-                m_dblDeflexion[superIndice] = dblDeflexion;
+                m_dblDeflexion[iCondicionDeCarga] = dblDeflexion;
             }
         }
 

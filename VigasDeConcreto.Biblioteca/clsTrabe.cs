@@ -450,20 +450,19 @@ namespace VigasDeConcreto.Biblioteca
 		//Regresa el valor de carga en cada una de las condiciones de carga
 		private double CalculaCargaDeCondicionDeCarga(clsCondicionDeCarga objCondicionDeCarga, double dblDistanciaX)
 		{
-			double functionReturnValue = 0;
+			double dblCarga = 0;
 			if (objCondicionDeCarga != null)
 			{
 				foreach (clsCarga objCarga in objCondicionDeCarga.Cargas)
-					functionReturnValue += objCarga.Carga(dblDistanciaX);
+					dblCarga += objCarga.Carga(dblDistanciaX);
 			}
-			return functionReturnValue;
+			return dblCarga;
 		}
 		
 		//Obtiene el valor de la carga concentrada
 		private double ObtieneCargaConcentrada(clsCondicionDeCarga objCondicionDeCarga, double dblDistanciaX)
 		{
-			double functionReturnValue = 0;
-			functionReturnValue = 0;
+			double dblCargaConcentrada = 0;
 			if (objCondicionDeCarga != null)
 			{
 				foreach (clsCarga objCarga in objCondicionDeCarga.Cargas)
@@ -471,20 +470,19 @@ namespace VigasDeConcreto.Biblioteca
 					// A concentrated load is picked up only when the section X is exactly equal to
 					// the load position X1. A section that is only close to X1 will not show it.
 					if (objCarga is clsCargaConcentrada && dblDistanciaX == ((clsCargaConcentrada)objCarga).X1)
-						functionReturnValue += ((clsCargaConcentrada)objCarga).P;
+						dblCargaConcentrada += ((clsCargaConcentrada)objCarga).P;
 				}
 			}
-			return functionReturnValue;
+			return dblCargaConcentrada;
 		}
 		
 		
 		//Obtiene el valor del momento concentrado
 		private double ObtieneMomentoConcentrado(clsCondicionDeCarga objCondicionDeCarga, double dblDistanciaX)
 		{
-			double functionReturnValue = 0;
+			double dblMomentoConcentrado = 0;
 			double dblMomento = 0;
 			
-			functionReturnValue = 0;
 			if (objCondicionDeCarga != null)
 			{
 				foreach (clsCarga objCarga in objCondicionDeCarga.Cargas)
@@ -493,11 +491,11 @@ namespace VigasDeConcreto.Biblioteca
 					{
 						dblMomento = objCarga.Momento(dblDistanciaX);
 						if (dblMomento != 0)
-							functionReturnValue += dblMomento / 2;
+							dblMomentoConcentrado += dblMomento / 2;
 					}
 				}
 			}
-			return functionReturnValue;
+			return dblMomentoConcentrado;
 		}
 		
 		//Regresa el valor de carga en cada una de las combinaciones de carga
@@ -1107,7 +1105,7 @@ namespace VigasDeConcreto.Biblioteca
 		//Agrega una carga a la trabe
 		private bool AgregarCarga(clsCarga objCarga)
 		{
-			bool functionReturnValue = true;
+			bool bAgrego = true;
 			m_bHuboCambios = true;
 			m_bRealizaAnalisis = true;
 			if (objCarga is clsCargaPesoPropio)
@@ -1117,25 +1115,25 @@ namespace VigasDeConcreto.Biblioteca
 				if (!m_bSeAsignoPesoPropio)
 				{
 					((clsCargaPesoPropio)objCarga).W1 = (m_objDimSeccionDeLaTrabe.h * m_objDimSeccionDeLaTrabe.b + (m_objDimSeccionDeLaTrabe.bf - m_objDimSeccionDeLaTrabe.b) * m_objDimSeccionDeLaTrabe.tf) * m_objPropiedadesDeMateriales.Wc;
-					functionReturnValue = m_objColCondicionesDeCarga.AgregarCarga(objCarga);
+					bAgrego = m_objColCondicionesDeCarga.AgregarCarga(objCarga);
 					// The flag is set even if the collection refused the load; the result is still
 					// returned to the caller.
 					m_bSeAsignoPesoPropio = true;
 				}
 				else
 				{
-					functionReturnValue = false;
+					bAgrego = false;
 				}
 			}
 			else if (objCarga is clsCargaUniforme && objCarga.Claro < 0)
 			{
-				functionReturnValue = m_objColCondicionesDeCarga.AgregarCarga(objCarga);
+				bAgrego = m_objColCondicionesDeCarga.AgregarCarga(objCarga);
 			}
 			else
 			{
-				functionReturnValue = m_objColClaros.AgregarCarga(objCarga);
+				bAgrego = m_objColClaros.AgregarCarga(objCarga);
 			}
-			return functionReturnValue;
+			return bAgrego;
 		}
 		//Eliminar la carga
 		public void EliminarCarga(clsCarga carga)
@@ -1317,7 +1315,7 @@ namespace VigasDeConcreto.Biblioteca
 		//Obtiene la separación entre secciones en metros
 		private double SeparacionEntreSecciones()
 		{
-			double functionReturnValue = 0;
+			double dblSeparacion = 0;
 			// Section spacing in metres is derived from the effective depth d. With d = 60: 10 %
 			// is 6 > 5, giving 0.06. With d = 40: 4 is not > 5 but 25 % is 10 > 5, giving 0.05.
 			// With d = 15: neither holds, giving 0.0375.
@@ -1326,17 +1324,17 @@ namespace VigasDeConcreto.Biblioteca
 				if (m_objDimSeccionDeLaTrabe.d * 0.10 > 5)
 				{
 					//Si el 10 % del peralte es mayor a 5 cm, este se asigna como separación
-					functionReturnValue = m_objDimSeccionDeLaTrabe.d * 0.001;
+					dblSeparacion = m_objDimSeccionDeLaTrabe.d * 0.001;
 				}
 				else if (5 < m_objDimSeccionDeLaTrabe.d * 0.25)
 				{
 					//Si el peralte es mayor a 5 cm y menor que el 25 % del mismo, se asigna 5 cm como separación
-					functionReturnValue = 0.05;
+					dblSeparacion = 0.05;
 				}
 				else
 				{
 					//Sino, el 0.25 % del peralte se asigna como separación
-					functionReturnValue = m_objDimSeccionDeLaTrabe.d * 0.0025;
+					dblSeparacion = m_objDimSeccionDeLaTrabe.d * 0.0025;
 				}
 			}
 			else
@@ -1347,15 +1345,15 @@ namespace VigasDeConcreto.Biblioteca
 				if (m_dblLongitudDeLaTrabe * 0.01 < 0.05)
 				{
 					//Si el 1% de la longitud del la trabe es menor que 5 cm, la separación es igual al 1% de la longitud de la trabe
-					functionReturnValue = m_dblLongitudDeLaTrabe * 0.01;
+					dblSeparacion = m_dblLongitudDeLaTrabe * 0.01;
 				}
 				else
 				{
 					//Sino, la separación entre secciones es 5
-					functionReturnValue = 0.05;
+					dblSeparacion = 0.05;
 				}
 			}
-			return functionReturnValue;
+			return dblSeparacion;
 		}
 		
 		//Ejecuta el análisis de la trabe y genera los diagramas si hubo cambios
@@ -1415,7 +1413,6 @@ namespace VigasDeConcreto.Biblioteca
 					{
 						//Obtiene la sección actual
 						objSeccion = objClaro.ObtieneSeccion(iCont3);
-						double dblDistanciaX = objSeccion.DistanciaX;
 						//EI es el producto del módulo de elasticidad por momento de inercia del claro
 						dblEI = m_objPropiedadesDeMateriales.ModulodeElasticidad * objClaro.MomentoDeInercia;
 						
@@ -1933,8 +1930,8 @@ namespace VigasDeConcreto.Biblioteca
 		private void DibujaClaros(double canvasHeight, double canvasWidth)
 		{
 			int iCont1 = 0;
-			double dblDistanciaXInicial = 0;
 			double dblDistanciaYInicial = 0;
+			double dblDistanciaXInicial = 0;
 			double dblLongitudX = 0;
 			double dblDistanciaYCargas = 0;
 			double dblDistanciaXDeApoyo = 0;
@@ -1946,25 +1943,25 @@ namespace VigasDeConcreto.Biblioteca
 			dblDistanciaYCargas = canvasHeight / 100 * 20;
 			dblDistanciaXDeApoyo = canvasWidth / 20;
 			dblFactorDeEscalaHorizontal = (canvasWidth - dblDistanciaXDeApoyo * 2) / m_dblLongitudDeLaTrabe;
-			dblDistanciaYInicial = dblDistanciaXDeApoyo;
+			dblDistanciaXInicial = dblDistanciaXDeApoyo;
 			// The beam line sits where zero load falls between the extremes. With a height of 500
 			// the margin is 100 and 300 px remain; with a maximum of 10 and a minimum of −5 the
 			// line is at 100 + 10/15·300 = 300. With no load range it goes to the bottom margin.
 			if (m_dblCargaMaxima - m_dblCargaMinima != 0)
-				dblDistanciaXInicial = dblDistanciaYCargas + m_dblCargaMaxima / (m_dblCargaMaxima - m_dblCargaMinima) * (canvasHeight - dblDistanciaYCargas * 2);
+				dblDistanciaYInicial = dblDistanciaYCargas + m_dblCargaMaxima / (m_dblCargaMaxima - m_dblCargaMinima) * (canvasHeight - dblDistanciaYCargas * 2);
 			else
-				dblDistanciaXInicial = canvasHeight - dblDistanciaYCargas;
+				dblDistanciaYInicial = canvasHeight - dblDistanciaYCargas;
 			
 			for (iCont1 = 0; iCont1 <= m_objColClaros.NumeroDeClaros - 1; iCont1++)
 			{
-				dblLongitudX = Convert.ToDouble(m_objColClaros.ObtieneClaro(iCont1).Longitud) * dblFactorDeEscalaHorizontal;
+				dblLongitudX = m_objColClaros.ObtieneClaro(iCont1).Longitud * dblFactorDeEscalaHorizontal;
 				//Baja y Dibuja el claro
-				GraficaLinea(dblDistanciaYInicial, dblDistanciaXInicial, dblLongitudX, 0, 1, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.TipoDeDiagrama.Cargas);
-				DibujaApoyo(dblDistanciaYInicial, dblDistanciaXInicial, iCont1, dblFactorDeEscalaHorizontal, canvasHeight, canvasWidth);
-				dblDistanciaYInicial = dblDistanciaYInicial + dblLongitudX;
+				GraficaLinea(dblDistanciaXInicial, dblDistanciaYInicial, dblLongitudX, 0, 1, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.TipoDeDiagrama.Cargas);
+				DibujaApoyo(dblDistanciaXInicial, dblDistanciaYInicial, iCont1, dblFactorDeEscalaHorizontal, canvasHeight, canvasWidth);
+				dblDistanciaXInicial = dblDistanciaXInicial + dblLongitudX;
 				// Each span draws its left and right supports, so interior supports are drawn
 				// twice at the same spot.
-				DibujaApoyo(dblDistanciaYInicial, dblDistanciaXInicial, iCont1 + 1, dblFactorDeEscalaHorizontal, canvasHeight, canvasWidth);
+				DibujaApoyo(dblDistanciaXInicial, dblDistanciaYInicial, iCont1 + 1, dblFactorDeEscalaHorizontal, canvasHeight, canvasWidth);
 			}
 		}
 		
@@ -2036,7 +2033,7 @@ namespace VigasDeConcreto.Biblioteca
 			double dblCoordOpuesta = 0;
 			double dblCoordAdy = 0;
 			double sngAltura = 0;
-			double sngCoordXTemporal = default(Int32);
+			double sngCoordXTemporal = 0;
 			
 			dblCoordOpuesta = canvasWidth / 100;
 			dblCoordAdy = canvasHeight / 100;
@@ -2080,7 +2077,7 @@ namespace VigasDeConcreto.Biblioteca
 			double dblDistanciaYInicial = 0;
 			double dblDistanciaXFinal = 0;
 			double dblDistanciaYFinal = 0;
-			double dblLongitudY = 0;
+			double dblLongitudDelClaro = 0;
 			double dblFactorDeEscalaHorizontal = 0;
 			double dblDistanciaXDeApoyo = 0;
 			double dblProporcionDeCargas = 0;
@@ -2114,13 +2111,11 @@ namespace VigasDeConcreto.Biblioteca
 			iCont1 = 0;
 			for (; iCont1 <= m_iNumeroDeCondicionesDeCarga + m_objColCombinacionesDeCarga.NumeroDeCombinacionesDeCarga - 1; iCont1++)
 			{
-				dblDistanciaXInicial = dblDistanciaXDeApoyo;
 				//Cambia de color
-				System.Type T = lngColor.GetType();
 				// Colours cycle through the enumeration values 1 to N−1; the value 0 is never
 				// produced here. Beam lines and supports are drawn with
 				// ColoresParaGraficar.Primero.
-				lngColor = (Enumeraciones.ColoresParaGraficar)((int)(iCont1 % (System.Enum.GetValues(T).Length - 1) + 1));
+				lngColor = (Enumeraciones.ColoresParaGraficar)(iCont1 % (System.Enum.GetValues(typeof(Enumeraciones.ColoresParaGraficar)).Length - 1) + 1);
 				dblLongitudPorClaro = 0;
 				dblDistanciaXInicial = dblDistanciaXDeApoyo;
 				dblDistanciaYInicial = dblDistanciaYCargas + m_dblCargaMaxima / (m_dblCargaMaxima - m_dblCargaMinima) * (canvasHeight - dblDistanciaYCargas * 2);
@@ -2129,7 +2124,7 @@ namespace VigasDeConcreto.Biblioteca
 				for (; iCont2 <= m_objColClaros.NumeroDeClaros - 1; iCont2++)
 				{
 					objClaro = m_objColClaros.ObtieneClaro(iCont2);
-					dblLongitudY = objClaro.Longitud;
+					dblLongitudDelClaro = objClaro.Longitud;
 					
 					//De acuerdo al factor vertical divide todas las cargas, cada carga debe tener su color
 					iCont3 = 0;
@@ -2213,7 +2208,7 @@ namespace VigasDeConcreto.Biblioteca
 					}
 					// Section X is measured from the start of its span, so the running offset
 					// turns it into a position along the whole beam.
-					dblLongitudPorClaro = dblLongitudPorClaro + dblLongitudY;
+					dblLongitudPorClaro = dblLongitudPorClaro + dblLongitudDelClaro;
 				}
 				
 				// Each curve is closed with a line back down to the zero level at its last point.
@@ -2289,17 +2284,17 @@ namespace VigasDeConcreto.Biblioteca
 		{
 			int iCont1 = 0;
 			double dblDistanciaXInicial = 0;
-			double dblDistanciaYInicial = 0;
+			double dblProporcionDeMomentosDeTorsion = 0;
 			double dblDistanciaYFinal = 0;
 			double dblLongitudX = 0;
 			double dblLongitudY = 0;
-			double dblFactorDeEscalaHorizontal = default(Int32);
+			double dblDistanciaXDeApoyo = 0;
 			double dblDistanciaYCargas = 0;
-			double dblProporcionDeMomentosDeTorsion = 0;
+			double dblFactorDeEscalaHorizontal = 0;
 			Enumeraciones.ColoresParaGraficar lngColor = Enumeraciones.ColoresParaGraficar.Primero;
 			double dblMomentoDeTorsion = 0;
 			int iCont2 = 0;
-			double dblTemporal = default(Int32);
+			double dblYDelCero = 0;
 			
 			// The axes are drawn before the zero check, so they show even when there is no
 			// torsion.
@@ -2308,25 +2303,22 @@ namespace VigasDeConcreto.Biblioteca
 			if (m_dblTorsionMaxima == 0 && m_dblTorsionMinima == 0)
 				return;
 			
-			dblFactorDeEscalaHorizontal = canvasWidth / 20;
+			dblDistanciaXDeApoyo = canvasWidth / 20;
 			// The torsion, shear, moment and deflection drawings keep a 5 % margin at the top and
 			// bottom, not the 20 % of the load drawing. The inverse mappings below use matching
 			// margins.
 			dblDistanciaYCargas = canvasHeight / 100 * 5;
-			dblProporcionDeMomentosDeTorsion = (canvasWidth - dblFactorDeEscalaHorizontal * 2) / m_dblLongitudDeLaTrabe;
-			dblDistanciaYInicial = (canvasHeight - dblDistanciaYCargas * 2) / (m_dblTorsionMaxima - m_dblTorsionMinima);
-			dblTemporal = dblDistanciaYCargas + m_dblTorsionMaxima / (m_dblTorsionMaxima - m_dblTorsionMinima) * (canvasHeight - dblDistanciaYCargas * 2);
+			dblFactorDeEscalaHorizontal = (canvasWidth - dblDistanciaXDeApoyo * 2) / m_dblLongitudDeLaTrabe;
+			dblProporcionDeMomentosDeTorsion = (canvasHeight - dblDistanciaYCargas * 2) / (m_dblTorsionMaxima - m_dblTorsionMinima);
+			dblYDelCero = dblDistanciaYCargas + m_dblTorsionMaxima / (m_dblTorsionMaxima - m_dblTorsionMinima) * (canvasHeight - dblDistanciaYCargas * 2);
 			
 			//De acuerdo al factor horizontal divide los claros de la viga
 			iCont1 = 0;
 			for (; iCont1 <= m_iNumeroDeCondicionesDeCarga + m_objColCombinacionesDeCarga.NumeroDeCombinacionesDeCarga - 1; iCont1++)
 			{
-				dblDistanciaXInicial = dblFactorDeEscalaHorizontal;
 				//Cambia de color
-				System.Type T = lngColor.GetType();
-				lngColor = (Enumeraciones.ColoresParaGraficar)((int)(iCont1 % (System.Enum.GetValues(T).Length - 1) + 1));
-				dblLongitudY = 0;
-				dblDistanciaXInicial = dblFactorDeEscalaHorizontal;
+				lngColor = (Enumeraciones.ColoresParaGraficar)(iCont1 % (System.Enum.GetValues(typeof(Enumeraciones.ColoresParaGraficar)).Length - 1) + 1);
+				dblDistanciaXInicial = dblDistanciaXDeApoyo;
 				for (iCont2 = 0; iCont2 <= m_objColClaros.NumeroDeClaros - 1; iCont2++)
 				{
 					clsClaro objClaro = m_objColClaros.ObtieneClaro(iCont2);
@@ -2334,11 +2326,11 @@ namespace VigasDeConcreto.Biblioteca
 					double dblLongitudClaro = objClaro.Longitud;
 					
 					//Escala el momento de acuerdo al tamaño
-					dblLongitudY = dblMomentoDeTorsion * dblDistanciaYInicial;
-					dblLongitudX = dblLongitudClaro * dblProporcionDeMomentosDeTorsion;
+					dblLongitudY = dblMomentoDeTorsion * dblProporcionDeMomentosDeTorsion;
+					dblLongitudX = dblLongitudClaro * dblFactorDeEscalaHorizontal;
 					
 					//Calcula la distancia Y donde se dibujará el momento actual
-					dblDistanciaYFinal = dblTemporal - dblLongitudY;
+					dblDistanciaYFinal = dblYDelCero - dblLongitudY;
 					//Dibuja la línea
 					GraficaLinea(dblDistanciaXInicial, dblDistanciaYFinal, dblLongitudX, 0, 1, lngColor, Enumeraciones.TipoDeDiagrama.Torsiones);
 					
@@ -2355,7 +2347,7 @@ namespace VigasDeConcreto.Biblioteca
 			int iCont1 = 0;
 			int iCont2 = 0;
 			double dblValor = 0;
-			int iTemporal3 = 0;
+			int iCont3 = 0;
 			double dblDistanciaX = 0;
 			double dblDistanciaXInicial = 0;
 			double dblDistanciaYInicial = 0;
@@ -2369,7 +2361,7 @@ namespace VigasDeConcreto.Biblioteca
 			double dblProporcionDeValores = 0;
 			double dblDistanciaYValores = 0;
 			Enumeraciones.ColoresParaGraficar lngColor = Enumeraciones.ColoresParaGraficar.Primero;
-			double dblTemporal = 0;
+			double dblYDelCero = 0;
 			clsClaro objClaro = null;
 			clsSeccion objSeccion = null;
 			
@@ -2386,21 +2378,18 @@ namespace VigasDeConcreto.Biblioteca
 			dblProporcionDeValores = (canvasHeight - dblDistanciaYValores * 2) / (dblValorMaximo - dblValorMinimo);
 			// This is the pixel row of the zero level, used as both the start and the end of every
 			// curve.
-			dblTemporal = dblDistanciaYValores + dblValorMaximo / (dblValorMaximo - dblValorMinimo) * (canvasHeight - dblDistanciaYValores * 2);
+			dblYDelCero = dblDistanciaYValores + dblValorMaximo / (dblValorMaximo - dblValorMinimo) * (canvasHeight - dblDistanciaYValores * 2);
 			
 			//Imprime todas las condiciones y combinaciones de carga
 			iCont1 = 0;
 			for (; iCont1 <= m_iNumeroDeCondicionesDeCarga + m_objColCombinacionesDeCarga.NumeroDeCombinacionesDeCarga - 1; iCont1++)
 			{
-				dblDistanciaXInicial = dblDistanciaXDeApoyo;
-				
 				//Cambia de color
-				System.Type T = lngColor.GetType();
-				lngColor = (Enumeraciones.ColoresParaGraficar)((int)((iCont1) % (System.Enum.GetValues(T).Length - 1) + 1));
+				lngColor = (Enumeraciones.ColoresParaGraficar)((iCont1) % (System.Enum.GetValues(typeof(Enumeraciones.ColoresParaGraficar)).Length - 1) + 1);
 				dblLongitudPorClaro = 0;
 				dblDistanciaXInicial = dblDistanciaXDeApoyo;
 				// Every curve starts at the zero level at the left margin.
-				dblDistanciaYInicial = dblTemporal;
+				dblDistanciaYInicial = dblYDelCero;
 				
 				//Dibuja cada uno de los claros de acuerdo do el caso a graficar
 				for (iCont2 = 0; iCont2 <= m_objColClaros.NumeroDeClaros - 1; iCont2++)
@@ -2409,10 +2398,10 @@ namespace VigasDeConcreto.Biblioteca
 					dblLongitudX = objClaro.Longitud;
 					
 					//De acuerdo al factor vertical divide todos los cortantes
-					iTemporal3 = 0;
-					for (; iTemporal3 <= objClaro.NumeroDeSecciones - 1; iTemporal3++)
+					iCont3 = 0;
+					for (; iCont3 <= objClaro.NumeroDeSecciones - 1; iCont3++)
 					{
-						objSeccion = objClaro.ObtieneSeccion(iTemporal3);
+						objSeccion = objClaro.ObtieneSeccion(iCont3);
 						dblDistanciaX = objSeccion.DistanciaX;
 						
 						//Obtiene el cortante, momento o deflexión desde la coordenada actual
@@ -2432,14 +2421,12 @@ namespace VigasDeConcreto.Biblioteca
 								break;
 						}
 						
-						objClaro.ObtieneCondicionDeCarga(iCont1);
-						
 						//Escala el valor de acuerdo al tamaño
 						dblLongitudY = dblValor * dblProporcionDeValores;
 						//Calcula la distancia X donde terminará el cortante
 						dblDistanciaXFinal = dblDistanciaXDeApoyo + (dblLongitudPorClaro + dblDistanciaX) * dblFactorDeEscalaHorizontal;
 						//Calcula la distancia en Y donde terminará la carga
-						dblDistanciaYFinal = dblTemporal - dblLongitudY;
+						dblDistanciaYFinal = dblYDelCero - dblLongitudY;
 						//Dibuja la línea
 						GraficaLinea(dblDistanciaXInicial, dblDistanciaYInicial, dblDistanciaXFinal - dblDistanciaXInicial, dblDistanciaYFinal - dblDistanciaYInicial, 1, lngColor, iTipoDeDiagrama);
 						
@@ -2450,7 +2437,7 @@ namespace VigasDeConcreto.Biblioteca
 					}
 					dblLongitudPorClaro += dblLongitudX;
 				}
-				dblDistanciaYFinal = dblTemporal;
+				dblDistanciaYFinal = dblYDelCero;
 				GraficaLinea(dblDistanciaXInicial, dblDistanciaYInicial, dblDistanciaXFinal - dblDistanciaXInicial, dblDistanciaYFinal - dblDistanciaYInicial, 1, lngColor, iTipoDeDiagrama);
 			}
 		}
@@ -2481,7 +2468,7 @@ namespace VigasDeConcreto.Biblioteca
 			double dblLongitudX = 0;
 			double dblDistanciaYCargas = 0;
 			double dblDistanciaXDeApoyo = 0;
-			double dblFactorDeEscalaHorizontal = default(Int32);
+			double dblFactorDeEscalaHorizontal = 0;
 			
 			//Si la trabe no tiene claros, no dibuja los ejes
 			if (m_dblLongitudDeLaTrabe == 0)
@@ -2501,7 +2488,7 @@ namespace VigasDeConcreto.Biblioteca
 			//Divide los claros usando escala horizontal
 			for (iCont1 = 0; iCont1 <= m_objColClaros.NumeroDeClaros - 1; iCont1++)
 			{
-				dblLongitudX = Convert.ToDouble(m_objColClaros.ObtieneClaro(iCont1).Longitud) * dblFactorDeEscalaHorizontal;
+				dblLongitudX = m_objColClaros.ObtieneClaro(iCont1).Longitud * dblFactorDeEscalaHorizontal;
 				//Baja y Dibuja el claro
 				GraficaLinea(dblDistanciaXInicial, dblDistanciaYInicial, dblLongitudX, 0, 1, Enumeraciones.ColoresParaGraficar.Primero, iTipoDeDiagrama);
 				DibujaEjesDeClaros(iTipoDeDiagrama, dblDistanciaXInicial, dblDistanciaYInicial, dblFactorDeEscalaHorizontal, canvasHeight, canvasWidth);
@@ -2513,12 +2500,10 @@ namespace VigasDeConcreto.Biblioteca
 		//Dibuja el eje del apoyo desde las coordenadas indicadas
 		private void DibujaEjesDeClaros(Enumeraciones.TipoDeDiagrama iTipoDeDiagrama, double sngCoordX, double sngCoordY, double dblFactorDeEscalaHorizontal, double canvasHeight, double canvasWidth)
 		{
-			double dblCoordOpuesta = 0;
 			double dblCoordAdy = 0;
 
 			//Dibuja eje de apoyo
-			dblCoordOpuesta = canvasWidth / 100;
-			dblCoordAdy = canvasHeight / 100 * 100;
+			dblCoordAdy = canvasHeight;
 			
 			// Each support axis is a vertical line over the full canvas height.
 			GraficaLinea(sngCoordX, 0, 0, dblCoordAdy, 1, Enumeraciones.ColoresParaGraficar.Primero, iTipoDeDiagrama);
@@ -2530,7 +2515,7 @@ namespace VigasDeConcreto.Biblioteca
 		{
 			double dblFactorDeEscalaHorizontal = 0;
 			double dblDistanciaXDeApoyo = 0;
-			double dblFactorAnterior = 0;
+			double dblFactorDeEscalaVertical = 0;
 			double dblCoordHorActual = 0;
 			double dblCarga = 0;
 			double dblCoordVerActual = 0;
@@ -2545,10 +2530,10 @@ namespace VigasDeConcreto.Biblioteca
 
 			//Determina los datos necesarios para encontrar la carga en cada punto de Y
 			dblDistanciaYCargas = canvasHeight / 100 * 20;
-			dblFactorAnterior = (m_dblCargaMaxima - m_dblCargaMinima) / (canvasHeight - dblDistanciaYCargas * 2);
+			dblFactorDeEscalaVertical = (m_dblCargaMaxima - m_dblCargaMinima) / (canvasHeight - dblDistanciaYCargas * 2);
 			// Screen Y grows downward, so the load is read from the bottom margin upward and
 			// offset by the minimum load. The 20 % margin matches the load drawing.
-			dblCoordVerActual = (canvasHeight - distanciaY - dblDistanciaYCargas) * dblFactorAnterior + m_dblCargaMinima;
+			dblCoordVerActual = (canvasHeight - distanciaY - dblDistanciaYCargas) * dblFactorDeEscalaVertical + m_dblCargaMinima;
 
 			//Asigna el valor de las cargas
 			dblCarga = dblCoordVerActual * Unidades.ConversionDeKilogramosSobreMetro;
@@ -2560,7 +2545,7 @@ namespace VigasDeConcreto.Biblioteca
 		{
 			double dblFactorDeEscalaHorizontal = 0;
 			double dblDistanciaXDeApoyo = 0;
-			double dblFactorAnterior = 0;
+			double dblFactorDeEscalaVertical = 0;
 			double dblCoordHorActual = 0;
 			double dblCortante = 0;
 			double dblCoordVerActual = 0;
@@ -2573,10 +2558,10 @@ namespace VigasDeConcreto.Biblioteca
 			
 			//Determina los datos necesarios para encontrar la carga en cada punto de Y
 			dblDistanciaYCargas = canvasHeight / 100 * 5;
-			dblFactorAnterior = (m_dblCortanteMaximo - m_dblCortanteMinimo) / (canvasHeight - dblDistanciaYCargas * 2);
+			dblFactorDeEscalaVertical = (m_dblCortanteMaximo - m_dblCortanteMinimo) / (canvasHeight - dblDistanciaYCargas * 2);
 			// The inverse mapping uses the 5 % diagram margin and measures from the bottom,
 			// matching the shear plot.
-			dblCoordVerActual = (canvasHeight - distanciaY - dblDistanciaYCargas) * dblFactorAnterior + m_dblCortanteMinimo;
+			dblCoordVerActual = (canvasHeight - distanciaY - dblDistanciaYCargas) * dblFactorDeEscalaVertical + m_dblCortanteMinimo;
 			
 			dblCortante = dblCoordVerActual * Unidades.ConversionDeKilogramos;
 			cortante = dblCortante;
@@ -2587,7 +2572,7 @@ namespace VigasDeConcreto.Biblioteca
 		{
 			double dblFactorDeEscalaHorizontal = 0;
 			double dblDistanciaXDeApoyo = 0;
-			double dblFactorAnterior = 0;
+			double dblFactorDeEscalaVertical = 0;
 			double dblCoordHorActual = 0;
 			double dblMomento = 0;
 			double dblCoordVerActual = 0;
@@ -2600,10 +2585,10 @@ namespace VigasDeConcreto.Biblioteca
 			
 			//Determina los datos necesarios para encontrar la carga en cada punto de Y
 			dblDistanciaYCargas = canvasHeight / 100 * 5;
-			dblFactorAnterior = (m_dblMomentoMaximo - m_dblMomentoMinimo) / (canvasHeight - dblDistanciaYCargas * 2);
+			dblFactorDeEscalaVertical = (m_dblMomentoMaximo - m_dblMomentoMinimo) / (canvasHeight - dblDistanciaYCargas * 2);
 			// Y is not flipped here, because moments are plotted negated; reading from the top
 			// undoes that.
-			dblCoordVerActual = (distanciaY - dblDistanciaYCargas) * dblFactorAnterior + m_dblMomentoMinimo;
+			dblCoordVerActual = (distanciaY - dblDistanciaYCargas) * dblFactorDeEscalaVertical + m_dblMomentoMinimo;
 			
 			dblMomento = dblCoordVerActual * Unidades.ConversionDeKilogramosMetro;
 			momento = dblMomento;
@@ -2614,7 +2599,7 @@ namespace VigasDeConcreto.Biblioteca
 		{
 			double dblFactorDeEscalaHorizontal = 0;
 			double dblDistanciaXDeApoyo = 0;
-			double dblFactorAnterior = 0;
+			double dblFactorDeEscalaVertical = 0;
 			double dblCoordHorActual = 0;
 			double dblDeflexion = 0;
 			double dblCoordVerActual = 0;
@@ -2627,10 +2612,10 @@ namespace VigasDeConcreto.Biblioteca
 			
 			//Determina los datos necesarios para encontrar la carga en cada punto de Y
 			dblDistanciaYCargas = canvasHeight / 100 * 5;
-			dblFactorAnterior = (m_dblDeflexionMaxima - m_dblDeflexionMinima) / (canvasHeight - dblDistanciaYCargas * 2);
+			dblFactorDeEscalaVertical = (m_dblDeflexionMaxima - m_dblDeflexionMinima) / (canvasHeight - dblDistanciaYCargas * 2);
 			// Y is not flipped, as with moments, because deflections are plotted negated. The
 			// result is converted from metres to centimetres before the display unit is applied.
-			dblCoordVerActual = ((distanciaY - dblDistanciaYCargas) * dblFactorAnterior + m_dblDeflexionMinima) * clsFactoresDeConversion.MetrosACentimetros;
+			dblCoordVerActual = ((distanciaY - dblDistanciaYCargas) * dblFactorDeEscalaVertical + m_dblDeflexionMinima) * clsFactoresDeConversion.MetrosACentimetros;
 
 			//Asigna el valor de las cargas
 			dblDeflexion = dblCoordVerActual * Unidades.ConversionDeCentimetros;
@@ -2643,7 +2628,7 @@ namespace VigasDeConcreto.Biblioteca
 		{
 			double dblFactorDeEscalaHorizontal = 0;
 			double dblDistanciaXDeApoyo = 0;
-			double dblFactorAnterior = 0;
+			double dblFactorDeEscalaVertical = 0;
 			double dblCoordHorActual = 0;
 			double dblTorsion = 0;
 			double dblCoordVerActual = 0;
@@ -2656,9 +2641,9 @@ namespace VigasDeConcreto.Biblioteca
 			
 			//Determina los datos necesarios para encontrar la carga en cada punto de Y
 			dblDistanciaYCargas = canvasHeight / 100 * 5;
-			dblFactorAnterior = (m_dblTorsionMaxima - m_dblTorsionMinima) / (canvasHeight - dblDistanciaYCargas * 2);
+			dblFactorDeEscalaVertical = (m_dblTorsionMaxima - m_dblTorsionMinima) / (canvasHeight - dblDistanciaYCargas * 2);
 			// Torsion is plotted unnegated, so Y is read from the bottom like load and shear.
-			dblCoordVerActual = (canvasHeight - distanciaY - dblDistanciaYCargas) * dblFactorAnterior + m_dblTorsionMinima;
+			dblCoordVerActual = (canvasHeight - distanciaY - dblDistanciaYCargas) * dblFactorDeEscalaVertical + m_dblTorsionMinima;
 
 			//Asigna el valor de las cargas
 			dblTorsion = dblCoordVerActual * Unidades.ConversionDeKilogramosMetro;

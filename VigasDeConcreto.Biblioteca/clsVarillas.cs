@@ -28,10 +28,8 @@ namespace VigasDeConcreto.Biblioteca
         {
             //Inicializa con 2 varillas
             bool bWhile = false;
-            // This counts pairs of bars, not bars. The search starts at one pair, so the smallest
-            // result is always 2 bars.
-            int iNumeroDeVarillas = 0;
-            iNumeroDeVarillas = 1;
+            // The search starts at one pair, so the smallest result is always 2 bars.
+            int iNumeroDePares = 1;
 
             // With every calibre in the catalogue cancelled none could be chosen, so the
             // cancellations are set aside.
@@ -54,20 +52,20 @@ namespace VigasDeConcreto.Biblioteca
                         // area is 5.0, one pair gives 2.54 (too little) and two pairs give 5.08,
                         // so the result is 4 bars. A required area of zero or less is met by the
                         // first allowed calibre with one pair.
-                        m_dblAreaDeAceroReal = iNumeroDeVarillas * objCalibre.AreaNominalDeDosVarillas;
+                        m_dblAreaDeAceroReal = iNumeroDePares * objCalibre.AreaNominalDeDosVarillas;
                         if (m_dblAreaDeAceroReal >= dblAreaDeAceroACubrir)
                         {
                             m_iDiametroCalculado = objCalibre.DiametroNominal;
                             calibreCalculado = objCalibre.Calibre;
                             // Converts the pair count back to a bar count, so the result is always
                             // even.
-                            m_iNumeroDeVarillas = iNumeroDeVarillas * 2;
+                            m_iNumeroDeVarillas = iNumeroDePares * 2;
                             bWhile = true;
                             return;
                         }
                     }
                 }
-                iNumeroDeVarillas++;
+                iNumeroDePares++;
             }
         }
 
