@@ -783,7 +783,7 @@ namespace VigasDeConcreto.Biblioteca
                     for (iJ = 0; iJ <= iMaximoAncho; iJ++)
                     {
                         // The update reads the pivot row's entries before they are overwritten
-                        // with factors at line 694, so line 694 must stay after this loop.
+                        // with factors by the assignment after this loop, so it must stay there.
                         m_dblMatriz_k_bb[iI, iJ] -= m_dblMatriz_k_bb[iKTurn, iKk1_k2 + iJ] * dblCoeficiente;    //Y luego las restas
                     }
                     m_dblMatriz_k_bb[iKTurn, iKk1_k2] = dblCoeficiente; //y el resultado lo guardas en su lugar

@@ -1139,13 +1139,13 @@ namespace VigasDeConcreto.Biblioteca
             double dblFinClaro = 0;
             clsClaro objClaro = null;
             clsSeccion objSeccion = null;
-            double dblLongitudClaroAnterior = 0;
+            double dblDistanciaAlFinalDelClaro = 0;
             double dblDistanciaInicial = 0;
             int iClaro = 0;
-            double dblDistanciaAlPano = 0;
-            double dblDistanciaAlPanoAnterior = 0;
+            double dblDistanciaAlPañoIzquierdo = 0;
+            double dblDistanciaAlPañoDerecho = 0;
             int lCara = 0;
-            int lSeccionTemporal = 0;
+            int iPrimeraSeccionDelClaro = 0;
 
 
             int lSeccionParaCalcular = 0;
@@ -1158,7 +1158,7 @@ namespace VigasDeConcreto.Biblioteca
                 objClaro = m_objColClaros.ObtieneClaro(iClaro);
 
                 //La longitud para el final del claro
-                dblLongitudClaroAnterior = dblLongitudClaroAnterior + objClaro.Longitud;
+                dblDistanciaAlFinalDelClaro = dblDistanciaAlFinalDelClaro + objClaro.Longitud;
 
                 //Ajusto la distancia que se usára al pano.
                 objSeccion = objClaro.ObtieneSeccion(objClaro.IndiceParaCortantePañoIzquierdo);
@@ -1169,12 +1169,12 @@ namespace VigasDeConcreto.Biblioteca
                 dblFinClaro = dblDistanciaInicial + objSeccion.DistanciaX;
 
 
-                dblDistanciaAlPano = CalculaDistanciaAlPañoDelApoyo(iClaro);
+                dblDistanciaAlPañoIzquierdo = CalculaDistanciaAlPañoDelApoyo(iClaro);
 
-                dblDistanciaAlPanoAnterior = CalculaDistanciaAlPañoDelApoyo(iClaro + 1);
+                dblDistanciaAlPañoDerecho = CalculaDistanciaAlPañoDelApoyo(iClaro + 1);
 
-                double dblDistanciaInicialDeLosEstribos = dblDistanciaInicial + dblDistanciaAlPano;
-                lSeccionTemporal = lCara;
+                double dblDistanciaInicialDeLosEstribos = dblDistanciaInicial + dblDistanciaAlPañoIzquierdo;
+                iPrimeraSeccionDelClaro = lCara;
 
                 for (lSeccionParaCalcular = 0; lSeccionParaCalcular < objClaro.NumeroDeSecciones; lSeccionParaCalcular++)
                 {
@@ -1203,12 +1203,10 @@ namespace VigasDeConcreto.Biblioteca
                 }
 
                 // The closing segment uses the spacing at the right shear face of this span.
-                objSeccionDeAceroTransversalPasada = m_objColSeccionesDeAceroTransversal[lSeccionTemporal + objClaro.IndiceParaCortantePañoDerecho];
-                AsignaDimensionesASeccionDeEstribos(dblDistanciaInicialDeLosEstribos, dblLongitudClaroAnterior - dblDistanciaAlPanoAnterior, objSeccionDeAceroTransversalPasada.SeparacionEstribos);
+                objSeccionDeAceroTransversalPasada = m_objColSeccionesDeAceroTransversal[iPrimeraSeccionDelClaro + objClaro.IndiceParaCortantePañoDerecho];
+                AsignaDimensionesASeccionDeEstribos(dblDistanciaInicialDeLosEstribos, dblDistanciaAlFinalDelClaro - dblDistanciaAlPañoDerecho, objSeccionDeAceroTransversalPasada.SeparacionEstribos);
 
-                dblDistanciaInicialDeLosEstribos = dblDistanciaParaCalcular;
-
-                dblDistanciaInicial = dblLongitudClaroAnterior;
+                dblDistanciaInicial = dblDistanciaAlFinalDelClaro;
 
             }
 
@@ -1451,19 +1449,19 @@ namespace VigasDeConcreto.Biblioteca
           
         }
 
-        private void DibujaAceroCorrido(Lecho iLecho, double sngPosicion, clsVarillas m_objAceroCorrido, double canvasHeight, double canvasWidth) 
+        private void DibujaAceroCorrido(Lecho iLecho, double dblPosicion, clsVarillas objAceroCorrido, double canvasHeight, double canvasWidth) 
         {
             double dblX = 0;
             double dblY = 0;
             double dblAjusteX = 0;
             double dblAjustey = 0;
             double dblLongitudTrabe = 0;
-            double dblSeparacionDeTrabe = 0;
-            double dblDistanciaTotal = 0;
+            double dblFactorDeEscalaHorizontal = 0;
+            double dblPosX3 = 0;
             double dblDistanciaTotalRecubrimiento = 0;
-            double dblSeparacionDeTrabeLibre = 0;
+            double dblPosX2 = 0;
             double dblDeltaY = 0;
-            double dblPosicionTemp = 0;
+            double dblPosX1 = 0;
             
             dblAjustey = canvasHeight / 1000.0;
             dblAjusteX = canvasWidth / 1000.0;
@@ -1475,22 +1473,22 @@ namespace VigasDeConcreto.Biblioteca
 
             // Horizontal scale in drawing units per metre of beam, leaving the margin dblX on both
             // sides.
-            dblSeparacionDeTrabe = (canvasWidth - dblX * 2) / m_dblLongitudDeLaTrabe;
-            dblLongitudTrabe = m_dblLongitudDeLaTrabe * dblSeparacionDeTrabe;
+            dblFactorDeEscalaHorizontal = (canvasWidth - dblX * 2) / m_dblLongitudDeLaTrabe;
+            dblLongitudTrabe = m_dblLongitudDeLaTrabe * dblFactorDeEscalaHorizontal;
 
             GraficaLinea(dblX, dblY, dblLongitudTrabe, 0, 1, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.TipoDeDiagrama.Armado);
             GraficaLinea(dblX, dblY, 0, dblDeltaY, 1, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.TipoDeDiagrama.Armado);
             GraficaLinea(dblX + dblLongitudTrabe, dblY, 0, dblDeltaY, 1, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.TipoDeDiagrama.Armado);
 
-            dblPosicionTemp = sngPosicion + dblAjusteX * 15;
-            dblSeparacionDeTrabeLibre = sngPosicion + dblAjusteX * 3;
+            dblPosX1 = dblPosicion + dblAjusteX * 15;
+            dblPosX2 = dblPosicion + dblAjusteX * 3;
 
-            dblDistanciaTotal = sngPosicion - dblAjusteX * 35;
+            dblPosX3 = dblPosicion - dblAjusteX * 35;
 
             dblDistanciaTotalRecubrimiento = dblY;
             dblDeltaY = dblDistanciaTotalRecubrimiento - ((int)iLecho) * dblAjustey * DISTANCIA_VERTICAL_ENTRE_ACERO_LONGITUDINAL_Y_LINEAS_DE_CALIBRES_DE_ACERO;
 
-            ImprimeLineasDeCalibresDeAceroLongitudinal(dblPosicionTemp, dblDistanciaTotalRecubrimiento, dblSeparacionDeTrabeLibre, dblDeltaY, dblDistanciaTotal, m_objAceroCorrido.NumeroDeVarillasYCalibre);  
+            ImprimeLineasDeCalibresDeAceroLongitudinal(dblPosX1, dblDistanciaTotalRecubrimiento, dblPosX2, dblDeltaY, dblPosX3, objAceroCorrido.NumeroDeVarillasYCalibre);  
         }
 
         /// <summary>
@@ -1517,19 +1515,19 @@ namespace VigasDeConcreto.Biblioteca
             double dblAjustey = canvasHeight / 1000.0;
             double dblAjusteX = canvasWidth / 1000.0;
 
-            double dblLongitudTrabe = canvasWidth / DISTANCIA_VERTICAL_ENTRE_CAPAS_DE_ACERO_LONGITUDINAL;
+            double dblSeparacionLibre = canvasWidth / DISTANCIA_VERTICAL_ENTRE_CAPAS_DE_ACERO_LONGITUDINAL;
 
-            double dblSeparacionDeTrabeLibre = (canvasWidth - dblLongitudTrabe * 2) / m_dblLongitudDeLaTrabe;
+            double dblFactorDeEscalaHorizontal = (canvasWidth - dblSeparacionLibre * 2) / m_dblLongitudDeLaTrabe;
 
-            dblLongitudTrabeYEstribo = m_objDimensionesdeSeccion.d * 0.01 * dblSeparacionDeTrabeLibre;
+            dblLongitudTrabeYEstribo = m_objDimensionesdeSeccion.d * 0.01 * dblFactorDeEscalaHorizontal;
 
             for (iVarilla = 0; iVarilla < objColVarillasAceroLongitudinal.NumeroDeBastones; iVarilla++)
             {
                 objBastonDeAceroLongitudinal = objColVarillasAceroLongitudinal.ObtieneBaston(iVarilla);
 
-                dblX = dblLongitudTrabe + objBastonDeAceroLongitudinal.DistanciaInicial * dblSeparacionDeTrabeLibre;
+                dblX = dblSeparacionLibre + objBastonDeAceroLongitudinal.DistanciaInicial * dblFactorDeEscalaHorizontal;
                 dblY = canvasHeight / 2.0 - ((int)iLecho) * (canvasHeight * DISTANCIA_VERTICAL_PROPORCIONAL_ENTRE_CENTRO_Y_PANOS - dblAjustey * DISTANCIA_VERTICAL_ENTRE_CAPAS_DE_ACERO_LONGITUDINAL * objBastonDeAceroLongitudinal.Nivel);
-                dblTamañoDelBaston = objBastonDeAceroLongitudinal.Longitud * dblSeparacionDeTrabeLibre;
+                dblTamañoDelBaston = objBastonDeAceroLongitudinal.Longitud * dblFactorDeEscalaHorizontal;
 
                 GraficaLinea(dblX, dblY, dblTamañoDelBaston, 0, 1, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.TipoDeDiagrama.Armado);
                 
@@ -1589,9 +1587,9 @@ namespace VigasDeConcreto.Biblioteca
                     {
                         dblMayorLugar = dblX - dblDimInicio;
 
-                        if ((dblX == dblLongitudTrabe) && (dblDimInicio == 0))
+                        if ((dblX == dblSeparacionLibre) && (dblDimInicio == 0))
                         {
-                            dblXPosicionDeMejorCota = dblLongitudTrabe + m_dblLongitudDeLaTrabe * dblSeparacionDeTrabeLibre - dblAjusteX * 10;
+                            dblXPosicionDeMejorCota = dblSeparacionLibre + m_dblLongitudDeLaTrabe * dblFactorDeEscalaHorizontal - dblAjusteX * 10;
                         }
                         else
                         {
@@ -1603,9 +1601,9 @@ namespace VigasDeConcreto.Biblioteca
                 }
             }
 
-            if (m_dblLongitudDeLaTrabe * dblSeparacionDeTrabeLibre - dblDimInicio > dblMayorLugar)
+            if (m_dblLongitudDeLaTrabe * dblFactorDeEscalaHorizontal - dblDimInicio > dblMayorLugar)
             {
-                dblXPosicionDeMejorCota = m_dblLongitudDeLaTrabe * dblSeparacionDeTrabeLibre / 2 + dblDimInicio / 2;
+                dblXPosicionDeMejorCota = m_dblLongitudDeLaTrabe * dblFactorDeEscalaHorizontal / 2 + dblDimInicio / 2;
             }
 
             return dblXPosicionDeMejorCota;
@@ -1880,90 +1878,90 @@ namespace VigasDeConcreto.Biblioteca
             {
                 double dblAjustey = 0;
                 double dblAjusteX = 0;
-                double dblYEscalaHorizontal = 0;
-                double dblXEscalaHorizontal = 0;
+                double dblEscalaVertical = 0;
+                double dblEscalaHorizontal = 0;
                 double dblDiferenciaX = 0;
                 double dblDiferenciaY = 0;
-                double dblEscalaHorizontal = 0;
-                double dblEscalaVertical = 0;
+                double dblAnchoDibujado = 0;
+                double dblAltoDibujado = 0;
                 bool bAlaSuperior = false;
                 
                 dblAjustey = canvasHeight / 1000.0;
                 dblAjusteX = canvasWidth / 1000.0;
 
-                dblYEscalaHorizontal = canvasHeight * 0.8 / m_objDimensionesdeSeccion.h;
+                dblEscalaVertical = canvasHeight * 0.8 / m_objDimensionesdeSeccion.h;
                 // Both scales use h as the reference, and the horizontal one is multiplied by
                 // height/width, so the section keeps its proportions on the canvas.
-                dblXEscalaHorizontal = canvasWidth * 0.8 / m_objDimensionesdeSeccion.h * canvasHeight / canvasWidth;
+                dblEscalaHorizontal = canvasWidth * 0.8 / m_objDimensionesdeSeccion.h * canvasHeight / canvasWidth;
 
                 // The flange is only drawn for a T section whose flange is wider than the web and
                 // has positive thickness.
                 if ((m_objDimensionesdeSeccion.SeccionT == true) && (m_objDimensionesdeSeccion.bf > m_objDimensionesdeSeccion.b) && (m_objDimensionesdeSeccion.tf > 0))
                 {
-                    dblEscalaHorizontal = m_objDimensionesdeSeccion.bf * dblXEscalaHorizontal;
-                    dblEscalaVertical = m_objDimensionesdeSeccion.tf * dblYEscalaHorizontal;
+                    dblAnchoDibujado = m_objDimensionesdeSeccion.bf * dblEscalaHorizontal;
+                    dblAltoDibujado = m_objDimensionesdeSeccion.tf * dblEscalaVertical;
                     bAlaSuperior = true;
                 }
                 else
                 {
-                    dblEscalaHorizontal = m_objDimensionesdeSeccion.b * dblXEscalaHorizontal;
+                    dblAnchoDibujado = m_objDimensionesdeSeccion.b * dblEscalaHorizontal;
                 }
 
-                dblDiferenciaX = canvasWidth / 2 - dblEscalaHorizontal / 2;
-                dblDiferenciaY = canvasHeight / 2 - m_objDimensionesdeSeccion.h * dblYEscalaHorizontal / 2;
+                dblDiferenciaX = canvasWidth / 2 - dblAnchoDibujado / 2;
+                dblDiferenciaY = canvasHeight / 2 - m_objDimensionesdeSeccion.h * dblEscalaVertical / 2;
 
                 string f_prima_c = string.Format("f'c = {0:0} {1}", m_objPropiedadesDeMateriales.fc * Unidades.ConversionDeKilogramosSobreCentimetroCuadrado, unidadesDeResistenciaDeMateriales);
-                imprimeCadenaDeCaracteres(dblDiferenciaX + dblEscalaHorizontal + dblAjusteX * 20, dblDiferenciaY, f_prima_c, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
+                imprimeCadenaDeCaracteres(dblDiferenciaX + dblAnchoDibujado + dblAjusteX * 20, dblDiferenciaY, f_prima_c, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
 
                 string fy = string.Format("fy = {0:0} {1}", m_objPropiedadesDeMateriales.fy * Unidades.ConversionDeKilogramosSobreCentimetroCuadrado, unidadesDeResistenciaDeMateriales);
-                imprimeCadenaDeCaracteres(dblDiferenciaX + dblEscalaHorizontal + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 40, fy, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
+                imprimeCadenaDeCaracteres(dblDiferenciaX + dblAnchoDibujado + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 40, fy, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
 
                 string b = string.Format("b = {0:0.##} {1}", m_objDimensionesdeSeccion.b * Unidades.ConversionDeCentimetros, unidadesDeLongitud);
-                imprimeCadenaDeCaracteres(dblDiferenciaX + dblEscalaHorizontal + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 80, b, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
+                imprimeCadenaDeCaracteres(dblDiferenciaX + dblAnchoDibujado + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 80, b, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
 
                 string h = string.Format("h = {0:0.##} {1}", m_objDimensionesdeSeccion.h * Unidades.ConversionDeCentimetros, unidadesDeLongitud);
-                imprimeCadenaDeCaracteres(dblDiferenciaX + dblEscalaHorizontal + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 120, h, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
+                imprimeCadenaDeCaracteres(dblDiferenciaX + dblAnchoDibujado + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 120, h, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
 
                 string d = string.Format("d = {0:0.##} {1}", m_objDimensionesdeSeccion.d * Unidades.ConversionDeCentimetros, unidadesDeLongitud);
-                imprimeCadenaDeCaracteres(dblDiferenciaX + dblEscalaHorizontal + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 160, d, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
+                imprimeCadenaDeCaracteres(dblDiferenciaX + dblAnchoDibujado + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 160, d, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
 
                 string d_prima = string.Format("d' = {0:0.##} {1}", m_objDimensionesdeSeccion.dPrima * Unidades.ConversionDeCentimetros, unidadesDeLongitud);
-                imprimeCadenaDeCaracteres(dblDiferenciaX + dblEscalaHorizontal + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 200, d_prima, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
+                imprimeCadenaDeCaracteres(dblDiferenciaX + dblAnchoDibujado + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 200, d_prima, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
 
                 if (bAlaSuperior == true)
                 {
                     string bf = string.Format("bf = {0:0.##} {1}", m_objDimensionesdeSeccion.bf * Unidades.ConversionDeCentimetros, unidadesDeLongitud);
-                    imprimeCadenaDeCaracteres(dblDiferenciaX + dblEscalaHorizontal + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 240, bf, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
+                    imprimeCadenaDeCaracteres(dblDiferenciaX + dblAnchoDibujado + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 240, bf, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
 
                     string tf = string.Format("tf = {0:0.##} {1}", m_objDimensionesdeSeccion.tf * Unidades.ConversionDeCentimetros, unidadesDeLongitud);
-                    imprimeCadenaDeCaracteres(dblDiferenciaX + dblEscalaHorizontal + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 280, tf, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
+                    imprimeCadenaDeCaracteres(dblDiferenciaX + dblAnchoDibujado + dblAjusteX * 20, dblDiferenciaY + dblAjustey * 280, tf, Enumeraciones.ColoresParaGraficar.Primero, Enumeraciones.AlineacionDeTexto.Izquierda, Enumeraciones.TipoDeDiagrama.Seccion);
 
-                    DibujaRectangulo(dblDiferenciaX, dblDiferenciaY, dblEscalaHorizontal, dblEscalaVertical, Enumeraciones.ColoresParaGraficar.Concreto);
+                    DibujaRectangulo(dblDiferenciaX, dblDiferenciaY, dblAnchoDibujado, dblAltoDibujado, Enumeraciones.ColoresParaGraficar.Concreto);
                 }
 
-                dblEscalaHorizontal = m_objDimensionesdeSeccion.b * dblXEscalaHorizontal;
-                dblEscalaVertical = m_objDimensionesdeSeccion.h * dblYEscalaHorizontal;
+                dblAnchoDibujado = m_objDimensionesdeSeccion.b * dblEscalaHorizontal;
+                dblAltoDibujado = m_objDimensionesdeSeccion.h * dblEscalaVertical;
 
-                dblDiferenciaX = canvasWidth / 2 - dblEscalaHorizontal / 2;
-                dblDiferenciaY = canvasHeight / 2 - dblEscalaVertical / 2;
-                DibujaRectangulo(dblDiferenciaX, dblDiferenciaY, dblEscalaHorizontal, dblEscalaVertical, Enumeraciones.ColoresParaGraficar.Concreto);
+                dblDiferenciaX = canvasWidth / 2 - dblAnchoDibujado / 2;
+                dblDiferenciaY = canvasHeight / 2 - dblAltoDibujado / 2;
+                DibujaRectangulo(dblDiferenciaX, dblDiferenciaY, dblAnchoDibujado, dblAltoDibujado, Enumeraciones.ColoresParaGraficar.Concreto);
 
                 // Each inner rectangle is inset by the cover on each side, then by the stirrup
                 // diameter.
-                dblEscalaHorizontal = dblEscalaHorizontal - espesorDeRecubrimientoDelAceroLechoSuperior * 2 * dblXEscalaHorizontal;
+                dblAnchoDibujado = dblAnchoDibujado - espesorDeRecubrimientoDelAceroLechoSuperior * 2 * dblEscalaHorizontal;
 
-                dblDiferenciaX = canvasWidth / 2 - dblEscalaHorizontal / 2;
-                dblDiferenciaY = canvasHeight / 2 - dblEscalaVertical / 2 + espesorDeRecubrimientoDelAceroLechoSuperior * dblYEscalaHorizontal;
-                dblEscalaVertical = (m_objDimensionesdeSeccion.h - (espesorDeRecubrimientoDelAceroLechoSuperior + espesorDeRecubrimientoDelAceroLechoInferior)) * dblYEscalaHorizontal;
-                DibujaRectangulo(dblDiferenciaX, dblDiferenciaY, dblEscalaHorizontal, dblEscalaVertical, Enumeraciones.ColoresParaGraficar.Primero);
+                dblDiferenciaX = canvasWidth / 2 - dblAnchoDibujado / 2;
+                dblDiferenciaY = canvasHeight / 2 - dblAltoDibujado / 2 + espesorDeRecubrimientoDelAceroLechoSuperior * dblEscalaVertical;
+                dblAltoDibujado = (m_objDimensionesdeSeccion.h - (espesorDeRecubrimientoDelAceroLechoSuperior + espesorDeRecubrimientoDelAceroLechoInferior)) * dblEscalaVertical;
+                DibujaRectangulo(dblDiferenciaX, dblDiferenciaY, dblAnchoDibujado, dblAltoDibujado, Enumeraciones.ColoresParaGraficar.Primero);
 
                 
-                dblEscalaHorizontal = dblEscalaHorizontal - m_objDimensionesdeSeccion.DiametroDeEstribos * 2 * dblXEscalaHorizontal;
+                dblAnchoDibujado = dblAnchoDibujado - m_objDimensionesdeSeccion.DiametroDeEstribos * 2 * dblEscalaHorizontal;
 
-                dblDiferenciaX = canvasWidth / 2 - dblEscalaHorizontal / 2;
-                dblDiferenciaY = canvasHeight / 2 - m_objDimensionesdeSeccion.h * dblYEscalaHorizontal / 2 + (espesorDeRecubrimientoDelAceroLechoSuperior + m_objDimensionesdeSeccion.DiametroDeEstribos) * dblYEscalaHorizontal;
-                dblEscalaVertical = (m_objDimensionesdeSeccion.h - (espesorDeRecubrimientoDelAceroLechoSuperior + espesorDeRecubrimientoDelAceroLechoInferior + m_objDimensionesdeSeccion.DiametroDeEstribos * 2)) * dblYEscalaHorizontal;
-                DibujaRectangulo(dblDiferenciaX, dblDiferenciaY, dblEscalaHorizontal, dblEscalaVertical, Enumeraciones.ColoresParaGraficar.Primero);
+                dblDiferenciaX = canvasWidth / 2 - dblAnchoDibujado / 2;
+                dblDiferenciaY = canvasHeight / 2 - m_objDimensionesdeSeccion.h * dblEscalaVertical / 2 + (espesorDeRecubrimientoDelAceroLechoSuperior + m_objDimensionesdeSeccion.DiametroDeEstribos) * dblEscalaVertical;
+                dblAltoDibujado = (m_objDimensionesdeSeccion.h - (espesorDeRecubrimientoDelAceroLechoSuperior + espesorDeRecubrimientoDelAceroLechoInferior + m_objDimensionesdeSeccion.DiametroDeEstribos * 2)) * dblEscalaVertical;
+                DibujaRectangulo(dblDiferenciaX, dblDiferenciaY, dblAnchoDibujado, dblAltoDibujado, Enumeraciones.ColoresParaGraficar.Primero);
 
                 // Here +1 places the top bed above the centre and -1 places the bottom bed below
                 // it, because the Y formulas subtract the offset times Lecho.

@@ -5,7 +5,7 @@ using System.Linq;
 namespace VigasDeConcreto.Biblioteca
 {
     /// <summary>
-    /// Esta clase representa una sección de una VigasDeConcreto.Biblioteca.clsVigaDeConcreto.
+    /// Esta clase representa una sección de una VigasDeConcreto.Biblioteca.clsTrabe.
     /// </summary>
     public class clsSeccion
     {

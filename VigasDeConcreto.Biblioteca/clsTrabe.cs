@@ -160,7 +160,7 @@ namespace VigasDeConcreto.Biblioteca
 			set
 			{
 				m_strNombreDeArchivoSeguro = value;
-				// The beam name is the file name up to its first dot. "viga.1.wbm" gives "viga"; a
+				// The beam name is the file name up to its first dot. "viga.1.beam" gives "viga"; a
 				// name without a dot is used whole.
 				int iPunto = value.IndexOf('.');
 				m_strNombre = iPunto >= 0 ? value.Substring(0, iPunto) : value;
