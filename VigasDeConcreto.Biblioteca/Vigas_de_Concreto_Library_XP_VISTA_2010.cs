@@ -176,7 +176,7 @@ namespace VigasDeConcreto.Biblioteca
 		private double m_dblYa;
 		private double m_dblAv;
 		private double diametroDeEstribos;
-		private string m_iCalibreDeEstribos;
+		private string m_strCalibreDeEstribos;
 		private double m_dblXaMaxima;
 		private double m_dblYaMaxima;
 		private bool m_bSeccionT;
@@ -187,7 +187,7 @@ namespace VigasDeConcreto.Biblioteca
 		{
 			var objCalibreDeVarilla = ObtieneCalibreDeEstriboPorDefecto();
 			m_dblAv = objCalibreDeVarilla.AreaNominalDeDosVarillas;
-			m_iCalibreDeEstribos = objCalibreDeVarilla.Calibre;
+			m_strCalibreDeEstribos = objCalibreDeVarilla.Calibre;
 			diametroDeEstribos = objCalibreDeVarilla.DiametroNominal;
 		}
 		private CalibreDeVarilla ObtieneCalibreDeEstriboPorDefecto()
@@ -246,7 +246,7 @@ namespace VigasDeConcreto.Biblioteca
 				var calibreDeVarilla = clsCalibresDeVarillas.CalibresDeVarillas.FirstOrDefault(c => c.AreaNominalDeDosVarillas == m_dblAv);
 				if (calibreDeVarilla.Calibre != null && calibreDeVarilla.Calibre != string.Empty && calibreDeVarilla.DiametroNominal > 0 && calibreDeVarilla.AreaNominal > 0)
 				{
-					m_iCalibreDeEstribos = calibreDeVarilla.Calibre;
+					m_strCalibreDeEstribos = calibreDeVarilla.Calibre;
 					diametroDeEstribos = calibreDeVarilla.DiametroNominal;
 				}
 			}
@@ -255,12 +255,12 @@ namespace VigasDeConcreto.Biblioteca
 		{
 			get
 			{
-				return m_iCalibreDeEstribos;
+				return m_strCalibreDeEstribos;
 			}
 			set
 			{
-				m_iCalibreDeEstribos = value;
-				var calibreDeVarilla = clsCalibresDeVarillas.CalibresDeVarillas.FirstOrDefault(c => c.Calibre == m_iCalibreDeEstribos);
+				m_strCalibreDeEstribos = value;
+				var calibreDeVarilla = clsCalibresDeVarillas.CalibresDeVarillas.FirstOrDefault(c => c.Calibre == m_strCalibreDeEstribos);
 				// If the gauge is unknown, the string is still stored, but Av and the diameter
 				// keep their previous values.
 				if (calibreDeVarilla.Calibre != null && calibreDeVarilla.Calibre != string.Empty && calibreDeVarilla.DiametroNominal > 0 && calibreDeVarilla.AreaNominal > 0)

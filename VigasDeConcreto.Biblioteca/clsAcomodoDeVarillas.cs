@@ -8,27 +8,27 @@ namespace VigasDeConcreto.Biblioteca
     {
         private int m_iLecho;
         private int m_iNivel;
-        private double m_dblSumaDeAreas;
+        private double m_dblSumaDeDiametros;
         private double m_dblSeparacion;
         private int m_iNumeroDeVarillasEnNivel1;
         private int m_iNumeroDeVarillasEnNivel2;
         private int m_iNumeroDeVarillasEnNivel3;
-        private double m_iDiametroDeVarillasEnNivel1;
-        private double m_iDiametroDeVarillasEnNivel2;
-        private double m_iDiametroDeVarillasEnNivel3;
+        private double m_dblDiametroDeVarillasEnNivel1;
+        private double m_dblDiametroDeVarillasEnNivel2;
+        private double m_dblDiametroDeVarillasEnNivel3;
 
         public void Clear()
         {
             m_iLecho = 0;
             m_iNivel = 0;
-            m_dblSumaDeAreas = 0;
+            m_dblSumaDeDiametros = 0;
             m_dblSeparacion = 0;
             m_iNumeroDeVarillasEnNivel1 = 0;
             m_iNumeroDeVarillasEnNivel2 = 0;
             m_iNumeroDeVarillasEnNivel3 = 0;
-            m_iDiametroDeVarillasEnNivel1 = 0;
-            m_iDiametroDeVarillasEnNivel2 = 0;
-            m_iDiametroDeVarillasEnNivel3 = 0;
+            m_dblDiametroDeVarillasEnNivel1 = 0;
+            m_dblDiametroDeVarillasEnNivel2 = 0;
+            m_dblDiametroDeVarillasEnNivel3 = 0;
         }
 
         public int Nivel
@@ -44,15 +44,15 @@ namespace VigasDeConcreto.Biblioteca
 
         }
 
-        public double SumaDeAreas
+        public double SumaDeDiametros
         {
             get
             {
-                return m_dblSumaDeAreas;
+                return m_dblSumaDeDiametros;
             }
             set
             {
-                m_dblSumaDeAreas = value;
+                m_dblSumaDeDiametros = value;
             }
         }
 
@@ -108,11 +108,11 @@ namespace VigasDeConcreto.Biblioteca
         {
             get
             {
-                return m_iDiametroDeVarillasEnNivel1;
+                return m_dblDiametroDeVarillasEnNivel1;
             }
             set
             {
-                m_iDiametroDeVarillasEnNivel1 = value;
+                m_dblDiametroDeVarillasEnNivel1 = value;
             }
         }
 
@@ -123,7 +123,7 @@ namespace VigasDeConcreto.Biblioteca
         {
             get
             {
-                return m_iDiametroDeVarillasEnNivel1 / 2;
+                return m_dblDiametroDeVarillasEnNivel1 / 2;
             }
         }
 
@@ -131,11 +131,11 @@ namespace VigasDeConcreto.Biblioteca
         {
             get
             {
-                return m_iDiametroDeVarillasEnNivel2;
+                return m_dblDiametroDeVarillasEnNivel2;
             }
             set
             {
-                m_iDiametroDeVarillasEnNivel2 = value;
+                m_dblDiametroDeVarillasEnNivel2 = value;
             }
         }
 
@@ -143,7 +143,7 @@ namespace VigasDeConcreto.Biblioteca
         {
             get
             {
-                return m_iDiametroDeVarillasEnNivel2 / 2;
+                return m_dblDiametroDeVarillasEnNivel2 / 2;
             }
         }
 
@@ -151,11 +151,11 @@ namespace VigasDeConcreto.Biblioteca
         {
             get
             {
-                return m_iDiametroDeVarillasEnNivel3;
+                return m_dblDiametroDeVarillasEnNivel3;
             }
             set
             {
-                m_iDiametroDeVarillasEnNivel3 = value;
+                m_dblDiametroDeVarillasEnNivel3 = value;
             }
         }
 
@@ -163,7 +163,7 @@ namespace VigasDeConcreto.Biblioteca
         {
             get
             {
-                return m_iDiametroDeVarillasEnNivel3 / 2;
+                return m_dblDiametroDeVarillasEnNivel3 / 2;
             }
         }
 

@@ -659,7 +659,7 @@ namespace VigasDeConcreto.Biblioteca
 
         private void SiExistenHundimientos()
         {
-            int iParaGradosDeLibertad = 0, iParaNumeroDeCoeficientes = 0, iParaNumeroDeCargas = 0;
+            int iParaGradosDeLibertad = 0, iReaccion = 0, iCondicionDeCarga = 0;
             int iIndiceDeCoeficientesInicial = 0;
             double dblValor = 0;
 
@@ -669,25 +669,25 @@ namespace VigasDeConcreto.Biblioteca
                 {
                     dblValor = 0;
 
-                    for (iParaNumeroDeCoeficientes = 0; iParaNumeroDeCoeficientes < m_iNumeroDeReacciones; iParaNumeroDeCoeficientes++)
+                    for (iReaccion = 0; iReaccion < m_iNumeroDeReacciones; iReaccion++)
                     {
                         // The cursor iIndiceDeCoeficientesInicial only moves forward. A
                         // coefficient is consumed only when its (i, j) pair matches the current
                         // free row and reaction column, so the k_b2 entries must be ordered by i
                         // and then by j for every entry to be reached.
-                        if (m_iVector_i_k2[iIndiceDeCoeficientesInicial] == iParaGradosDeLibertad + 1 && m_iVector_j_k2[iIndiceDeCoeficientesInicial] == iParaNumeroDeCoeficientes + 1)   //Produce el producto de los vectores en el sistema de ecuaciones.
+                        if (m_iVector_i_k2[iIndiceDeCoeficientesInicial] == iParaGradosDeLibertad + 1 && m_iVector_j_k2[iIndiceDeCoeficientesInicial] == iReaccion + 1)   //Produce el producto de los vectores en el sistema de ecuaciones.
                         {
-                            dblValor += m_dblHundimientos[iParaNumeroDeCoeficientes] * m_dblVector_k_b2[iIndiceDeCoeficientesInicial];
+                            dblValor += m_dblHundimientos[iReaccion] * m_dblVector_k_b2[iIndiceDeCoeficientesInicial];
                             iIndiceDeCoeficientesInicial++;
                         }
                     }
 
-                    for (iParaNumeroDeCargas = 0; iParaNumeroDeCargas < m_objTrabe.NumeroDeCondicionesDeCarga; iParaNumeroDeCargas++)
+                    for (iCondicionDeCarga = 0; iCondicionDeCarga < m_objTrabe.NumeroDeCondicionesDeCarga; iCondicionDeCarga++)
                     {
                         // The settlement term K_b2 times the settlement vector is the same for
                         // every load condition, so the same value is subtracted from every column
                         // of vm.
-                        m_dblMatriz_vm[iParaGradosDeLibertad, iParaNumeroDeCargas] += -dblValor; //Realiza ese producto y lo guarda
+                        m_dblMatriz_vm[iParaGradosDeLibertad, iCondicionDeCarga] += -dblValor; //Realiza ese producto y lo guarda
                     }
                 }
             }
@@ -988,14 +988,14 @@ namespace VigasDeConcreto.Biblioteca
         private void CalculaReacciones()
         {
             int iCondicionDeCarga = 0;
-            int iNumeroDeReacciones = 0;
+            int iReaccion = 0;
             int iColumnaDeVector_k_b2 = 0;
             int iMatriz_vm = 0;
             double dblValor = 0;
 
             for (iCondicionDeCarga = 0; iCondicionDeCarga < m_objTrabe.NumeroDeCondicionesDeCarga; iCondicionDeCarga++)  //Recorre la condicion de carga para determinar las reacciones
             {
-                for (iNumeroDeReacciones = 0; iNumeroDeReacciones < m_iNumeroDeReacciones; iNumeroDeReacciones++)       //Recorre el número de reacciones totales
+                for (iReaccion = 0; iReaccion < m_iNumeroDeReacciones; iReaccion++)       //Recorre el número de reacciones totales
                 {
                     dblValor = 0;
 
@@ -1004,7 +1004,7 @@ namespace VigasDeConcreto.Biblioteca
                         //Busca la posición correspondiente de Vm con k_b2
                         for (iColumnaDeVector_k_b2 = 0; iColumnaDeVector_k_b2 < m_iNumeroDeCoeficientesEnMatriz_k_b2; iColumnaDeVector_k_b2++) //Recorre los valores del vector k_b2
                         {
-                            if (m_iVector_j_k2[iColumnaDeVector_k_b2] == iNumeroDeReacciones + 1 && m_iVector_i_k2[iColumnaDeVector_k_b2] == iMatriz_vm + 1)//Si el valor del vector j_k2 = reacción + 1 y el vector i_k2 = gdl + 1
+                            if (m_iVector_j_k2[iColumnaDeVector_k_b2] == iReaccion + 1 && m_iVector_i_k2[iColumnaDeVector_k_b2] == iMatriz_vm + 1)//Si el valor del vector j_k2 = reacción + 1 y el vector i_k2 = gdl + 1
                             {
                                 dblValor += m_dblMatriz_vm[iMatriz_vm, iCondicionDeCarga] * m_dblVector_k_b2[iColumnaDeVector_k_b2];     //Realiza la multiplicación
                             }
@@ -1013,12 +1013,12 @@ namespace VigasDeConcreto.Biblioteca
 
                     // Adds K_yy times the settlements. Because only the upper band is stored, an
                     // entry below the diagonal is read from its mirrored position.
-                    dblValor = MultiplicaReaccionesPorHundimientos(iNumeroDeReacciones, dblValor); //Si hay hundimientos lo multiplica por este factor hasta tenerlo arriba de la diagonal
+                    dblValor = MultiplicaReaccionesPorHundimientos(iReaccion, dblValor); //Si hay hundimientos lo multiplica por este factor hasta tenerlo arriba de la diagonal
 
                     // The reaction rows of vm already hold the fixed-end terms added during load
                     // placement. This line adds the stiffness part, K_by^T times the displacements
                     // plus K_yy times the settlements.
-                    m_dblMatriz_vm[m_iNumeroDeGradosDeLibertad + iNumeroDeReacciones, iCondicionDeCarga] += dblValor; //Guarda el valor de la matriz en el correspondiente de la matriz vm de Gdl + numero de reacción y número de carga.
+                    m_dblMatriz_vm[m_iNumeroDeGradosDeLibertad + iReaccion, iCondicionDeCarga] += dblValor; //Guarda el valor de la matriz en el correspondiente de la matriz vm de Gdl + numero de reacción y número de carga.
                 }
             }
         }

@@ -170,7 +170,7 @@ namespace VigasDeConcreto.Biblioteca
             return m_colVarillasCanceladas.ElementAt(iVarillaCancelada);
         }
 
-        public bool CancelarVarilla(string iCalibreDeVarilla)
+        public bool CancelarVarilla(string strCalibreDeVarilla)
         {
 
             // Refuses a cancellation that would bring the cancelled count up to the number of
@@ -181,10 +181,10 @@ namespace VigasDeConcreto.Biblioteca
                 // A duplicate is not added again, but the call still returns true.
                 if (!m_colVarillasCanceladas.Exists((string c) =>
                 {
-                    return c == iCalibreDeVarilla;                    
+                    return c == strCalibreDeVarilla;                    
                 }))
                 {
-                    m_colVarillasCanceladas.Add(iCalibreDeVarilla);                   
+                    m_colVarillasCanceladas.Add(strCalibreDeVarilla);                   
                 }
             }
             else
@@ -195,11 +195,11 @@ namespace VigasDeConcreto.Biblioteca
             return true;
         }
 
-        public void HabilitarVarilla(string iCalibreDeVarilla)
+        public void HabilitarVarilla(string strCalibreDeVarilla)
         {
             m_colVarillasCanceladas.RemoveAll((string c) =>
                 {
-                    return c == iCalibreDeVarilla;
+                    return c == strCalibreDeVarilla;
                 });
         }
 
@@ -1326,52 +1326,52 @@ namespace VigasDeConcreto.Biblioteca
         /// </summary>
         private void AsignaValoresDeAcomodoDeVarillas(clsAcomodoDeVarillas objAcomodoDeVarillasTemporal, clsAcomodoDeVarillas objAcomodoDeVarillas) 
         {
-            double dblSumForNiveles = 0;
+            double dblSumaDeDiametros = 0;
             double dblSeparacion = 0;
             int iNivel = 0;
 
-            dblSumForNiveles = objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel1 * objAcomodoDeVarillasTemporal.DiametroDeVarillasEnNivel1 +
+            dblSumaDeDiametros = objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel1 * objAcomodoDeVarillasTemporal.DiametroDeVarillasEnNivel1 +
                                objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel2 * objAcomodoDeVarillasTemporal.DiametroDeVarillasEnNivel2 +
                                objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel3 * objAcomodoDeVarillasTemporal.DiametroDeVarillasEnNivel3;
 
-            dblSeparacion = (m_objDimensionesdeSeccion.b - 2 * 5 - dblSumForNiveles) / (objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel2 + objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel3 + 1);
+            dblSeparacion = (m_objDimensionesdeSeccion.b - 2 * 5 - dblSumaDeDiametros) / (objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel2 + objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel3 + 1);
 
             iNivel = 1;
 
             if (dblSeparacion < 6)
             {
-                dblSeparacion = (m_objDimensionesdeSeccion.b - 2 * 5 - dblSumForNiveles) / (objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel3 + 1);
+                dblSeparacion = (m_objDimensionesdeSeccion.b - 2 * 5 - dblSumaDeDiametros) / (objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel3 + 1);
 
                 iNivel = 2;
 
                 if (dblSeparacion < 6)
                 {
                     // Muy bien, lo haremos a la mitad de la capacidad
-                    dblSeparacion = (m_objDimensionesdeSeccion.b - 2 * 5 - dblSumForNiveles) / (objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel3 / 2 + 1);
+                    dblSeparacion = (m_objDimensionesdeSeccion.b - 2 * 5 - dblSumaDeDiametros) / (objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel3 / 2 + 1);
 
                     iNivel = 3;
 
                     if (dblSeparacion < 6)
                     {
                         // ni modo ya no se podrá
-                        dblSumForNiveles = dblSumForNiveles - (objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel3 * objAcomodoDeVarillasTemporal.DiametroDeVarillasEnNivel3);
-                        dblSeparacion = m_objDimensionesdeSeccion.b - 2 * 5 - dblSumForNiveles;
+                        dblSumaDeDiametros = dblSumaDeDiametros - (objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel3 * objAcomodoDeVarillasTemporal.DiametroDeVarillasEnNivel3);
+                        dblSeparacion = m_objDimensionesdeSeccion.b - 2 * 5 - dblSumaDeDiametros;
                         iNivel = 4;
                     }
 
                 }
             }
 
-            dblSumForNiveles = objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel1 * objAcomodoDeVarillasTemporal.DiametroDeVarillasEnNivel1 +
+            dblSumaDeDiametros = objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel1 * objAcomodoDeVarillasTemporal.DiametroDeVarillasEnNivel1 +
                                objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel2 * objAcomodoDeVarillasTemporal.DiametroDeVarillasEnNivel2 +
                                objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel3 * objAcomodoDeVarillasTemporal.DiametroDeVarillasEnNivel3;
 
 
             // The arrangement with the largest total replaces the stored one. A tie keeps the
             // earlier arrangement.
-            if (dblSumForNiveles > objAcomodoDeVarillas.SumaDeAreas)
+            if (dblSumaDeDiametros > objAcomodoDeVarillas.SumaDeDiametros)
             {
-                objAcomodoDeVarillas.SumaDeAreas = dblSumForNiveles;
+                objAcomodoDeVarillas.SumaDeDiametros = dblSumaDeDiametros;
                 objAcomodoDeVarillas.Separacion = dblSeparacion;
                 objAcomodoDeVarillas.Nivel = iNivel;
                 objAcomodoDeVarillas.NumeroDeVarillasEnNivel1 = objAcomodoDeVarillasTemporal.NumeroDeVarillasEnNivel1;

@@ -111,20 +111,20 @@ namespace VigasDeConcreto.Biblioteca
         {
             if (listaDeValores.Count > 0)
             {
-                double valorAbsolutoDecortanteMaximo;
+                double valorAbsolutoMaximo;
 
                 if (indicesDeCondicionesDeCarga.Count == 0)
                 {
-                    valorAbsolutoDecortanteMaximo = listaDeValores.Select(x => Math.Abs(x)).ToList().Max();
+                    valorAbsolutoMaximo = listaDeValores.Select(x => Math.Abs(x)).ToList().Max();
                 }
                 else
                 {
-                    valorAbsolutoDecortanteMaximo =
+                    valorAbsolutoMaximo =
                         ObtieneSubLista(indicesDeCondicionesDeCarga, listaDeValores).Select(x => Math.Abs(x)).ToList().Max();
                 }
                 // Magnitudes are compared against the full list, so a case outside the selection
                 // that ties in magnitude can be reported instead.
-                indice = listaDeValores.FindIndex(c => Math.Abs(c) == valorAbsolutoDecortanteMaximo);
+                indice = listaDeValores.FindIndex(c => Math.Abs(c) == valorAbsolutoMaximo);
 
                 // Post-increment reads the element at the zero-based position, then leaves indice
                 // one-based for the caller.

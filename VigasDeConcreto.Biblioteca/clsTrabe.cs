@@ -691,34 +691,34 @@ namespace VigasDeConcreto.Biblioteca
 		{ get{ return m_iNumeroDeCondicionesDeCarga; } }
 		
 		//Obtiene la condición de carga en el índice especificado
-		public clsCondicionDeCarga ObtieneCondicionDeCarga(int iCarga)
-		{ return m_objColCondicionesDeCarga.ObtieneCondicionDeCarga(iCarga); }
+		public clsCondicionDeCarga ObtieneCondicionDeCarga(int iCondicionDeCarga)
+		{ return m_objColCondicionesDeCarga.ObtieneCondicionDeCarga(iCondicionDeCarga); }
 		
 		//Elimina la condición de carga en el numero especificado de la trabe
-		public void EliminarCondicionDeCarga(int iCarga)
+		public void EliminarCondicionDeCarga(int iCondicionDeCarga)
 		{
 			// Both branches remove the condition and rebuild the design points. Only with
 			// combinations present are the combinations that used it deleted.
 			if (m_objColCombinacionesDeCarga.NumeroDeCombinacionesDeCarga > 0)
 			{
-				RemoverCondicionDeCarga(iCarga);
-				EliminarCombinacionesDeCargaEliminada(iCarga);
+				RemoverCondicionDeCarga(iCondicionDeCarga);
+				EliminarCombinacionesDeCargaEliminada(iCondicionDeCarga);
 				m_bHuboCambios = true;
 				m_bRealizaAnalisis = true;
 				GenerarDistanciasDeDiseñoAPaños();
 			}
 			else
 			{
-				RemoverCondicionDeCarga(iCarga);
+				RemoverCondicionDeCarga(iCondicionDeCarga);
 				m_bHuboCambios = true;
 				m_bRealizaAnalisis = true;
 				GenerarDistanciasDeDiseñoAPaños();
 			}
 		}
 		
-		private void RemoverCondicionDeCarga(int iCarga)
+		private void RemoverCondicionDeCarga(int iCondicionDeCarga)
 		{
-			clsCondicionDeCarga objCondicionDeCarga = m_objColCondicionesDeCarga.ObtieneCondicionDeCarga(iCarga);
+			clsCondicionDeCarga objCondicionDeCarga = m_objColCondicionesDeCarga.ObtieneCondicionDeCarga(iCondicionDeCarga);
 			if (objCondicionDeCarga != null)
 			{
 				foreach (clsCarga objCarga in objCondicionDeCarga.Cargas)
@@ -730,17 +730,17 @@ namespace VigasDeConcreto.Biblioteca
 				}
 			}
 			
-			m_objColCondicionesDeCarga.EliminarCondicionDeCarga(iCarga);
+			m_objColCondicionesDeCarga.EliminarCondicionDeCarga(iCondicionDeCarga);
 			// The condition is removed from the beam-wide collection and from every span, so the
 			// indices stay aligned across both.
-			m_objColClaros.EliminarCondicionDeCarga(iCarga);
+			m_objColClaros.EliminarCondicionDeCarga(iCondicionDeCarga);
 			
 			// The count follows the removal; it is the bound used by every analysis and drawing
 			// loop.
 			m_iNumeroDeCondicionesDeCarga = m_iNumeroDeCondicionesDeCarga - 1;
 		}
 		
-		private void EliminarCombinacionesDeCargaEliminada(int iCarga)
+		private void EliminarCombinacionesDeCargaEliminada(int iCondicionDeCarga)
 		{
 			int iCont1 = 0;
 			int iCont2 = 0;
@@ -755,7 +755,7 @@ namespace VigasDeConcreto.Biblioteca
 				{
 					// Any combination that uses the removed condition is deleted whole. The inner
 					// loop stops because that combination no longer exists.
-					if (objCombinacionDeCarga.ObtieneFactorDeCarga(iCont2).CondicionDeCarga == iCarga)
+					if (objCombinacionDeCarga.ObtieneFactorDeCarga(iCont2).CondicionDeCarga == iCondicionDeCarga)
 					{
 						m_objColCombinacionesDeCarga.EliminarCombinacionCarga(iCont1);
 						// The next combination has moved into this slot, so it is looked at next.
@@ -771,7 +771,7 @@ namespace VigasDeConcreto.Biblioteca
 			{
 				foreach (clsFactorDeCarga objFactorDeCarga in m_objColCombinacionesDeCarga.ObtieneCombinacionDeCarga(iCont1).FactoresDeCarga)
 				{
-					if (objFactorDeCarga.CondicionDeCarga > iCarga)
+					if (objFactorDeCarga.CondicionDeCarga > iCondicionDeCarga)
 						objFactorDeCarga.CondicionDeCarga--;
 				}
 			}
@@ -1801,9 +1801,9 @@ namespace VigasDeConcreto.Biblioteca
 		}
 		
 		//Cancela la varilla del calibre indicado
-		public bool CancelarVarilla(string iCalibreDeVarilla)
+		public bool CancelarVarilla(string strCalibreDeVarilla)
 		{
-			if (m_objArmado.CancelarVarilla(iCalibreDeVarilla))
+			if (m_objArmado.CancelarVarilla(strCalibreDeVarilla))
 			{
 				m_bHuboCambios = true;
 				return true;

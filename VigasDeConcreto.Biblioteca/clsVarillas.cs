@@ -13,7 +13,7 @@ namespace VigasDeConcreto.Biblioteca
         /// The search overwrites these fields, so they hold a result only after
         /// CalculaParDeVarillas has returned.
         /// </summary>
-        private double m_iDiametroCalculado;
+        private double m_dblDiametroCalculado;
         private string calibreCalculado;
         private int m_iNumeroDeVarillas;
         private double m_dblAreaDeAceroReal;
@@ -55,7 +55,7 @@ namespace VigasDeConcreto.Biblioteca
                         m_dblAreaDeAceroReal = iNumeroDePares * objCalibre.AreaNominalDeDosVarillas;
                         if (m_dblAreaDeAceroReal >= dblAreaDeAceroACubrir)
                         {
-                            m_iDiametroCalculado = objCalibre.DiametroNominal;
+                            m_dblDiametroCalculado = objCalibre.DiametroNominal;
                             calibreCalculado = objCalibre.Calibre;
                             // Converts the pair count back to a bar count, so the result is always
                             // even.
@@ -73,14 +73,14 @@ namespace VigasDeConcreto.Biblioteca
         /// A null list and an empty list are both treated as having nothing cancelled. Matching
         /// uses exact string comparison on the calibre name.
         /// </summary>
-        private bool VarillaCancelada(string iCalibreDeVarilla, List<string> colVarillasCanceladas)
+        private bool VarillaCancelada(string strCalibreDeVarilla, List<string> colVarillasCanceladas)
         {
             // Si la lista está vacía o no tiene items, entonces regresamos false
             if ((colVarillasCanceladas == null) || (colVarillasCanceladas.Count == 0))
                 return false;
 
             //Si el calibre está en la misma lista, entonces está cancelada
-            if (colVarillasCanceladas.Contains(iCalibreDeVarilla))
+            if (colVarillasCanceladas.Contains(strCalibreDeVarilla))
                 return true;
 
             return false;
@@ -101,7 +101,7 @@ namespace VigasDeConcreto.Biblioteca
         /// 
         public double DiametroCalculado
         {
-            get { return m_iDiametroCalculado; }
+            get { return m_dblDiametroCalculado; }
         }
 
         /// <summary>
