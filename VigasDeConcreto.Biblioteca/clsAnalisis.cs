@@ -766,7 +766,6 @@ namespace VigasDeConcreto.Biblioteca
             // row becomes the factor entry / pivot, and that factor replaces the entry once it has
             // been used.
             dblInverso = 1 / m_dblMatriz_k_bb[iKTurn, 0]; //Esto es por Kii^-1
-            iKk1_k2 = 1; //(ky+1,ky+2,ky+3)
 
             for (iKk1_k2 = 1; iKk1_k2 <= iInflue; iKk1_k2++) //Recorre el renglon
             {
